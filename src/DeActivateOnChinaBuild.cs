@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DeActivateOnChinaBuild : MonoBehaviour
+{
+    void Awake()
+    {
+        #if REGION_CN
+            gameObject.SetActive(false);
+        #endif
+    }
+}

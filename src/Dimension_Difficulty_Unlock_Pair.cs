@@ -1,0 +1,9 @@
+using UnityEngine;
+using FluffyUnderware.Curvy;
+
+[System.Serializable]
+public class Dimension_Difficulty_Unlock_Pair
+{
+    public int difficulty;
+    public DimensionalConditionChecker conditionChecker;
+}
