@@ -1,5 +1,4 @@
 using UnityEngine;
-using FluffyUnderware.Curvy;
 
 [System.Serializable]
 public class Dimension_Difficulty_Unlock_Pair

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Utility;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [System.Serializable]

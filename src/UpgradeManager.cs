@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Vexe.Runtime.Types;
 
 [System.Serializable]
 public class UpgradeManager

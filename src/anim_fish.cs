@@ -74,7 +74,7 @@ public class anim_fish : MonoBehaviour {
     if(active){
       // Small fish get the small splash; every other type falls through to the big one.
       switch(fish.type){
-        case data_fish.Type.small:
+        case data_fish.Type.nor:
           particle_water_small.Play();
           break;
         default:

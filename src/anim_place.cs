@@ -23,7 +23,7 @@ public class anim_place : MonoBehaviour {
       }
       // For these place types the model only appears once the game is idle, searching or waking;
       // other types appear as soon as the ship stops.
-      if(player.ins.ship.place.type == data_place.Type.nomal || player.ins.ship.place.type == data_place.Type.special || player.ins.ship.place.type == data_place.Type.monument || player.ins.ship.place.type == data_place.Type.farm){
+      if(player.ins.ship.place.type == data_place.Type.harbor || player.ins.ship.place.type == data_place.Type.special || player.ins.ship.place.type == data_place.Type.monument || player.ins.ship.place.type == data_place.Type.farm){
         if(game.ins.state_now != game.state.idle && game.ins.state_now != game.state.search && game.ins.state_now != game.state.sleepToIdle){ return false; }
       }
       return true;

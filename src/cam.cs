@@ -122,7 +122,7 @@ public class cam : MonoBehaviour
                     {
                         ui.ins.alert.alert("alert_tip_move_harbor", 7f, fade: false);
                     }
-                    else if (player.ins.ship.place.type != place.type_place.harbor)
+                    else if (player.ins.ship.place.type != data_place.Type.harbor)
                     {
                         ui.ins.alert.alert("alert_tip_move_harbor", 7f, fade: false);
                     }

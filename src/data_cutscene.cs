@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vexe.Runtime.Types;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Vexe.Runtime.Types;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]

@@ -1,5 +1,4 @@
 #pragma warning disable 0414
-using ObjectInspector;
 using System;
 using UnityEngine;
 

@@ -82,7 +82,7 @@ public class place_field_045_anim_manager : MonoBehaviour {
             toy_spawned_list.Clear();
         }
         for (int i = 0; i < toy_spawned_list.Count; i++) {
-            fish_spawner.get_fish_object(celebs_type: toy_spawned_list[i], spawn_position: fish_spawn_position, fish_float_box: fish_float_box);
+            fish_spawner.get_fish_object(toy_spawned_list[i], fish_spawn_position, fish_float_box);
         }
         toy_spawned_list.Clear();
     }

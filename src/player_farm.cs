@@ -232,7 +232,7 @@ public class player_farm : MonoBehaviour
         player.ins.currency.Add(goldGet, effect_pos, isWorldPos);
         // The exp amount is computed but never granted or shown.
         double exp = data.ins.setting.Get_exp(player.ins.fish.bestRecord, (int)player.ins.character.lv) * player.ins.status.exp_mult * mult_factor;
-        ui.ins.alert.alert("alert_currency_get", true, goldGet.currency.toStringFormat(goldGet.num));
+        ui.ins.alert.alert("alert_currency_get", true, goldGet.currency.toStringFormat(goldGet.num, true));
 
         //보상 획득 시간 갱신
         time_gold = player.ins.time.passed;

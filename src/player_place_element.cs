@@ -105,7 +105,7 @@ public class player_place_element
         float stat = 0;
         // A mult formula yields the bonus itself, so 0.25 shows as 25; other formulas yield a
         // factor, so 1.25 also shows as 25.
-        if (place.upgrade_manager.buff_stat_formular.op_type == Formular.OpType.mult)
+        if (place.upgrade_manager.buff_stat_formular.op_type == BuffStatFormular.OperationType.sum)
         {
             stat = Get_Stat_Sum() * 100;
         }

@@ -28,14 +28,14 @@ public class player_quest : MonoBehaviour
         var keys = player.ins.json["quest"]["doing"].Keys;
         foreach (string key in keys)
         {
-            var element = data.ins.quest.Get_Quest_Element(key);
+            var element = data.ins.quest.Get_Quest_Element(key, false);
             if (element != null && !doing.ContainsKey(element))
                 doing.Add(element, player.ins.json["quest"]["doing"][key].AsInt);
         }
         done = new List<data_quest_element>();
         for (int i = 0, i_max = player.ins.json["quest"]["done"].Count; i < i_max; i++)
         {
-            var element = data.ins.quest.Get_Quest_Element(player.ins.json["quest"]["done"][i]);
+            var element = data.ins.quest.Get_Quest_Element(player.ins.json["quest"]["done"][i], false);
             if (element != null)
                 done.Add(element);
         }
@@ -198,7 +198,7 @@ public class player_quest : MonoBehaviour
         // Rewarding is deferred so a cutscene can play first and run it on completion.
         Action action = new Action(() =>
         {
-            player.ins.currency.Adds(quest.reward, effect_pos);
+            player.ins.currency.Adds(quest.reward, effect_pos, false);
             player.ins.skin.Adds(quest.reward_skin, Vector3.zero, true);
             doing.Remove(quest);
             //encount 퀘스트는 완료 목록에 남기지 않음
@@ -216,8 +216,8 @@ public class player_quest : MonoBehaviour
             //【튜토리얼】 퀘스트 끝났을 때 튜토리얼 알림
             if (quest.tutorial_after_quest_done != null) ui.ins.popup.Add_tutorial(quest.tutorial_after_quest_done.name);
 
-            Refresher.UI();
-            Refresher.Skin();
+            Refresher.UI.Invoke();
+            Refresher.Skin.Invoke();
         });
         //【컷씬】 보상 있으면 컷씬추가
         if (quest.reward_cutscene != null && !player.ins.cutscene.list.Contains(quest.reward_cutscene))
@@ -290,7 +290,7 @@ public class player_quest : MonoBehaviour
 
         doing[quest] = quest.task.num;
         Set_Doing_Place();
-        Refresher.UI();
+        Refresher.UI.Invoke();
     }
 
     public void Godmod_QuestAll()

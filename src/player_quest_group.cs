@@ -48,7 +48,7 @@ public class player_quest_group : MonoBehaviour
         // Names that no longer match a group are dropped on load.
         for (int i = 0, i_max = quest_group_array_node.Count; i < i_max; i++)
         {
-            var t_element = data.ins.quest.Get_Quest_Group_Element(quest_group_array_node[i]);
+            var t_element = data.ins.quest.Get_Quest_Group_Element(quest_group_array_node[i], false);
             if (t_element != null) 
                 t_result.Add(t_element);
         }

@@ -143,8 +143,8 @@ public class player_record_element
         // Only the required amount is used up, keeping the excess: num 12 at need 10 leaves 2 for
         // the next rank.
         num = (int)(num - element.reward_need_now(rank));
-        player.ins.currency.Add(element.reward_now(rank), effect_pos);
+        player.ins.currency.Add(element.reward_now(rank), effect_pos, false);
         rank++;
-        Refresher.UI();
+        Refresher.UI.Invoke();
     }
 }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SimpleJSON_Ex;
 using UnityEngine;
-using CI.QuickSave;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
-using Prime31;
 
 
 /// <summary>

@@ -148,7 +148,7 @@ public class player_ship : MonoBehaviour
 		get
 		{
 			return place_now != null 
-			&& ( place.type == data_place.Type.ocean 
+			&& ( place.type == data_place.Type.harbor 
 				|| place.type == data_place.Type.special
 				||place.type == data_place.Type.farm
 				|| place.type == data_place.Type.monument
@@ -321,7 +321,7 @@ public class player_ship : MonoBehaviour
 	void OnArrive(data_place_element place)
 	{
 		position = place.position;
-		if(place.type == data_place.Type.ocean 
+		if(place.type == data_place.Type.harbor 
 			|| place.type == data_place.Type.special
 			||place.type == data_place.Type.farm
 			||place.type == data_place.Type.monument)
@@ -330,9 +330,9 @@ public class player_ship : MonoBehaviour
             game.ins.Force_Idle();
 		}
 
-		if(game.ins.automove.state_now != data_automove.State.idle && game.ins.automove.autoSell)
+		if(game.ins.automove.state_now != game_automove.State.off && game.ins.automove.autoSell)
 		{
-			if(place.type == data_place.Type.ocean 
+			if(place.type == data_place.Type.harbor 
 				&& player.ins.currency.autosell.Can_Use(1)
 				&& player.ins.inven.Can_SellAnyItems()
 				)

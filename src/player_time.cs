@@ -5,11 +5,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 
-using boomlagoon.JSON;
 
-using DarkTonic.MasterAudio;
 
 
 /// <summary>

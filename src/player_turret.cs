@@ -5,13 +5,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 
-using boomlagoon.JSON;
 
-using I2.Loc;
 
-using DarkTonic.MasterAudio;
 
 
 /// <summary>
@@ -66,15 +62,15 @@ public class player_turret : MonoBehaviour {
         /// </summary>
         public ObscuredInt lv {
                 get {
-                        // The Dimension and Fake_Base states use the base level; every other state
+                        // The Base and Fake_Base states use the base level; every other state
                         // uses the parallel level.
-                        if(player.ins.dimension.dimension_state == player_dimension.Dimension_State.Dimension || player.ins.dimension.dimension_state == player_dimension.Dimension_State.Fake_Base)
+                        if(player.ins.dimension.dimension_state == player_dimension.Dimension_State.Base || player.ins.dimension.dimension_state == player_dimension.Dimension_State.Fake_Base)
                                 return lv_base;
                         else
                                 return lv_parallel;
                 }
                 set {
-                        if(player.ins.dimension.dimension_state == player_dimension.Dimension_State.Dimension || player.ins.dimension.dimension_state == player_dimension.Dimension_State.Fake_Base)
+                        if(player.ins.dimension.dimension_state == player_dimension.Dimension_State.Base || player.ins.dimension.dimension_state == player_dimension.Dimension_State.Fake_Base)
                                 lv_base = value;
                         else
                                 lv_parallel = value;

@@ -72,7 +72,7 @@ public class player_skin : MonoBehaviour
             {
                 for(var i = 0; i < count; i++)
                 {
-                    data_skin_element ele = data.ins.skin.Get_dic(type, player.ins.json["skin"][type.ToString()][i].Value);
+                    data_skin_element ele = data.ins.skin.Get_dic(type, player.ins.json["skin"][type.ToString()][i].Value, false);
                     if (!dic[type].Contains(ele))
                     {
                         dic[type].Add(ele);
@@ -94,7 +94,7 @@ public class player_skin : MonoBehaviour
 
             // The equipped skin is read from the save even when the type owned nothing, so it may
             // not be the default that was just added.
-            selected.Add(type, data.ins.skin.Get_dic(type, player.ins.json["skin_selected"][type.ToString()].Value));
+            selected.Add(type, data.ins.skin.Get_dic(type, player.ins.json["skin_selected"][type.ToString()].Value, false));
         }
     }
 
@@ -222,7 +222,7 @@ public class player_skin : MonoBehaviour
 
         cur.Use(pair.num);
         rank[element]++;
-        player.ins.record.Add_num("record_skin_rank");
+        player.ins.record.Add_num("record_skin_rank", 1);
         sound.ins.Play_Sfx("sfx_fx_upgrade");
         Refresher.UI.Invoke();
     }

@@ -1,4 +1,3 @@
-using system_Database;
 using UnityEngine;
 
 public class ui_fish : MonoBehaviour

@@ -64,11 +64,11 @@ public class ui_popup_infinite_reward_cell : SimplePool_element<data_fish_infini
         {
             isDone = true;
             sound.ins.Play_Sfx(sfx_done);
-            ui.ins.effect.Play(img_skin.sprite, img_skin.transform.position, ui.ins.effect.pos_skin.position);
+            ui.ins.effect.Play(img_skin.sprite, img_skin.transform.position, ui.ins.effect.pos_skin.position, false);
 
             for(int i =0;i < Data.reward_currency.Count; i++)
             {
-                ui.ins.effect.Play(Data.reward_currency[i].currency, Data.reward_currency[i].num, img_skin.transform.position);
+                ui.ins.effect.Play(Data.reward_currency[i].currency, Data.reward_currency[i].num, img_skin.transform.position, false);
             }
         }
     }

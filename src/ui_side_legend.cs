@@ -27,7 +27,7 @@ public class ui_side_legend : MonoBehaviour
 		var trace = player.ins.currency.trace;
 
 		// Fill is trace over its max, clamped; for example 30 of 120 fills 0.25.
-		img_fill.fillAmount = Mathf.Clamp01((float)trace.num/trace.element.max);
+		img_fill.fillAmount = Mathf.Clamp01((float)trace.num/(float)trace.element.max);
 
 		// Once a legend place exists the rate text gives way to the new, upgrade and exclamation
 		// icons.

@@ -70,7 +70,7 @@ public class ui_win_autoMove : ui_win_base
             return;
         }
 
-        game_automove.State state = toggle_rare.isOn ? game_automove.State.rare : game_automove.State.normal;
+        game_automove.State state = toggle_rare.isOn ? game_automove.State.rare : game_automove.State.near;
 
         game.ins.automove.Play(toggle_gem.isOn, toggle_mastery.isOn, toggle_amber.isOn, toggle_boss.isOn, toggle_autoSell.isOn, state);
 

@@ -1,0 +1,94 @@
+// The Unity player's part: starts the first scene (a GameObject with Main), runs frames, and plays lines from standard
+// input as the player's touches: `Type.Method args`, `Type@object.Method args`, `wait seconds`. After each line it
+// prints the new log lines and the on-screen texts that changed (`path: text`).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+static class Program
+{
+    static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+    static void Main()
+    {
+        var main = Type.GetType("Main, Program");
+        var go = new GameObject("Main");
+        if (main != null) go.AddComponent(main);
+        EngineLoop.Run(1f);
+        Report();
+        string line;
+        while (!Application.isQuitting && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line == "" || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try { Do(line); }
+            catch (Exception e) { Console.WriteLine("! " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).Message); }
+            Report();
+        }
+    }
+
+    static void Do(string line)
+    {
+        var args = Regex.Matches(line, "\"((?:[^\"\\\\]|\\\\.)*)\"|(\\S+)").Select(m => m.Groups[1].Success ? Regex.Unescape(m.Groups[1].Value) : m.Groups[2].Value).ToList();
+        var head = args[0]; args.RemoveAt(0);
+        if (head == "wait") { EngineLoop.Run(float.Parse(args[0], inv)); return; }
+        int dot = head.LastIndexOf('.');
+        if (dot < 0) throw new Exception("expected Type.Method, Type@name.Method or wait N");
+        string target = head.Substring(0, dot), method = head.Substring(dot + 1), type = target.Split('@')[0], obj = target.Contains("@") ? target.Substring(target.IndexOf('@') + 1) : null;
+        var comp = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>()
+            .FirstOrDefault(c => c.gameObject.activeInHierarchy && IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
+            ?? throw new Exception("no active " + target);
+        foreach (var m in comp.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
+        {
+            var ps = m.GetParameters();
+            if (args.Count > ps.Length || args.Count < ps.Count(p => !p.IsOptional)) continue;
+            object[] vals;
+            try { vals = ps.Select((p, i) => i < args.Count ? Arg(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+            catch (Exception) { continue; }
+            var r = m.Invoke(comp, vals);
+            if (m.ReturnType != typeof(void)) Console.WriteLine("= " + (r is Object o && o ? o.name : r));
+            EngineLoop.Run(0.1f);
+            return;
+        }
+        throw new Exception("no method " + type + "." + method + " taking " + args.Count + " argument(s) like these");
+    }
+
+    static bool IsA(Type t, string name) { for (; t != null; t = t.BaseType) if (t.Name == name || t.FullName == name) return true; return false; }
+
+    static object Arg(string s, Type t)
+    {
+        if (t == typeof(string) || t == typeof(object)) return s;
+        if (t == typeof(bool)) return bool.Parse(s);
+        if (t.IsEnum) return Enum.Parse(t, s, true);
+        if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(double.Parse(s, inv), t, inv);
+        if (typeof(Object).IsAssignableFrom(t))
+            return Resources.FindObjectsOfTypeAll(t).OrderBy(o => o is Component c && c.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault(o => o.name == s)
+                ?? Resources.Load(s, t) ?? throw new Exception("no " + t.Name + " named " + s);
+        var op = t.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == t && m.GetParameters()[0].ParameterType.IsPrimitive);
+        if (op != null) return op.Invoke(null, new[] { Arg(s, op.GetParameters()[0].ParameterType) });
+        throw new Exception("can't pass " + s + " as " + t.Name);
+    }
+
+    static void Report()
+    {
+        // The same message repeated frame after frame is printed once with its count; exceptions with their top frame.
+        foreach (var g in Debug.TakeLog().Select(l => string.Join("\n", l.Split('\n').Take(l.StartsWith("[exception]") ? 2 : int.MaxValue))).GroupBy(l => l))
+            Console.WriteLine(g.Key + (g.Count() > 1 ? " (x" + g.Count() + ")" : ""));
+        foreach (Text t in Resources.FindObjectsOfTypeAll(typeof(Text)))
+        {
+            if (!t.isActiveAndEnabled || (shown.TryGetValue(t, out var old) && old == t.text)) continue;
+            shown[t] = t.text;
+            var path = t.name;
+            for (var p = t.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;
+            Console.WriteLine(path + ": " + (t.text ?? "").Replace("\n", "\\n"));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A formula that gives a value for a level.
+/// </summary>
+public interface GarlicFormularInterface<T>
+{
+    T Calculate(int level);
+}

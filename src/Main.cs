@@ -1,0 +1,335 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The program's start, playing the first scene: builds the game's root objects inactive, wires the
+/// references a scene would hold, then activates them in the order the code needs.
+/// </summary>
+public class Main : MonoBehaviour
+{
+    public static Main ins;
+    public BuildOption BuildOptions = new BuildOption();
+
+    [Serializable]
+    public class BuildOption
+    {
+        public bool TesterMod;
+        public string Version = "1.0.0";
+    }
+
+    GameObject prefabs;
+
+    void Awake()
+    {
+        if (ins == null) ins = this;
+        else { Destroy(this); return; }
+
+        // Prefab assets: active templates under a root that never wakes, so clones come out active.
+        prefabs = Root("prefabs");
+
+        // data first: everything after reads data.ins, and scene asset references come from it.
+        GameObject d = Root("data", typeof(data), typeof(data_rank_unlock_info_holder));
+        data dt = d.GetComponent<data>();
+        dt.setting = Resources.Load<data_setting>("SO/setting");
+        dt.sprite.list = Resources.LoadAll<Sprite>("Sprite").ToList();
+        d.SetActive(true);
+
+        GameObject so = Root("sound", typeof(sound));
+        GameObject gm = Root("godmod", typeof(godmod));
+        GameObject ad = Root("addon", typeof(addon), typeof(addon_sendbird), typeof(addon_url), typeof(addon_admob), typeof(addon_gc),
+            typeof(addon_igaworks), typeof(addon_tapjoy), typeof(addon_unity_analytics), typeof(addon_fontchanger), typeof(addon_setting),
+            typeof(addon_social), typeof(addon_www), typeof(addon_ralvaren), typeof(addon_iap), typeof(addon_ads), typeof(addon_iap_xsolla_ralvaren));
+
+        GameObject g = Root("game", typeof(game), typeof(game_character), typeof(game_automove), typeof(game_sonar), typeof(game_fish_legend),
+            typeof(game_fish_infinite), typeof(game_helper), typeof(game_balloon), typeof(game_input_touch), typeof(game_input_esc));
+        game_helper gh = g.GetComponent<game_helper>();
+        var tuto = data.ins.tutorial.dic;
+        gh.tuto_charge_low = tuto["tutorial_charge_low"];
+        gh.tuto_hard = tuto["tutorial_hard"];
+        gh.tuto_autoFail = tuto["tutorial_autoFail"];
+        gh.tuto_needMove = tuto["tutorial_needMove"];
+
+        GameObject p = Root("player", typeof(player_currency), typeof(player_ship), typeof(player_skill), typeof(player_skin), typeof(player_farm),
+            typeof(player_quest), typeof(player_quest_group), typeof(player_time), typeof(player_setting), typeof(player_record),
+            typeof(player_craft), typeof(player_enhance), typeof(player_hidden), typeof(player_cutscene), typeof(player_character),
+            typeof(player_place), typeof(player_dimension), typeof(player_status), typeof(player_mastery), typeof(player_inven),
+            typeof(player_pet), typeof(player_fish), typeof(player_www), typeof(player_relic), typeof(player_mail), typeof(player_iap));
+        p.GetComponent<player_quest_group>().initial_quest_group = data.ins.quest.quest_group_list[0];
+        p.GetComponent<player_skin>().stats = Enum.GetValues(typeof(data_skin.Type)).Cast<data_skin.Type>().Select(x => new player_skin_stat(x, 0.05f)).ToList();
+
+        GameObject an = Root("anim", typeof(anim));
+        Kids(an, "anim_", typeof(anim_character), typeof(anim_fish), typeof(anim_ship), typeof(anim_inven), typeof(anim_skill),
+            typeof(anim_place), typeof(anim_particle), typeof(anim_water), typeof(anim_pet), typeof(anim_ambient));
+        for (int i = 0; i < 4; i++)
+        {
+            Ser<player_turret>(Kid(p, "turret_" + i, typeof(player_turret)), "no", (ObscuredInt)i).skinType = data_skin.Type.turret_00 + i;
+            Ser<game_turret>(Kid(g, "turret_" + i, typeof(game_turret)), "no", (ObscuredInt)i);
+            anim_turret at = Kid(an, "turret_" + i, typeof(anim_turret)).GetComponent<anim_turret>();
+            at.no = i;
+            at.type = data_skin.Type.turret_00 + i;
+        }
+        p.AddComponent<player>(); // last on its object: its parts are in place before it wakes
+        an.GetComponentInChildren<anim_particle>(true).prefabs = Enumerable.Range(0, 3).Select(i => P(new GameObject("particle_" + i), typeof(ParticleSystem))).ToList();
+        anim_place apl = an.GetComponentInChildren<anim_place>(true);
+        apl.speed_move = apl.speed_scale = 1f;
+
+        GameObject mp = Root("map", typeof(map));
+        map m = mp.GetComponent<map>();
+        P(m.prefab_map_place, typeof(prefab_map_place));
+        P(m.prefab_map_hidden, typeof(prefab_map_hidden));
+        Kid(mp, "map_player", typeof(LineRenderer), typeof(map_player));
+
+        GameObject u = Ui();
+
+        GameObject c = Root("cam", typeof(cam), typeof(cam_touchEffect), typeof(cam_screensaver), typeof(cam_wideshot));
+        cam cm = c.GetComponent<cam>();
+        foreach (string n in new[] { "Camera_Main", "Camera_UI", "Camera_Map", "Camera_Admob" }) Kid(c, n, typeof(Camera));
+        Kid(c, "game", typeof(cam_game)).GetComponent<cam_game>().pos_cam = new[] { c.transform.Find("Camera_Main") };
+        Kid(c, "map", typeof(cam_map)).SetActive(false); // main mode hides the map view
+        cm.map_place_icon_holder = m.parent_place.gameObject;
+        P(c.GetComponent<cam_touchEffect>().prefab, typeof(ParticleSystem));
+
+        GameObject cs = Root("cutscene_mgr", typeof(cutscene_mgr));
+        GameObject ac = Root("Ambient_Controller", typeof(Ambient_Controller));
+        GameObject sd = Root("StardustSpawner", typeof(BoxCollider), typeof(StardustSpawner));
+        P(sd.GetComponent<StardustSpawner>().stardust_prefab, typeof(Stardust_Mover));
+
+        GameObject[] roots = { so, gm, ad, g, p, an, mp, u, c, cs, ac, sd };
+        foreach (GameObject r in roots.Append(prefabs))
+            foreach (MonoBehaviour b in r.GetComponentsInChildren<MonoBehaviour>(true)) Wire(b);
+        // game.ins before cam wakes (cam.Awake reads game.ins.started)
+        foreach (GameObject r in roots) r.SetActive(true);
+    }
+
+    void Start()
+    {
+        StartCoroutine(cor_loaded());
+    }
+
+    /// <summary>
+    /// The add-ons start once the player's save has loaded.
+    /// </summary>
+    IEnumerator cor_loaded()
+    {
+        while (!player.isLoaded) yield return null;
+        addon.ins.Initialize();
+    }
+
+    GameObject Ui()
+    {
+        GameObject u = Root("ui", typeof(ui));
+        data d = data.ins;
+
+        GameObject tab = Kid(u, "tab_bottom", typeof(ui_global_tab), typeof(ui_bottom));
+        ui_global_tab gt = tab.GetComponent<ui_global_tab>();
+        gt.allowSwitchOff = true;
+        GameObject pages = gt.parent_page.gameObject, buttons = gt.parent_button.gameObject;
+        foreach (string n in new[] { "gold", "skill", "gem", "mastery", "amber", "dimension" })
+            Kid(buttons, "button_" + n, typeof(Button), typeof(ui_button_selectable));
+        buttons.transform.Find("button_gold").gameObject.AddComponent<ui_bottom_button_gold>();
+        buttons.transform.Find("button_skill").gameObject.AddComponent<ui_bottom_button_skill>();
+        Kid(pages, "page_gold", typeof(ui_bottom_page_gold), typeof(ui_bottom_page_gold_pet));
+        GameObject sk = Kid(pages, "page_skill", typeof(ui_bottom_page_skill));
+        ui_bottom_page_gem gem = Kid(pages, "page_gem", typeof(ui_bottom_page_gem)).GetComponent<ui_bottom_page_gem>();
+        gem.place_special_003 = d.place.dic["place_special_003"];
+        P(gem.cell_prefab, typeof(ui_bottom_page_gem_cell));
+        P(Kid(pages, "page_mastery", typeof(ui_bottom_page_mastery)).GetComponent<ui_bottom_page_mastery>().cell_prefab, typeof(ui_bottom_page_mastery_cell));
+        GameObject amber = Kid(pages, "page_amber", typeof(ui_bottom_page_amber));
+        foreach (data_place_element pl in d.place.list.Where(x => x.type == data_place.Type.farm))
+            Kid(amber, pl.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = pl;
+        P(Kid(pages, "page_dimension", typeof(ui_bottom_page_dimension)).GetComponent<ui_bottom_page_dimension>().cell_prefab, typeof(ui_bottom_page_dimension_cell));
+
+        GameObject sub = Kid(u, "sub", typeof(ui_bottom_sub));
+        ui_bottom_sub_craft cr = Kid(sub, "craft", typeof(ui_bottom_sub_craft)).GetComponent<ui_bottom_sub_craft>();
+        ui_bottom_sub_craft_craft crc = cr.panel_craft.AddComponent<ui_bottom_sub_craft_craft>();
+        crc.tutorial = d.tutorial.dic["tutorial_craft"];
+        P(crc.pool_prefab, typeof(ui_bottom_sub_craft_craft_element));
+        ui_bottom_sub_craft_farm crf = cr.panel_farm.AddComponent<ui_bottom_sub_craft_farm>();
+        crf.tutorial = d.tutorial.dic["tutorial_farm"];
+        P(crf.pool_prefab, typeof(ui_bottom_sub_craft_farm_element));
+        P(Kid(sub, "harbor", typeof(ui_bottom_sub_harbor)).GetComponent<ui_bottom_sub_harbor>().cell_prefab, typeof(ui_bottom_sub_harbor_cell));
+        Kid(sub, "relic", typeof(ui_bottom_sub_relic)).GetComponent<ui_bottom_sub_relic>().place_special_003 = d.place.dic["place_special_003"];
+        sub.GetComponent<ui_bottom_sub>().panels = sub.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
+
+        GameObject ce = Kid(u, "center", typeof(ui_center));
+        Kids(ce, "ui_center_", typeof(ui_center_charge), typeof(ui_center_pin), typeof(ui_center_sonar), typeof(ui_center_gameState),
+            typeof(ui_center_placeState), typeof(ui_center_rampage), typeof(ui_center_skill_buff));
+        ce.GetComponentInChildren<ui_center_charge>(true).texture_resolution = 64;
+        P(ce.GetComponentInChildren<ui_center_sonar>(true).prefab_cell, typeof(ui_center_sonar_cell));
+        GameObject fi = Kid(ce, "fish", typeof(ui_fish));
+        Kid(fi, "Panel_Default", typeof(ui_fish_default));
+        Kid(fi, "Panel_Legend", typeof(ui_fish_legend));
+        Kid(fi, "Panel_Infinite", typeof(ui_fish_infinite));
+        foreach (data_skill_element s in new[] { d.skill.fish, d.skill.speed, d.skill.haste })
+        {
+            Kid(ce, s.name, typeof(ui_center_skill)).GetComponent<ui_center_skill>().skill = s;
+            Kid(sk, s.name, typeof(ui_bottom_page_skill_element)).GetComponent<ui_bottom_page_skill_element>().mySkill = s;
+        }
+
+        GameObject side = Kid(u, "side", typeof(ui_side));
+        Kids(side, "ui_side_", typeof(ui_side_amber), typeof(ui_side_autoBalloon), typeof(ui_side_autoFight), typeof(ui_side_autoMove),
+            typeof(ui_side_cancel), typeof(ui_side_event), typeof(ui_side_farm), typeof(ui_side_helper), typeof(ui_side_left),
+            typeof(ui_side_legend), typeof(ui_side_mastery), typeof(ui_side_questgroup_temp), typeof(ui_side_record),
+            typeof(ui_side_sonar), typeof(ui_side_special_003));
+        side.GetComponentInChildren<ui_side_autoBalloon>(true).relic_balloon = d.relic.list.First(r => r.name == "relic_003");
+        side.GetComponentInChildren<ui_side_farm>(true).place_farm = d.place.list.First(x => x.type == data_place.Type.farm);
+        side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
+        P(Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>().cell_prefab, typeof(ui_quest_cell));
+
+        GameObject top = Kid(u, "top", typeof(ui_character), typeof(ui_top_screensaver), typeof(ui_map));
+        Kid(top, "version", typeof(Text), typeof(ui_version));
+        Kid(top, "savedata", typeof(Button), typeof(ui_button_savedata));
+        Kid(top, "isParallel", typeof(Image), typeof(ui_isParallel));
+        Kid(top, "godmod_simulator", typeof(ui_godmod_simulator)).SetActive(false);
+        foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,
+            d.currecny.mastery, d.currecny.dimension, d.currecny.essence, d.currecny.trace })
+            Kid(top, cur.name, typeof(ui_currency)).GetComponent<ui_currency>().currency = cur;
+
+        // Windows sit closed under ui_win, each under the name it is opened by.
+        GameObject win = Kid(u, "window", typeof(ui_win));
+        Kids(win, "ui_", typeof(ui_win_alchemy), typeof(ui_win_autoMove), typeof(ui_win_coupon), typeof(ui_win_credit), typeof(ui_win_events),
+            typeof(ui_win_mastery), typeof(ui_win_menu), typeof(ui_win_parallel), typeof(ui_win_rewards), typeof(ui_win_sendbird),
+            typeof(ui_win_sendbird_china), typeof(ui_win_shopEmail), typeof(ui_win_skin));
+        Kid(win, "win_ralvarenSave", typeof(ui_win_daerisave));
+        Kid(win, "win_ralvarenSave_testerLoad", typeof(ui_win_daerisave_testerLoad));
+        P(Kid(win, "win_skinrank", typeof(ui_win_base), typeof(ui_win_rewards_rank)).GetComponent<ui_win_rewards_rank>().pool_prefab,
+            typeof(ui_win_rewards_rank_cell)).GetComponent<ui_win_rewards_rank_cell>().icons_prefab.AddComponent<ui_win_rewards_rank_cell_icon>();
+        Kids(Kid(win, "win_shop", typeof(ui_win_base)), "ui_win_", typeof(ui_win_shop_removeAds), typeof(ui_win_shop_special_buff),
+            typeof(ui_win_shop_special_skin), typeof(ui_win_shop_special_vip_skin), typeof(ui_win_shop_china));
+        Transform w = win.transform;
+        ui_win_alchemy al = w.GetComponentInChildren<ui_win_alchemy>(true);
+        al.tutorial = d.tutorial.dic["tutorial_alchemy"];
+        foreach (data_currency_element cur in d.currecny.dic.Values.Where(x => x.name.Contains("junk")))
+            Kid(Kid(al.gameObject, "junk", typeof(ui_win_junk)), cur.name, typeof(ui_win_junk_cell)).GetComponent<ui_win_junk_cell>().currency = cur;
+        Kid(w.Find("win_menu").gameObject, "setting_volume", typeof(Slider), typeof(ui_win_setting_volume));
+        P(w.GetComponentInChildren<ui_win_skin>(true).cell_prefab, typeof(ui_win_skin_cell));
+        P(w.GetComponentInChildren<ui_win_mastery>(true).pool_prefab, typeof(ui_win_mastery_cell));
+        ui_win_sendbird sb = w.GetComponentInChildren<ui_win_sendbird>(true);
+        P(sb.cell_prefab, typeof(ui_win_sendbird_cell));
+        P(Kid(sb.gameObject, "block", typeof(ui_win_sendbird_block)).GetComponent<ui_win_sendbird_block>().cell_prefab, typeof(ui_win_sendbird_block_cell));
+        P(w.GetComponentInChildren<ui_win_sendbird_china>(true).cell_prefab, typeof(ui_win_sendbird_cell));
+        ui_tab rt = w.Find("win_rewards").gameObject.AddComponent<ui_tab>();
+        GameObject rp = rt.parent_page.gameObject;
+        ui_win_rewards_quest rq = Kid(rp, "quest", typeof(ui_win_rewards_quest)).GetComponent<ui_win_rewards_quest>();
+        P(rq.pool_group_prefab, typeof(ui_win_rewards_quest_group));
+        P(rq.pool_quest_prefab, typeof(ui_win_rewards_quest_group_cell));
+        P(rq.pool_group_line_prefab, typeof(ui_win_rewards_quest_line));
+        P(Kid(rp, "record", typeof(ui_win_rewards_record)).GetComponent<ui_win_rewards_record>().cell_prefab, typeof(ui_win_rewards_record_cell));
+        P(Kid(rp, "fish", typeof(ui_win_rewards_fish)).GetComponent<ui_win_rewards_fish>().cell_prefab, typeof(ui_win_rewards_fish_cell));
+        P(Kid(rp, "mail", typeof(ui_win_rewards_mail)).GetComponent<ui_win_rewards_mail>().pool_prefab, typeof(ui_win_rewards_mail_cell));
+        foreach (Transform t in rp.transform) Kid(rt.parent_button.gameObject, t.name, typeof(Button));
+        side.GetComponentInChildren<ui_side_autoMove>(true).win_autoMove = w.Find("win_autoMove").gameObject;
+        side.GetComponentInChildren<ui_side_event>(true).win_events = w.Find("win_events").gameObject;
+        foreach (Transform t in w) t.gameObject.SetActive(false);
+
+        GameObject pop = Kid(u, "popup", typeof(ui_popup));
+        Kids(pop, "ui_", typeof(ui_popup_fish), typeof(ui_popup_infinite), typeof(ui_popup_journal), typeof(ui_popup_legend), typeof(ui_popup_lv),
+            typeof(ui_popup_parallel), typeof(ui_popup_preview), typeof(ui_popup_rank), typeof(ui_popup_tutorial), typeof(ui_popup_skin),
+            typeof(ui_popup_quest));
+        for (int i = 0; i < 2; i++) Kid(pop.transform.Find("popup_quest").gameObject, "option_" + i, typeof(ui_popup_quest_option));
+        P(pop.GetComponentInChildren<ui_popup_infinite>(true).pool_prefab, typeof(ui_popup_infinite_reward_cell));
+        P(pop.GetComponentInChildren<ui_popup_rank>(true).pool_prefab, typeof(ui_popup_rank_cell));
+        foreach (Transform t in pop.transform) t.gameObject.SetActive(false);
+
+        Kid(u, "alert", typeof(ui_alert));
+        ui_effect ef = Kid(u, "effect", typeof(ui_effect)).GetComponent<ui_effect>();
+        ef.pool_max = 20;
+        ef.play_max = 10;
+        P(ef.prefab, typeof(ui_effect_cell));
+        ui_fishDmg fd = Kid(u, "fishDmg", typeof(ui_fishDmg)).GetComponent<ui_fishDmg>();
+        fd.max = 10;
+        fd.time = 1f;
+        fd.power_ver = fd.power_ver_max = 300f;
+        fd.power_ver_min = 100f;
+        fd.power_hor = 100f;
+        P(fd.prefab, typeof(ui_fishDmg_cell));
+        Kid(u, "loading", typeof(ui_loading)).GetComponent<ui_loading>().Panel_Fader.AddComponent<Image>();
+        Kid(u, "warning", typeof(ui_warning));
+        return u;
+    }
+
+    /// <summary>
+    /// A root object, built inactive so that nothing wakes before it is wired.
+    /// </summary>
+    static GameObject Root(string name, params Type[] types)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        foreach (Type t in types) go.AddComponent(t);
+        return go;
+    }
+
+    static GameObject Kid(GameObject parent, string name, params Type[] types)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        foreach (Type t in types) go.AddComponent(t);
+        return go;
+    }
+
+    /// <summary>
+    /// One child per component type, named after the type without the prefix.
+    /// </summary>
+    static void Kids(GameObject parent, string prefix, params Type[] types)
+    {
+        foreach (Type t in types) Kid(parent, t.Name.Substring(prefix.Length), t);
+    }
+
+    /// <summary>
+    /// Makes the object a prefab asset carrying the component its pool or caller looks up.
+    /// </summary>
+    GameObject P(GameObject go, Type type)
+    {
+        go.transform.SetParent(prefabs.transform, false);
+        go.AddComponent(type);
+        return go;
+    }
+
+    /// <summary>
+    /// Sets a serialized field the way the scene file would, private ones included.
+    /// </summary>
+    static T Ser<T>(GameObject go, string field, object value) where T : Component
+    {
+        T c = go.GetComponent<T>();
+        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+        return c;
+    }
+
+    /// <summary>
+    /// Scene references of the game's own component types: a field points at the object below named
+    /// after it, else at the component on its own object or a parent, else at a new child named after it;
+    /// an array field holds all of that type below.
+    /// </summary>
+    static void Wire(MonoBehaviour b)
+    {
+        for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+                Type ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                if (!typeof(MonoBehaviour).IsAssignableFrom(ft) || ft.Assembly != typeof(Main).Assembly) continue;
+                if (f.FieldType.IsArray)
+                {
+                    Component[] all = b.GetComponentsInChildren(ft, true);
+                    Array a = Array.CreateInstance(ft, all.Length);
+                    Array.Copy(all, a, all.Length);
+                    f.SetValue(b, a);
+                    continue;
+                }
+                if ((UnityEngine.Object)f.GetValue(b) != null) continue;
+                Component c = b.GetComponentsInChildren(ft, true).FirstOrDefault(x => x.name == f.Name);
+                for (Transform tr = b.transform; c == null && tr != null; tr = tr.parent) c = tr.GetComponent(ft);
+                if (c == null)
+                {
+                    c = Kid(b.gameObject, f.Name, ft).GetComponent(ft);
+                    Wire((MonoBehaviour)c);
+                }
+                f.SetValue(b, c);
+            }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for Prime31's Google Play in-app billing plugin (GoogleIAB / GoogleIABManager): no store and
+// no payment. Every purchase is answered as cancelled by the user (response 1), unless a test's own call
+// to GoogleIAB.Test_PayNextPurchase() has set the next one to be paid.
+using System;
+
+namespace Prime31
+{
+    public class GooglePurchase
+    {
+        public string productId, orderId, developerPayload;
+    }
+
+    public static class GoogleIABManager
+    {
+        public static event Action<GooglePurchase> purchaseSucceededEvent;
+        public static event Action<string, int> purchaseFailedEvent;
+
+        internal static void Succeeded(GooglePurchase p) => purchaseSucceededEvent?.Invoke(p);
+        internal static void Failed(string message, int response) => purchaseFailedEvent?.Invoke(message, response);
+    }
+
+    public static class GoogleIAB
+    {
+        static bool payNext;
+        static int orders;
+
+        public static void init(string publicKey) { }
+
+        /// <summary>Test hook: the next purchase is answered as paid.</summary>
+        public static void Test_PayNextPurchase() { payNext = true; }
+
+        public static void purchaseProduct(string sku, string developerPayload)
+        {
+            bool paid = payNext && !string.IsNullOrEmpty(sku);
+            payNext = false;
+            if (paid) GoogleIABManager.Succeeded(new GooglePurchase { productId = sku, orderId = "GPA.stand-in." + ++orders, developerPayload = developerPayload });
+            else GoogleIABManager.Failed("User canceled", 1);
+        }
+    }
+}

@@ -1,0 +1,153 @@
+// Stand-in for UnityEngine.Resources: reads src/Resources/<path> from the build output. A ScriptableObject is a JSON
+// file of its serialized fields (optional "$type": class name when it differs from the asked type); a prefab is
+// {"components": ["type", ...]}; a Sprite/Material/AudioClip/Texture/Font/Mesh with no file is a blank placeholder.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public sealed class Resources
+    {
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+        internal static void ClearCache() { cache.Clear(); }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type type)
+        {
+            path = path.Replace('\\', '/').Trim('/');
+            if (cache.TryGetValue(path, out var o) && Fit(o, type) is Object f) return f;
+            if (cache.TryGetValue(path + "|" + type.Name, out o)) return o;
+            o = Create(path, type);
+            if (o is null) return null;
+            if (!cache.ContainsKey(path)) cache[path] = o; else if (cache[path] != o) cache[path + "|" + type.Name] = o;
+            return Fit(o, type);
+        }
+
+        static Object Fit(Object o, Type type)
+        {
+            if (type.IsInstanceOfType(o)) return o;
+            if (o is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
+            return null;
+        }
+
+        static Object Create(string path, Type type)
+        {
+            string name = path.Substring(path.LastIndexOf('/') + 1), dir = Path.GetDirectoryName(Path.Combine(Root, path));
+            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").Where(x => !x.EndsWith(".meta")).OrderBy(x => x.EndsWith(".json") ? 0 : 1).FirstOrDefault() : null;
+            bool isAsset = type.Assembly == typeof(Object).Assembly && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject)
+                && type != typeof(Object) && type != typeof(ScriptableObject) && !type.IsAbstract;
+            if (file == null)
+            {
+                if (type == typeof(GameObject)) return EngineLoop.Prefab(name);
+                return isAsset && type != typeof(TextAsset) ? EngineLoop.Placeholder(type, name) : null;
+            }
+            var text = File.ReadAllText(file);
+            if (typeof(TextAsset).IsAssignableFrom(type) || !file.EndsWith(".json")) return Asset(new TextAsset { text = text }, name);
+            using var doc = JsonDocument.Parse(text);
+            var root = doc.RootElement;
+            if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("components", out var comps))
+                return EngineLoop.Prefab(name, comps.EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null).ToArray());
+            var t = root.ValueKind == JsonValueKind.Object && root.TryGetProperty("$type", out var tn) ? FindType(tn.GetString()) : type;
+            if (t == null || !typeof(ScriptableObject).IsAssignableFrom(t) || t.IsAbstract) return isAsset ? Asset(new TextAsset { text = text }, name) : null;
+            var so = (Object)Activator.CreateInstance(t, true);
+            so.name = name;
+            cache[path] = so;
+            Populate(so, root);
+            EngineLoop.assets.Add(so);
+            return so;
+        }
+        static Object Asset(Object o, string name) { o.name = name; EngineLoop.assets.Add(o); return o; }
+
+        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        internal static Type FindType(string n)
+        {
+            if (types.TryGetValue(n, out var t)) return t;
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                try { t = a.GetTypes().FirstOrDefault(x => x.FullName == n || x.Name == n); } catch (ReflectionTypeLoadException) { }
+                if (t != null) break;
+            }
+            if (t == null) Debug.LogError("Resources: no type " + n);
+            return types[n] = t;
+        }
+
+        static void Populate(object target, JsonElement e)
+        {
+            foreach (var f in Cloner.Fields(target.GetType()))
+                if (Cloner.Serialized(f) && e.TryGetProperty(f.Name, out var v)) f.SetValue(target, Convert(v, f.FieldType));
+        }
+
+        static readonly Type[] numeric = { typeof(double), typeof(float), typeof(long), typeof(int), typeof(short), typeof(byte), typeof(decimal) };
+        static object Convert(JsonElement e, Type t)
+        {
+            var inv = CultureInfo.InvariantCulture;
+            if (e.ValueKind == JsonValueKind.Null) return t.IsValueType ? Activator.CreateInstance(t) : null;
+            if (t == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
+            if (t.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(t, e.GetString(), true) : Enum.ToObject(t, e.GetInt64());
+            if (t == typeof(bool)) return e.ValueKind == JsonValueKind.String ? bool.Parse(e.GetString()) : e.GetBoolean();
+            if (t.IsPrimitive || t == typeof(decimal))
+                return System.Convert.ChangeType(e.ValueKind == JsonValueKind.String ? double.Parse(e.GetString(), inv) : e.GetDouble(), t, inv);
+            if (typeof(Object).IsAssignableFrom(t)) return e.ValueKind == JsonValueKind.String && e.GetString() != "" ? Load(e.GetString(), t) : null;
+            if (t.IsArray)
+            {
+                var l = e.EnumerateArray().Select(x => Convert(x, t.GetElementType())).ToList();
+                var a = Array.CreateInstance(t.GetElementType(), l.Count);
+                for (int i = 0; i < l.Count; i++) a.SetValue(l[i], i);
+                return a;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var l = (IList)Activator.CreateInstance(t);
+                foreach (var x in e.EnumerateArray()) l.Add(Convert(x, t.GetGenericArguments()[0]));
+                return l;
+            }
+            var ops = t.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.Name == "op_Implicit" && m.ReturnType == t).Select(m => m.GetParameters()[0].ParameterType).ToList();
+            var p = e.ValueKind == JsonValueKind.String ? ops.FirstOrDefault(x => x == typeof(string))
+                : e.ValueKind == JsonValueKind.Number ? numeric.FirstOrDefault(ops.Contains)
+                : e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.False ? ops.FirstOrDefault(x => x == typeof(bool))
+                : ops.FirstOrDefault(x => x.IsValueType && !x.IsPrimitive);
+            if (p != null) return t.GetMethod("op_Implicit", new[] { p }).Invoke(null, new[] { Convert(e, p) });
+            var o = New(t);
+            if (e.ValueKind == JsonValueKind.Object) Populate(o, e);
+            else if (e.ValueKind == JsonValueKind.Array)
+            {
+                var fs = Cloner.Fields(t).Where(Cloner.Serialized).ToList();
+                int i = 0;
+                foreach (var x in e.EnumerateArray()) if (i < fs.Count) { fs[i].SetValue(o, Convert(x, fs[i].FieldType)); i++; }
+            }
+            return o;
+        }
+
+        // As Unity's serializer: the parameterless constructor if there is one, else a bare object.
+        internal static object New(Type t)
+        {
+            return t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path, Type type)
+        {
+            path = path.Replace('\\', '/').Trim('/');
+            var dir = Path.Combine(Root, path);
+            if (!Directory.Exists(dir)) { var one = Load(path, type); return one ? new[] { one } : new Object[0]; }
+            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Where(x => !x.EndsWith(".meta"))
+                .Select(x => Path.GetRelativePath(Root, x).Replace('\\', '/')).Select(x => x.Substring(0, x.Length - Path.GetExtension(x).Length))
+                .Distinct().OrderBy(x => x, StringComparer.Ordinal).Select(x => Load(x, type)).Where(o => o && type.IsInstanceOfType(o)).ToArray();
+        }
+
+        public static Object[] FindObjectsOfTypeAll(Type type) { return EngineLoop.All().Where(type.IsInstanceOfType).Distinct().ToArray(); }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        public static void UnloadAsset(Object assetToUnload) { }
+    }
+}
