@@ -84,7 +84,7 @@ static class Program
             Console.WriteLine(g.Key + (g.Count() > 1 ? " (x" + g.Count() + ")" : ""));
         foreach (Text t in Resources.FindObjectsOfTypeAll(typeof(Text)))
         {
-            if (!t.isActiveAndEnabled || (shown.TryGetValue(t, out var old) && old == t.text)) continue;
+            if (!t.isActiveAndEnabled || (shown.TryGetValue(t, out var old) ? old == t.text : string.IsNullOrEmpty(t.text))) continue;
             shown[t] = t.text;
             var path = t.name;
             for (var p = t.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;

@@ -36,7 +36,8 @@ public class Main : MonoBehaviour
         GameObject d = Root("data", typeof(data), typeof(data_rank_unlock_info_holder));
         data dt = d.GetComponent<data>();
         dt.setting = Resources.Load<data_setting>("SO/setting");
-        dt.sprite.list = Resources.LoadAll<Sprite>("Sprite").ToList();
+        dt.sprite.list = Resources.Load<TextAsset>("SO/sprite").text.Split('\n', StringSplitOptions.RemoveEmptyEntries)
+            .Select(n => Resources.Load<Sprite>("Sprite/" + n.Trim())).ToList();
         d.SetActive(true);
 
         GameObject so = Root("sound", typeof(sound));
@@ -75,6 +76,9 @@ public class Main : MonoBehaviour
         }
         p.AddComponent<player>(); // last on its object: its parts are in place before it wakes
         an.GetComponentInChildren<anim_particle>(true).prefabs = Enumerable.Range(0, 3).Select(i => P(new GameObject("particle_" + i), typeof(ParticleSystem))).ToList();
+        anim_character ach = an.GetComponentInChildren<anim_character>(true);
+        // the body meshes hold three material slots (body, hair, outfit)
+        ach.body_front.sharedMaterials = ach.body_back.sharedMaterials = new[] { new Material(), new Material(), new Material() };
         anim_place apl = an.GetComponentInChildren<anim_place>(true);
         apl.speed_move = apl.speed_scale = 1f;
 
@@ -89,8 +93,18 @@ public class Main : MonoBehaviour
         GameObject c = Root("cam", typeof(cam), typeof(cam_touchEffect), typeof(cam_screensaver), typeof(cam_wideshot));
         cam cm = c.GetComponent<cam>();
         foreach (string n in new[] { "Camera_Main", "Camera_UI", "Camera_Map", "Camera_Admob" }) Kid(c, n, typeof(Camera));
+        c.transform.Find("Camera_Main").gameObject.tag = "MainCamera";
         Kid(c, "game", typeof(cam_game)).GetComponent<cam_game>().pos_cam = new[] { c.transform.Find("Camera_Main") };
-        Kid(c, "map", typeof(cam_map)).SetActive(false); // main mode hides the map view
+        cam_map cmp = Kid(c, "map", typeof(cam_map)).GetComponent<cam_map>();
+        cmp.gameObject.SetActive(false); // main mode hides the map view
+        cmp.move_speed = cmp.move_margin = 1f;
+        // the map's background panels, one per rank that opens its places; the map view lies 1000 to the right
+        foreach (var grp in data.ins.place.list.GroupBy(x => (int)x.rank))
+        {
+            map_background mb = Kid(cmp.rect_parent.gameObject, "background_" + grp.Key, typeof(map_background)).GetComponent<map_background>();
+            mb.rank_need = grp.Key;
+            mb.poses = grp.Select(x => ((Vector2)x.position).x + 1000f).ToList();
+        }
         cm.map_place_icon_holder = m.parent_place.gameObject;
         P(c.GetComponent<cam_touchEffect>().prefab, typeof(ParticleSystem));
 
@@ -179,11 +193,15 @@ public class Main : MonoBehaviour
         side.GetComponentInChildren<ui_side_autoBalloon>(true).relic_balloon = d.relic.list.First(r => r.name == "relic_003");
         side.GetComponentInChildren<ui_side_farm>(true).place_farm = d.place.list.First(x => x.type == data_place.Type.farm);
         side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
-        P(Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>().cell_prefab, typeof(ui_quest_cell));
+        ui_quest uq = Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>();
+        P(uq.cell_prefab, typeof(ui_quest_cell));
+        GameObject vp = Kid(uq.scrollrect.gameObject, "Viewport");
+        uq.scrollrect.viewport = (RectTransform)vp.transform;
+        uq.scrollrect.content = (RectTransform)Kid(vp, "Content").transform;
 
         GameObject top = Kid(u, "top", typeof(ui_character), typeof(ui_top_screensaver), typeof(ui_map));
-        Kid(top, "version", typeof(Text), typeof(ui_version));
-        Kid(top, "savedata", typeof(Button), typeof(ui_button_savedata));
+        Kid(top, "version", typeof(ui_version));
+        Kid(top, "savedata", typeof(ui_button_savedata));
         Kid(top, "isParallel", typeof(Image), typeof(ui_isParallel));
         Kid(top, "godmod_simulator", typeof(ui_godmod_simulator)).SetActive(false);
         foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,

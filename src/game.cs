@@ -179,7 +179,7 @@ public class game : MonoBehaviour
                 break;
             case state.idle:
                 time_idle = 0;
-                // Ocean, special, farm and monument places are no fishing spots.
+                // No charging where the ship cannot fish (player_ship.isUnFishable).
                 if (player.ins.ship.isUnFishable) return;
                 charging = true;
                 charge_now = 0;
@@ -335,16 +335,12 @@ public class game : MonoBehaviour
     {
         if (state_now != state.fight) return;
         if (isCrit) dmg *= 1 + player.ins.status.crit_mult;
+        life_left += counts_up ? dmg : -dmg;
         ui.FishDmg(dmg, isCrit);
-        if (counts_up) life_left += dmg;
-        else
+        if (!counts_up && life_left <= 0)
         {
-            life_left -= dmg;
-            if (life_left <= 0)
-            {
-                life_left = 0;
-                Fight_Done(true);
-            }
+            life_left = 0;
+            Fight_Done(true);
         }
     }
 

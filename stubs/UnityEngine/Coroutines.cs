@@ -70,6 +70,7 @@ namespace UnityEngine
                 bool moved;
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Stop(); return; }
+                if (done) return;
                 if (!moved) { stack.Pop(); continue; }
                 var cur = top.Current;
                 if (cur is CustomYieldInstruction || (cur is IEnumerator && !(cur is YieldInstruction))) { stack.Push((IEnumerator)cur); if (cur is CustomYieldInstruction) { wait = null; return; } continue; }

@@ -174,6 +174,7 @@ namespace UnityEngine
                 if (m.started && m.isActiveAndEnabled && !m.destroyed) Message(m, "LateUpdate");
             StepCoroutines(true);
             foreach (var d in destroyQueue.Where(d => d.Item2 <= Time.time).ToList()) { destroyQueue.Remove(d); DoDestroy(d.Item1); }
+            Input.ClearFrame();
             if (quitRequested && !Application.isQuitting) { Application.isQuitting = true; foreach (var m in Scripts()) Message(m, "OnApplicationQuit"); }
         }
 

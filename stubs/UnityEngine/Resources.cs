@@ -54,7 +54,7 @@ namespace UnityEngine
             using var doc = JsonDocument.Parse(text);
             var root = doc.RootElement;
             if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("components", out var comps))
-                return EngineLoop.Prefab(name, comps.EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null).ToArray());
+                return Prefab(EngineLoop.Prefab(name, comps.EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null).ToArray()), root);
             var t = root.ValueKind == JsonValueKind.Object && root.TryGetProperty("$type", out var tn) ? FindType(tn.GetString()) : type;
             if (t == null || !typeof(ScriptableObject).IsAssignableFrom(t) || t.IsAbstract) return isAsset ? Asset(new TextAsset { text = text }, name) : null;
             var so = (Object)Activator.CreateInstance(t, true);
@@ -64,6 +64,39 @@ namespace UnityEngine
             EngineLoop.assets.Add(so);
             return so;
         }
+        // A prefab's root scripts as the prefab would have them wired: values from "<TypeName>": {field: value} (a number
+        // for an array of objects = that many children), null fields of the game's script types = a child carrying one.
+        static GameObject Prefab(GameObject g, JsonElement root)
+        {
+            foreach (var c in g.comps.ToList())
+            {
+                var has = root.TryGetProperty(c.GetType().Name, out var cfg) && cfg.ValueKind == JsonValueKind.Object;
+                foreach (var f in Cloner.Fields(c.GetType()).Where(f => Cloner.Serialized(f) && f.DeclaringType.Assembly != typeof(Object).Assembly))
+                {
+                    var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                    if (has && cfg.TryGetProperty(f.Name, out var v))
+                    {
+                        if (v.ValueKind == JsonValueKind.Number && f.FieldType.IsArray && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
+                        {
+                            var a = Array.CreateInstance(et, v.GetInt32());
+                            for (int i = 0; i < a.Length; i++) a.SetValue(Child(c, f.Name + "_" + i, et), i);
+                            f.SetValue(c, a);
+                        }
+                        else f.SetValue(c, Convert(v, f.FieldType));
+                    }
+                    else if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(et) && !f.FieldType.IsArray && !et.IsAbstract && et.Assembly != typeof(Object).Assembly)
+                        f.SetValue(c, Child(c, f.Name, et));
+                }
+            }
+            return g;
+        }
+        static object Child(Component c, string name, Type t)
+        {
+            var g = new GameObject(name);
+            g.transform.SetParent(c.transform, false);
+            return t == typeof(GameObject) ? g : typeof(Transform).IsAssignableFrom(t) ? g.transform : (object)g.AddComponent(t);
+        }
+
         static Object Asset(Object o, string name) { o.name = name; EngineLoop.assets.Add(o); return o; }
 
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -108,6 +141,10 @@ namespace UnityEngine
                 var l = (IList)Activator.CreateInstance(t);
                 foreach (var x in e.EnumerateArray()) l.Add(Convert(x, t.GetGenericArguments()[0]));
                 return l;
+            }
+            if (e.ValueKind == JsonValueKind.Object && Cloner.Fields(t).Any(f => Cloner.Serialized(f) && e.TryGetProperty(f.Name, out _)))
+            {
+                var s = New(t); Populate(s, e); return s;
             }
             var ops = t.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.Name == "op_Implicit" && m.ReturnType == t).Select(m => m.GetParameters()[0].ParameterType).ToList();
             var p = e.ValueKind == JsonValueKind.String ? ops.FirstOrDefault(x => x == typeof(string))

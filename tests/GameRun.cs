@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Starts the game as host/ does (a GameObject with Main, then frames), each run in its own PlayerPrefs folder.
+public sealed class GameRun : IDisposable
+{
+	public readonly string Prefs;
+	public readonly List<string> Log = new List<string>();
+
+	public GameRun(string prefs = null)
+	{
+		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+		Start();
+	}
+
+	/// Starts (again) from the first scene; the PlayerPrefs folder stays.
+	public void Start()
+	{
+		EngineLoop.Reset();
+		foreach (var f in typeof(Refresher).GetFields(BindingFlags.Public | BindingFlags.Static)) f.SetValue(null, new UnityEvent());
+		Application.persistentDataPath = Prefs;
+		new GameObject("Main").AddComponent<Main>();
+		Wait(1f);
+	}
+
+	public void Wait(float seconds) { EngineLoop.Run(seconds); Log.AddRange(Debug.TakeLog()); }
+
+	/// The component of that type (on the object of that name), active ones first, as a typed line of host/ finds it.
+	public static T Get<T>(string name = null) where T : Component
+	{
+		return Resources.FindObjectsOfTypeAll(typeof(T)).Cast<T>().Where(c => name == null || c.gameObject.name == name)
+			.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).First();
+	}
+
+	/// A handler call as a button would make it, then a few frames.
+	public void Do(Action handler, float seconds = 0.1f) { handler(); Wait(seconds); }
+
+	public IEnumerable<string> Errors { get { return Log.Where(l => l.StartsWith("[error]") || l.StartsWith("[exception]")); } }
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		try { Directory.Delete(Prefs, true); } catch (IOException) { }
+	}
+}
