@@ -88,7 +88,7 @@ public class Main : MonoBehaviour
         P(m.prefab_map_hidden, typeof(prefab_map_hidden));
         Kid(mp, "map_player", typeof(LineRenderer), typeof(map_player));
 
-        GameObject u = Ui();
+        GameObject u = Ui(p);
 
         GameObject c = Root("cam", typeof(cam), typeof(cam_touchEffect), typeof(cam_screensaver), typeof(cam_wideshot));
         cam cm = c.GetComponent<cam>();
@@ -106,6 +106,10 @@ public class Main : MonoBehaviour
             mb.poses = grp.Select(x => ((Vector2)x.position).x + 1000f).ToList();
         }
         cm.map_place_icon_holder = m.parent_place.gameObject;
+        cm.main = an;
+        cm.mainUI = u.transform.Find("mainUI").gameObject;
+        cm.globalUI = u.transform.Find("globalUI").gameObject;
+        cm.effectUI = u.transform.Find("effectUI").gameObject;
         P(c.GetComponent<cam_touchEffect>().prefab, typeof(ParticleSystem));
 
         GameObject cs = Root("cutscene_mgr", typeof(cutscene_mgr));
@@ -134,31 +138,47 @@ public class Main : MonoBehaviour
         addon.ins.Initialize();
     }
 
-    GameObject Ui()
+    GameObject Ui(GameObject pl)
     {
         GameObject u = Root("ui", typeof(ui));
         data d = data.ins;
+        // cam shows and hides these per view mode
+        GameObject mainUI = Kid(u, "mainUI"), globalUI = Kid(u, "globalUI"), effectUI = Kid(u, "effectUI");
 
-        GameObject tab = Kid(u, "tab_bottom", typeof(ui_global_tab), typeof(ui_bottom));
+        GameObject tab = Kid(mainUI, "tab_bottom", typeof(ui_global_tab), typeof(ui_bottom));
         ui_global_tab gt = tab.GetComponent<ui_global_tab>();
         gt.allowSwitchOff = true;
         GameObject pages = gt.parent_page.gameObject, buttons = gt.parent_button.gameObject;
-        foreach (string n in new[] { "gold", "skill", "gem", "mastery", "amber", "dimension" })
+        foreach (string n in new[] { "gold", "skill", "gem", "mastery", "amber", "dimension", "inven" })
             Kid(buttons, "button_" + n, typeof(Button), typeof(ui_button_selectable));
         buttons.transform.Find("button_gold").gameObject.AddComponent<ui_bottom_button_gold>();
         buttons.transform.Find("button_skill").gameObject.AddComponent<ui_bottom_button_skill>();
-        Kid(pages, "page_gold", typeof(ui_bottom_page_gold), typeof(ui_bottom_page_gold_pet));
+        GameObject gold = Kid(pages, "page_gold", typeof(ui_bottom_page_gold), typeof(ui_bottom_page_gold_pet));
+        // upgrade buttons that repeat while held: the rod, then one per turret
+        ui_button_pressing rod = Kid(gold, "button_rod", typeof(ui_button_pressing)).GetComponent<ui_button_pressing>();
+        rod.OnClick.AddListener(pl.GetComponent<player_character>().Upgrade_Rod);
+        rod.OnPressing.AddListener(pl.GetComponent<player_character>().Upgrade_Rod);
+        foreach (player_turret pt in pl.GetComponentsInChildren<player_turret>(true))
+        {
+            ui_button_hold_manager h = Kid(gold, "button_" + pt.name, typeof(ui_button_hold_manager)).GetComponent<ui_button_hold_manager>();
+            h.onPointerClick.AddListener(pt.Upgrade);
+            h.onPointerHold.AddListener(pt.Upgrade);
+        }
         GameObject sk = Kid(pages, "page_skill", typeof(ui_bottom_page_skill));
+        ui_currency_exchange ex = Kid(sk, "exchange_potion", typeof(ui_currency_exchange)).GetComponent<ui_currency_exchange>();
+        ex.currency_from = new CurNumPair(d.currecny.gem, 10);
+        ex.currency_target = new CurNumPair(d.currecny.potion, 1);
         ui_bottom_page_gem gem = Kid(pages, "page_gem", typeof(ui_bottom_page_gem)).GetComponent<ui_bottom_page_gem>();
         gem.place_special_003 = d.place.dic["place_special_003"];
         P(gem.cell_prefab, typeof(ui_bottom_page_gem_cell));
         P(Kid(pages, "page_mastery", typeof(ui_bottom_page_mastery)).GetComponent<ui_bottom_page_mastery>().cell_prefab, typeof(ui_bottom_page_mastery_cell));
         GameObject amber = Kid(pages, "page_amber", typeof(ui_bottom_page_amber));
-        foreach (data_place_element pl in d.place.list.Where(x => x.type == data_place.Type.farm))
-            Kid(amber, pl.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = pl;
+        foreach (data_place_element fp in d.place.list.Where(x => x.type == data_place.Type.farm))
+            Kid(amber, fp.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = fp;
         P(Kid(pages, "page_dimension", typeof(ui_bottom_page_dimension)).GetComponent<ui_bottom_page_dimension>().cell_prefab, typeof(ui_bottom_page_dimension_cell));
+        P(Kid(pages, "page_inven", typeof(ui_bottom_page_inven)).GetComponent<ui_bottom_page_inven>().cell_prefab, typeof(ui_bottom_page_inven_cell));
 
-        GameObject sub = Kid(u, "sub", typeof(ui_bottom_sub));
+        GameObject sub = Kid(mainUI, "sub", typeof(ui_bottom_sub));
         ui_bottom_sub_craft cr = Kid(sub, "craft", typeof(ui_bottom_sub_craft)).GetComponent<ui_bottom_sub_craft>();
         ui_bottom_sub_craft_craft crc = cr.panel_craft.AddComponent<ui_bottom_sub_craft_craft>();
         crc.tutorial = d.tutorial.dic["tutorial_craft"];
@@ -167,10 +187,12 @@ public class Main : MonoBehaviour
         crf.tutorial = d.tutorial.dic["tutorial_farm"];
         P(crf.pool_prefab, typeof(ui_bottom_sub_craft_farm_element));
         P(Kid(sub, "harbor", typeof(ui_bottom_sub_harbor)).GetComponent<ui_bottom_sub_harbor>().cell_prefab, typeof(ui_bottom_sub_harbor_cell));
-        Kid(sub, "relic", typeof(ui_bottom_sub_relic)).GetComponent<ui_bottom_sub_relic>().place_special_003 = d.place.dic["place_special_003"];
+        ui_bottom_sub_relic rl = Kid(sub, "relic", typeof(ui_bottom_sub_relic)).GetComponent<ui_bottom_sub_relic>();
+        rl.place_special_003 = d.place.dic["place_special_003"];
+        foreach (data_relic_element r in d.relic.list) Kid(rl.panel, r.name, typeof(ui_bottom_sub_relic_cell)).GetComponent<ui_bottom_sub_relic_cell>().element = r;
         sub.GetComponent<ui_bottom_sub>().panels = sub.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
 
-        GameObject ce = Kid(u, "center", typeof(ui_center));
+        GameObject ce = Kid(mainUI, "center", typeof(ui_center));
         Kids(ce, "ui_center_", typeof(ui_center_charge), typeof(ui_center_pin), typeof(ui_center_sonar), typeof(ui_center_gameState),
             typeof(ui_center_placeState), typeof(ui_center_rampage), typeof(ui_center_skill_buff));
         ce.GetComponentInChildren<ui_center_charge>(true).texture_resolution = 64;
@@ -185,7 +207,7 @@ public class Main : MonoBehaviour
             Kid(sk, s.name, typeof(ui_bottom_page_skill_element)).GetComponent<ui_bottom_page_skill_element>().mySkill = s;
         }
 
-        GameObject side = Kid(u, "side", typeof(ui_side));
+        GameObject side = Kid(mainUI, "side", typeof(ui_side));
         Kids(side, "ui_side_", typeof(ui_side_amber), typeof(ui_side_autoBalloon), typeof(ui_side_autoFight), typeof(ui_side_autoMove),
             typeof(ui_side_cancel), typeof(ui_side_event), typeof(ui_side_farm), typeof(ui_side_helper), typeof(ui_side_left),
             typeof(ui_side_legend), typeof(ui_side_mastery), typeof(ui_side_questgroup_temp), typeof(ui_side_record),
@@ -193,13 +215,14 @@ public class Main : MonoBehaviour
         side.GetComponentInChildren<ui_side_autoBalloon>(true).relic_balloon = d.relic.list.First(r => r.name == "relic_003");
         side.GetComponentInChildren<ui_side_farm>(true).place_farm = d.place.list.First(x => x.type == data_place.Type.farm);
         side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
+        Kid(side, "tutorial", typeof(ui_tutorial)).GetComponent<ui_tutorial>().tutorial = d.tutorial.dic.Values.First();
         ui_quest uq = Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>();
         P(uq.cell_prefab, typeof(ui_quest_cell));
         GameObject vp = Kid(uq.scrollrect.gameObject, "Viewport");
         uq.scrollrect.viewport = (RectTransform)vp.transform;
         uq.scrollrect.content = (RectTransform)Kid(vp, "Content").transform;
 
-        GameObject top = Kid(u, "top", typeof(ui_character), typeof(ui_top_screensaver), typeof(ui_map));
+        GameObject top = Kid(globalUI, "top", typeof(ui_character), typeof(ui_top_screensaver), typeof(ui_map));
         Kid(top, "version", typeof(ui_version));
         Kid(top, "savedata", typeof(ui_button_savedata));
         Kid(top, "isParallel", typeof(Image), typeof(ui_isParallel));
@@ -209,7 +232,7 @@ public class Main : MonoBehaviour
             Kid(top, cur.name, typeof(ui_currency)).GetComponent<ui_currency>().currency = cur;
 
         // Windows sit closed under ui_win, each under the name it is opened by.
-        GameObject win = Kid(u, "window", typeof(ui_win));
+        GameObject win = Kid(globalUI, "window", typeof(ui_win));
         Kids(win, "ui_", typeof(ui_win_alchemy), typeof(ui_win_autoMove), typeof(ui_win_coupon), typeof(ui_win_credit), typeof(ui_win_events),
             typeof(ui_win_mastery), typeof(ui_win_menu), typeof(ui_win_parallel), typeof(ui_win_rewards), typeof(ui_win_sendbird),
             typeof(ui_win_sendbird_china), typeof(ui_win_shopEmail), typeof(ui_win_skin));
@@ -245,21 +268,20 @@ public class Main : MonoBehaviour
         side.GetComponentInChildren<ui_side_event>(true).win_events = w.Find("win_events").gameObject;
         foreach (Transform t in w) t.gameObject.SetActive(false);
 
-        GameObject pop = Kid(u, "popup", typeof(ui_popup));
+        GameObject pop = Kid(globalUI, "popup", typeof(ui_popup));
         Kids(pop, "ui_", typeof(ui_popup_fish), typeof(ui_popup_infinite), typeof(ui_popup_journal), typeof(ui_popup_legend), typeof(ui_popup_lv),
             typeof(ui_popup_parallel), typeof(ui_popup_preview), typeof(ui_popup_rank), typeof(ui_popup_tutorial), typeof(ui_popup_skin),
             typeof(ui_popup_quest));
-        for (int i = 0; i < 2; i++) Kid(pop.transform.Find("popup_quest").gameObject, "option_" + i, typeof(ui_popup_quest_option));
         P(pop.GetComponentInChildren<ui_popup_infinite>(true).pool_prefab, typeof(ui_popup_infinite_reward_cell));
         P(pop.GetComponentInChildren<ui_popup_rank>(true).pool_prefab, typeof(ui_popup_rank_cell));
         foreach (Transform t in pop.transform) t.gameObject.SetActive(false);
 
-        Kid(u, "alert", typeof(ui_alert));
-        ui_effect ef = Kid(u, "effect", typeof(ui_effect)).GetComponent<ui_effect>();
+        Kid(globalUI, "alert", typeof(ui_alert));
+        ui_effect ef = Kid(effectUI, "effect", typeof(ui_effect)).GetComponent<ui_effect>();
         ef.pool_max = 20;
         ef.play_max = 10;
         P(ef.prefab, typeof(ui_effect_cell));
-        ui_fishDmg fd = Kid(u, "fishDmg", typeof(ui_fishDmg)).GetComponent<ui_fishDmg>();
+        ui_fishDmg fd = Kid(mainUI, "fishDmg", typeof(ui_fishDmg)).GetComponent<ui_fishDmg>();
         fd.max = 10;
         fd.time = 1f;
         fd.power_ver = fd.power_ver_max = 300f;
@@ -267,7 +289,7 @@ public class Main : MonoBehaviour
         fd.power_hor = 100f;
         P(fd.prefab, typeof(ui_fishDmg_cell));
         Kid(u, "loading", typeof(ui_loading)).GetComponent<ui_loading>().Panel_Fader.AddComponent<Image>();
-        Kid(u, "warning", typeof(ui_warning));
+        Kid(globalUI, "warning", typeof(ui_warning));
         return u;
     }
 

@@ -27,15 +27,16 @@ public class addon_iap : MonoBehaviour
 
     /// <summary>
     /// Buys item; on_done (may be null) is told whether it was paid. Without an item the payment
-    /// page of the web shop opens instead.
+    /// page of the web shop opens instead; a one-time pack already bought is not sold again.
     /// </summary>
-    public void Purchase(data_iap_element item, Action<bool> on_done)
+    public void Purchase(data_iap_element item, Action<bool> on_done = null)
     {
         if (item == null)
         {
             addon_iap_xsolla_ralvaren.ins.Open();
             return;
         }
+        if (!item.isPurchasable) return;
         buying = item;
         this.on_done = on_done;
         GoogleIAB.purchaseProduct(item.name_withoutPrefix, addon.ins.social.id);
@@ -44,6 +45,7 @@ public class addon_iap : MonoBehaviour
     void Done(bool paid)
     {
         if (buying == null) return;
+        if (paid && buying.name == "iap_removeads") player.ins.setting.Set_RemoveAD();
         if (paid) player.ins.iap.Add(buying);
         else ui.ins.alert.alert("alert_iap_fail", true);
         buying = null;

@@ -113,9 +113,9 @@ public class player : MonoBehaviour
         Refresher.Load.Invoke();
         quest_group.tryInitialize();
         isLoaded = true;
+        Refresher.Skin.Invoke();
         Refresher.Initiate.Invoke();
         Refresher.UI.Invoke();
-        Refresher.Skin.Invoke();
         ui.ins.Initialized();
     }
 
