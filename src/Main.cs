@@ -80,7 +80,11 @@ public class Main : MonoBehaviour
         // the body meshes hold three material slots (body, hair, outfit)
         ach.body_front.sharedMaterials = ach.body_back.sharedMaterials = new[] { new Material(), new Material(), new Material() };
         anim_place apl = an.GetComponentInChildren<anim_place>(true);
-        apl.speed_move = apl.speed_scale = 1f;
+        // a place slides in from the left to the centre, and out to the right when the ship leaves
+        apl.pos_start = Vector3.right * -10f;
+        apl.pos_end = Vector3.right * 10f;
+        apl.speed_move = 5f;
+        apl.speed_scale = 1f;
 
         GameObject mp = Root("map", typeof(map));
         map m = mp.GetComponent<map>();
@@ -243,10 +247,16 @@ public class Main : MonoBehaviour
         Kids(Kid(win, "win_shop", typeof(ui_win_base)), "ui_win_", typeof(ui_win_shop_removeAds), typeof(ui_win_shop_special_buff),
             typeof(ui_win_shop_special_skin), typeof(ui_win_shop_special_vip_skin), typeof(ui_win_shop_china));
         Transform w = win.transform;
+        ui_win_shop_special_buff bf = w.GetComponentInChildren<ui_win_shop_special_buff>(true);
+        bf.time_buff = 3600;
+        bf.price = new CurNumPair(d.currecny.gem, 100);
+        w.GetComponentInChildren<ui_win_shop_special_vip_skin>(true).skins.Add(new ui_win_shop_special_vip_skin.vip_skin
+            { need_days = 7, skin = d.skin.list.Last(s => s.type == data_skin.Type.hat) });
         ui_win_alchemy al = w.GetComponentInChildren<ui_win_alchemy>(true);
         al.tutorial = d.tutorial.dic["tutorial_alchemy"];
+        GameObject junk = Kid(al.gameObject, "junk", typeof(ui_win_junk));
         foreach (data_currency_element cur in d.currecny.dic.Values.Where(x => x.name.Contains("junk")))
-            Kid(Kid(al.gameObject, "junk", typeof(ui_win_junk)), cur.name, typeof(ui_win_junk_cell)).GetComponent<ui_win_junk_cell>().currency = cur;
+            Kid(junk, cur.name, typeof(ui_win_junk_cell)).GetComponent<ui_win_junk_cell>().currency = cur;
         Kid(w.Find("win_menu").gameObject, "setting_volume", typeof(Slider), typeof(ui_win_setting_volume));
         P(w.GetComponentInChildren<ui_win_skin>(true).cell_prefab, typeof(ui_win_skin_cell));
         P(w.GetComponentInChildren<ui_win_mastery>(true).pool_prefab, typeof(ui_win_mastery_cell));

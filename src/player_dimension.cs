@@ -96,6 +96,8 @@ public class player_dimension : MonoBehaviour
     {
         solid = 1 - solid;
         Refresher.AfterDimensionChanged.Invoke();
+        // Entering the parallel world tells its difficulty.
+        if (solid != 0) ui.ins.popup.Add_Parallel(difficulty);
     }
 
     /// <summary>

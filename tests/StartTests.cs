@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -9,9 +10,40 @@ public class StartTests
 		using (var g = new GameRun())
 		{
 			Assert.True(player.isLoaded);
-			Assert.True(ui.ins.myAnim.GetBool("loaded"), string.Join("\n", g.Log));
+			Assert.True(ui.ins.myAnim.GetBool("loaded"));
+			Assert.Equal("v1.0.0", GameRun.Get<ui_version>().text_version.text);
 			g.Wait(2f);
 			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void MoneyAndLevelsSavedComeBackAfterARestart()
+	{
+		using (var g = new GameRun())
+		{
+			player.ins.currency.gold.Add(1234);
+			player.ins.character.lv = 3;
+			g.Wait(3f); // the play clock runs with the frames
+			player.ins.Save();
+			g.Start();
+			Assert.True(player.ins.time.passed >= 3d);
+			Assert.Equal(1234d, (double)player.ins.currency.gold.num);
+			Assert.Equal(3, (int)player.ins.character.lv);
+		}
+	}
+
+	[Fact]
+	public void AnOlderSaveIsMigratedByTheRefinerOnLoad()
+	{
+		using (var g = new GameRun())
+		{
+			// 1.15: a rewarded starter becomes a bought starter pack, compensated by a gem and a diamond mail.
+			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":1.15,\"setting\":{\"starter_rewarded\":true},\"quest\":{\"doing\":{},\"done\":[]}}");
+			g.Start();
+			Assert.True(player.isLoaded);
+			Assert.Equal("starter_000", player.ins.json["iap"]["purchased"][0]["item_code"].Value);
+			Assert.Equal(new[] { "cur_gem", "cur_diamond" }, player.ins.mail.list.Select(m => m.reward.currency.name));
 		}
 	}
 }
