@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -49,9 +50,9 @@ static class Program
         foreach (var m in comp.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
         {
             var ps = m.GetParameters();
-            if (args.Count > ps.Length || args.Count < ps.Count(p => !p.IsOptional)) continue;
+            if (args.Count > ps.Length || args.Count < ps.Count(p => !p.IsOptional && !Touch(p.ParameterType))) continue;
             object[] vals;
-            try { vals = ps.Select((p, i) => i < args.Count ? Arg(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+            try { vals = ps.Select((p, i) => i < args.Count && args[i] != "-" ? Arg(args[i], p.ParameterType) : Touch(p.ParameterType) ? new PointerEventData(null) : p.DefaultValue).ToArray(); }
             catch (Exception) { continue; }
             var r = m.Invoke(comp, vals);
             if (m.ReturnType != typeof(void)) Console.WriteLine("= " + (r is Object o && o ? o.name : r));
@@ -60,6 +61,9 @@ static class Program
         }
         throw new Exception("no method " + type + "." + method + " taking " + args.Count + " argument(s) like these");
     }
+
+    // A pointer handler's event data, left out or typed as `-`, is a plain touch.
+    static bool Touch(Type t) { return t.IsAssignableFrom(typeof(PointerEventData)) && t != typeof(object); }
 
     static bool IsA(Type t, string name) { for (; t != null; t = t.BaseType) if (t.Name == name || t.FullName == name) return true; return false; }
 

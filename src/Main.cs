@@ -45,6 +45,7 @@ public class Main : MonoBehaviour
         GameObject ad = Root("addon", typeof(addon), typeof(addon_sendbird), typeof(addon_url), typeof(addon_admob), typeof(addon_gc),
             typeof(addon_igaworks), typeof(addon_tapjoy), typeof(addon_unity_analytics), typeof(addon_fontchanger), typeof(addon_setting),
             typeof(addon_social), typeof(addon_www), typeof(addon_ralvaren), typeof(addon_iap), typeof(addon_ads), typeof(addon_iap_xsolla_ralvaren));
+        ad.GetComponent<addon_sendbird>().list_message_max = 100;
 
         GameObject g = Root("game", typeof(game), typeof(game_character), typeof(game_automove), typeof(game_sonar), typeof(game_fish_legend),
             typeof(game_fish_infinite), typeof(game_helper), typeof(game_balloon), typeof(game_input_touch), typeof(game_input_esc));
@@ -54,6 +55,10 @@ public class Main : MonoBehaviour
         gh.tuto_hard = tuto["tutorial_hard"];
         gh.tuto_autoFail = tuto["tutorial_autoFail"];
         gh.tuto_needMove = tuto["tutorial_needMove"];
+        // the balloon flies in from the left, roams over the sea, and leaves to the right
+        game_balloon gb = g.GetComponent<game_balloon>();
+        gb.pos_start = -10f; gb.pos_roam_min = -3f; gb.pos_roam_max = 3f; gb.pos_end = 10f;
+        gb.icons = new[] { Kid(g, "icon_gold"), Kid(g, "icon_mana") }; // by game_balloon.State
 
         GameObject p = Root("player", typeof(player_currency), typeof(player_ship), typeof(player_skill), typeof(player_skin), typeof(player_farm),
             typeof(player_quest), typeof(player_quest_group), typeof(player_time), typeof(player_setting), typeof(player_record),
@@ -94,7 +99,7 @@ public class Main : MonoBehaviour
 
         GameObject u = Ui(p);
 
-        GameObject c = Root("cam", typeof(cam), typeof(cam_touchEffect), typeof(cam_screensaver), typeof(cam_wideshot));
+        GameObject c = Root("cam", typeof(cam), typeof(cam_screensaver), typeof(cam_wideshot));
         cam cm = c.GetComponent<cam>();
         foreach (string n in new[] { "Camera_Main", "Camera_UI", "Camera_Map", "Camera_Admob" }) Kid(c, n, typeof(Camera));
         c.transform.Find("Camera_Main").gameObject.tag = "MainCamera";
@@ -114,7 +119,7 @@ public class Main : MonoBehaviour
         cm.mainUI = u.transform.Find("mainUI").gameObject;
         cm.globalUI = u.transform.Find("globalUI").gameObject;
         cm.effectUI = u.transform.Find("effectUI").gameObject;
-        P(c.GetComponent<cam_touchEffect>().prefab, typeof(ParticleSystem));
+        P(c.transform.Find("Camera_UI").gameObject.AddComponent<cam_touchEffect>().prefab, typeof(ParticleSystem)); // a touch shows on the UI camera
 
         GameObject cs = Root("cutscene_mgr", typeof(cutscene_mgr));
         GameObject ac = Root("Ambient_Controller", typeof(Ambient_Controller));
@@ -140,6 +145,7 @@ public class Main : MonoBehaviour
     {
         while (!player.isLoaded) yield return null;
         addon.ins.Initialize();
+        foreach (ui_win_shop_special_skin c in ui.ins.GetComponentsInChildren<ui_win_shop_special_skin>(true)) c.Refresh(data.ins.skin.list.First(x => x.name == c.name));
     }
 
     GameObject Ui(GameObject pl)
@@ -177,7 +183,7 @@ public class Main : MonoBehaviour
         P(gem.cell_prefab, typeof(ui_bottom_page_gem_cell));
         P(Kid(pages, "page_mastery", typeof(ui_bottom_page_mastery)).GetComponent<ui_bottom_page_mastery>().cell_prefab, typeof(ui_bottom_page_mastery_cell));
         GameObject amber = Kid(pages, "page_amber", typeof(ui_bottom_page_amber));
-        foreach (data_place_element fp in d.place.list.Where(x => x.type == data_place.Type.farm))
+        foreach (data_place_element fp in d.place.list.Where(x => x.upgradable_place))
             Kid(amber, fp.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = fp;
         P(Kid(pages, "page_dimension", typeof(ui_bottom_page_dimension)).GetComponent<ui_bottom_page_dimension>().cell_prefab, typeof(ui_bottom_page_dimension_cell));
         P(Kid(pages, "page_inven", typeof(ui_bottom_page_inven)).GetComponent<ui_bottom_page_inven>().cell_prefab, typeof(ui_bottom_page_inven_cell));
@@ -221,6 +227,7 @@ public class Main : MonoBehaviour
         side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
         Kid(side, "tutorial", typeof(ui_tutorial)).GetComponent<ui_tutorial>().tutorial = d.tutorial.dic.Values.First();
         ui_quest uq = Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>();
+        side.GetComponentInChildren<ui_side_left>(true).panel_quest = uq.gameObject;
         P(uq.cell_prefab, typeof(ui_quest_cell));
         GameObject vp = Kid(uq.scrollrect.gameObject, "Viewport");
         uq.scrollrect.viewport = (RectTransform)vp.transform;
@@ -230,7 +237,12 @@ public class Main : MonoBehaviour
         Kid(top, "version", typeof(ui_version));
         Kid(top, "savedata", typeof(ui_button_savedata));
         Kid(top, "isParallel", typeof(Image), typeof(ui_isParallel));
-        Kid(top, "godmod_simulator", typeof(ui_godmod_simulator)).SetActive(false);
+        GameObject gs = Kid(top, "godmod_simulator", typeof(ui_godmod_simulator));
+        foreach (string n in new[] { "lv", "rod", "pet", "turret_0", "turret_1", "turret_2", "turret_3" }.Concat(d.enhance.list.Select(x => x.name))
+            .Concat(d.place.list.Where(x => x.type == data_place.Type.monument).Select(x => x.name)))
+            Kid(gs, "input_" + n, typeof(InputField));
+        gs.SetActive(false);
+        Kid(top, "kr_only", typeof(ActivateBySystemLanguage_krOnly));
         foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,
             d.currecny.mastery, d.currecny.dimension, d.currecny.essence, d.currecny.trace })
             Kid(top, cur.name, typeof(ui_currency)).GetComponent<ui_currency>().currency = cur;
@@ -239,19 +251,23 @@ public class Main : MonoBehaviour
         GameObject win = Kid(globalUI, "window", typeof(ui_win));
         Kids(win, "ui_", typeof(ui_win_alchemy), typeof(ui_win_autoMove), typeof(ui_win_coupon), typeof(ui_win_credit), typeof(ui_win_events),
             typeof(ui_win_mastery), typeof(ui_win_menu), typeof(ui_win_parallel), typeof(ui_win_rewards), typeof(ui_win_sendbird),
-            typeof(ui_win_sendbird_china), typeof(ui_win_shopEmail), typeof(ui_win_skin));
+            typeof(ui_win_sendbird_china), typeof(ui_win_shopEmail));
         Kid(win, "win_ralvarenSave", typeof(ui_win_daerisave));
         Kid(win, "win_ralvarenSave_testerLoad", typeof(ui_win_daerisave_testerLoad));
-        P(Kid(win, "win_skinrank", typeof(ui_win_base), typeof(ui_win_rewards_rank)).GetComponent<ui_win_rewards_rank>().pool_prefab,
-            typeof(ui_win_rewards_rank_cell)).GetComponent<ui_win_rewards_rank_cell>().icons_prefab.AddComponent<ui_win_rewards_rank_cell_icon>();
+        Kid(win, "win_skinrank", typeof(ui_win_skin)); // the skins with their ranks, opened at harbor 003
         Kids(Kid(win, "win_shop", typeof(ui_win_base)), "ui_win_", typeof(ui_win_shop_removeAds), typeof(ui_win_shop_special_buff),
-            typeof(ui_win_shop_special_skin), typeof(ui_win_shop_special_vip_skin), typeof(ui_win_shop_china));
+            typeof(ui_win_shop_special_vip_skin), typeof(ui_win_shop_china));
         Transform w = win.transform;
         ui_win_shop_special_buff bf = w.GetComponentInChildren<ui_win_shop_special_buff>(true);
         bf.time_buff = 3600;
         bf.price = new CurNumPair(d.currecny.gem, 100);
-        w.GetComponentInChildren<ui_win_shop_special_vip_skin>(true).skins.Add(new ui_win_shop_special_vip_skin.vip_skin
-            { need_days = 7, skin = d.skin.list.Last(s => s.type == data_skin.Type.hat) });
+        Kid(bf.gameObject, "text_name", typeof(Candlelight.UI.HyperText), typeof(ui_language_text)).GetComponent<ui_language_text>().code = "cur_buff";
+        // the special shop sells the skins priced in diamonds, one cell each named after its skin (filled once loaded)
+        foreach (data_skin_element s in d.skin.list.Where(x => x.price.currency == d.currecny.diamond && x.events == null))
+            Kid(bf.transform.parent.gameObject, s.name, typeof(ui_win_shop_special_skin));
+        w.GetComponentInChildren<ui_win_shop_special_vip_skin>(true).skins.AddRange(new[] {
+            new ui_win_shop_special_vip_skin.vip_skin { need_days = 1, skin = d.skin.list.First(s => s.name == "skin_body_001") },
+            new ui_win_shop_special_vip_skin.vip_skin { need_days = 7, skin = d.skin.list.Last(s => s.type == data_skin.Type.hat) } });
         ui_win_alchemy al = w.GetComponentInChildren<ui_win_alchemy>(true);
         al.tutorial = d.tutorial.dic["tutorial_alchemy"];
         GameObject junk = Kid(al.gameObject, "junk", typeof(ui_win_junk));
@@ -271,8 +287,12 @@ public class Main : MonoBehaviour
         P(rq.pool_quest_prefab, typeof(ui_win_rewards_quest_group_cell));
         P(rq.pool_group_line_prefab, typeof(ui_win_rewards_quest_line));
         P(Kid(rp, "record", typeof(ui_win_rewards_record)).GetComponent<ui_win_rewards_record>().cell_prefab, typeof(ui_win_rewards_record_cell));
-        P(Kid(rp, "fish", typeof(ui_win_rewards_fish)).GetComponent<ui_win_rewards_fish>().cell_prefab, typeof(ui_win_rewards_fish_cell));
+        ui_win_rewards_fish rf = Kid(rp, "fish", typeof(ui_win_rewards_fish)).GetComponent<ui_win_rewards_fish>();
+        rf.buttons = Enum.GetNames(typeof(data_fish.Type)).Select(n => Kid(rf.gameObject, "button_" + n, typeof(Button)).GetComponent<Button>()).ToArray();
+        P(rf.cell_prefab, typeof(ui_win_rewards_fish_cell)).AddComponent<ui_button>();
         P(Kid(rp, "mail", typeof(ui_win_rewards_mail)).GetComponent<ui_win_rewards_mail>().pool_prefab, typeof(ui_win_rewards_mail_cell));
+        P(Kid(rp, "rank", typeof(ui_win_rewards_rank)).GetComponent<ui_win_rewards_rank>().pool_prefab,
+            typeof(ui_win_rewards_rank_cell)).GetComponent<ui_win_rewards_rank_cell>().icons_prefab.AddComponent<ui_win_rewards_rank_cell_icon>();
         foreach (Transform t in rp.transform) Kid(rt.parent_button.gameObject, t.name, typeof(Button));
         side.GetComponentInChildren<ui_side_autoMove>(true).win_autoMove = w.Find("win_autoMove").gameObject;
         side.GetComponentInChildren<ui_side_event>(true).win_events = w.Find("win_events").gameObject;

@@ -232,7 +232,7 @@ public class game : MonoBehaviour
         data_hidden_element hidden = sonar.isActive ? player.ins.hidden.Get_elements_inReach().FirstOrDefault() : null;
 
         if (place != null && place == player.ins.place.place_legend)
-            fish.Set(data.ins.fish.list.First(f => f.type == data_fish.Type.legend), cap, place);
+            fish.Set(data.ins.fish.dic["fish_legend_" + place.name_noPrefix], cap, place);
         else if (boss != null && cap >= max)
         {
             fish.Set(boss, max, place);

@@ -14,7 +14,7 @@ public class ui_win_rewards_mail_cell : SimplePool_element<player_mail_element>
     {
         img_icon.sprite = Data.reward.currency.icon;
         text_reward.text = Data.reward.toStringFormat(false);
-        text_info.text = Data.text;
+        text_info.text = Data.text.get_language();
     }
 
     public void OnClick_Receive()

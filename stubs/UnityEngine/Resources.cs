@@ -59,7 +59,7 @@ namespace UnityEngine
             if (t == null || !typeof(ScriptableObject).IsAssignableFrom(t) || t.IsAbstract) return isAsset ? Asset(new TextAsset { text = text }, name) : null;
             var so = (Object)Activator.CreateInstance(t, true);
             so.name = name;
-            cache[path] = so;
+            if (!cache.ContainsKey(path)) cache[path] = so;
             Populate(so, root);
             EngineLoop.assets.Add(so);
             return so;
@@ -88,6 +88,9 @@ namespace UnityEngine
                         f.SetValue(c, Child(c, f.Name, et));
                 }
             }
+            // "children": [names] = plain child objects (e.g. the pages of a tutorial prefab).
+            if (root.TryGetProperty("children", out var kids))
+                foreach (var k in kids.EnumerateArray()) new GameObject(k.GetString()) { asset = true }.transform.SetParent(g.transform, false);
             return g;
         }
         static object Child(Component c, string name, Type t)
