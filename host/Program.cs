@@ -47,6 +47,8 @@ static class Program
         var comp = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>()
             .FirstOrDefault(c => c.gameObject.activeInHierarchy && IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
             ?? throw new Exception("no active " + target);
+        // The save and the tester's tools have no buttons: a touch can't reach them (nor pass a purchase that way).
+        if (comp.transform.root.name == "player" || comp.transform.root.name == "godmod") throw new Exception("no button reaches " + target);
         foreach (var m in comp.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
         {
             var ps = m.GetParameters();

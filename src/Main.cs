@@ -90,6 +90,12 @@ public class Main : MonoBehaviour
         apl.pos_end = Vector3.right * 10f;
         apl.speed_move = 5f;
         apl.speed_scale = 1f;
+        // three water tiles, each a renderer whose material follows the water quality setting
+        anim_water aw = an.GetComponentInChildren<anim_water>(true);
+        aw.waters = Enumerable.Range(0, 3).Select(i => Kid(aw.gameObject, "water_" + i, typeof(SkinnedMeshRenderer)).transform).ToList();
+        aw.waters_renderer = aw.waters.Select(t => t.GetComponent<SkinnedMeshRenderer>()).ToList();
+        aw.water_offset = 10f;
+        aw.speed = 2f;
 
         GameObject mp = Root("map", typeof(map));
         map m = mp.GetComponent<map>();
@@ -183,7 +189,7 @@ public class Main : MonoBehaviour
         P(gem.cell_prefab, typeof(ui_bottom_page_gem_cell));
         P(Kid(pages, "page_mastery", typeof(ui_bottom_page_mastery)).GetComponent<ui_bottom_page_mastery>().cell_prefab, typeof(ui_bottom_page_mastery_cell));
         GameObject amber = Kid(pages, "page_amber", typeof(ui_bottom_page_amber));
-        foreach (data_place_element fp in d.place.list.Where(x => x.upgradable_place))
+        foreach (data_place_element fp in d.place.list.Where(x => x.upgradable_place && x.upgrade_manager.upgrade_cost_formular.currency_type == d.currecny.amber))
             Kid(amber, fp.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = fp;
         P(Kid(pages, "page_dimension", typeof(ui_bottom_page_dimension)).GetComponent<ui_bottom_page_dimension>().cell_prefab, typeof(ui_bottom_page_dimension_cell));
         P(Kid(pages, "page_inven", typeof(ui_bottom_page_inven)).GetComponent<ui_bottom_page_inven>().cell_prefab, typeof(ui_bottom_page_inven_cell));
@@ -319,7 +325,7 @@ public class Main : MonoBehaviour
         fd.power_hor = 100f;
         P(fd.prefab, typeof(ui_fishDmg_cell));
         Kid(u, "loading", typeof(ui_loading)).GetComponent<ui_loading>().Panel_Fader.AddComponent<Image>();
-        Kid(globalUI, "warning", typeof(ui_warning));
+        Kid(globalUI, "warning", typeof(ui_warning)).GetComponent<ui_warning>().Panel.SetActive(false); // no prompt at start
         return u;
     }
 

@@ -46,8 +46,7 @@ public class player_quest : MonoBehaviour
 
     void Save()
     {
-        // Entries are written into the existing doing node without clearing it, so keys of quests
-        // no longer in doing stay in the save.
+        player.ins.json["quest"]["doing"] = new JSONClass();
         foreach (KeyValuePair<data_quest_element, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> pair in doing)
         {
             player.ins.json["quest"]["doing"][pair.Key.name_withoutPrefix].AsInt = pair.Value;
@@ -57,7 +56,7 @@ public class player_quest : MonoBehaviour
         {
             done_save.Add(element.name_withoutPrefix);
         }
-        // Done is rebuilt as a fresh array each save, unlike doing.
+        // Done is rebuilt as a fresh array each save.
         player.ins.json["quest"]["done"] = done_save;
     }
 
