@@ -14,8 +14,8 @@ public static class stringFormat
     static lang_type lang_loaded;
 
     /// <summary>
-    /// Key → text of the current language, read from Resources/lang/&lt;language&gt;, reloaded when the
-    /// language setting changes.
+    /// Key → text of the current language, read from Resources/lang/&lt;language&gt; (English where that table is
+    /// missing), reloaded when the language setting changes.
     /// </summary>
     public static Dictionary<string, string> lang_json
     {
@@ -24,7 +24,7 @@ public static class stringFormat
             if (_lang_json == null || lang_loaded != addon_setting.language)
             {
                 lang_loaded = addon_setting.language;
-                TextAsset asset = Resources.Load<TextAsset>("lang/" + lang_loaded);
+                TextAsset asset = Resources.Load<TextAsset>("lang/" + lang_loaded) ?? Resources.Load<TextAsset>("lang/en");
                 _lang_json = JsonSerializer.Deserialize<Dictionary<string, string>>(asset.text);
             }
             return _lang_json;
