@@ -416,28 +416,26 @@ public class FishingTests
 	{
 		using (var g = new GameRun())
 		{
-			SailTo(g, "place_field_000");
+			for (int r = 0; r < 2; r++) { player.ins.character.Add_Exp(1e6f); player.ins.character.Rank_Up(); }
+			SailTo(g, "place_field_002");
 			Cast(g, 2.1f);
+			Assert.Equal(Fish("fish_boss_002"), game.ins.fish.fish);
 			StartFight(g);
-			// The boss place's spawner and a fish it sends, wired as its prefab holds them (prefab files cannot nest them yet).
-			var sp = new GameObject("spawner").AddComponent<place_field_045_fish_spawner>();
-			var go = new GameObject("fish");
-			go.transform.SetParent(sp.transform);
-			go.AddComponent<BoxCollider>();
-			var fo = go.AddComponent<place_field_045_fish_object>();
-			fo.mesh_target.AddComponent<MeshFilter>();
-			fo.meshes = new[] { new Mesh() };
-			fo.touch_counts_to_explode = 3;
-			var box = sp.gameObject.AddComponent<BoxCollider>();
-			g.Do(() => fo.initialize(0, sp.transform, box));
-			for (int i = 1; i < fo.touch_counts_to_explode; i++) g.Do(() => fo.onTouched());
-			Assert.True(go.activeSelf);
+			// What the boss's animation does: it throws toys, then each toy becomes a charging fish.
+			var m = GameRun.Get<place_field_045_anim_manager>();
+			g.Do(() => { m.throw_toy(); m.destroy_toy_and_summon_fish(); });
+			var fishes = m.fish_spawner.fish_pool.GetComponentsInChildren<place_field_045_fish_object>();
+			Assert.InRange(fishes.Length, 1, 3);
+			// Each needs touch_counts_to_explode taps to go.
+			for (int i = 1; i < fishes[0].touch_counts_to_explode; i++) g.Do(() => { foreach (var f in fishes) f.onTouched(); });
+			Assert.All(fishes, f => Assert.True(f.gameObject.activeSelf));
 			float left = game.ins.time_left, start = Time.time;
-			g.Do(() => fo.onTouched(), 1f);
-			Assert.False(go.activeSelf);
+			g.Do(() => { foreach (var f in fishes) f.onTouched(); }, 1f);
+			Assert.All(fishes, f => Assert.False(f.gameObject.activeSelf));
 			Assert.Equal(left - (Time.time - start), game.ins.time_left, 1);
 			// Untapped, it swims, spins and charges the character.
-			g.Do(() => fo.initialize(0, sp.transform, box));
+			GameObject go = null;
+			g.Do(() => go = m.fish_spawner.get_fish_object(0, m.fish_spawn_position, m.fish_float_box));
 			left = game.ins.time_left; start = Time.time;
 			for (int i = 0; i < 150 && go.activeSelf; i++) g.Wait(0.1f);
 			Assert.False(go.activeSelf);

@@ -61,12 +61,13 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return comps.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
-        internal IEnumerable<GameObject> Tree(bool includeInactive)
+        // As Unity: the object itself is searched even when inactive; inactive children only if asked.
+        internal IEnumerable<GameObject> Tree(bool includeInactive, bool self = true)
         {
-            if (!includeInactive && !activeInHierarchy) yield break;
+            if (!self && !includeInactive && !activeInHierarchy) yield break;
             yield return this;
             foreach (var ch in tr.children.ToList())
-                foreach (var g in ch.gameObject.Tree(includeInactive)) yield return g;
+                foreach (var g in ch.gameObject.Tree(includeInactive, false)) yield return g;
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources: reads src/Resources/<path> from the build output. A ScriptableObject is a JSON
 // file of its serialized fields (optional "$type": class name when it differs from the asked type); a prefab is
-// {"components": ["type", ...]}; a Sprite/Material/AudioClip/Texture/Font/Mesh with no file is a blank placeholder.
+// {"components": ["type", ...]} with optional per-script field values and "children" (see Prefab); a Sprite/Material/AudioClip/Texture/Font/Mesh with no file is a blank placeholder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,24 +73,34 @@ namespace UnityEngine
                 var has = root.TryGetProperty(c.GetType().Name, out var cfg) && cfg.ValueKind == JsonValueKind.Object;
                 foreach (var f in Cloner.Fields(c.GetType()).Where(f => Cloner.Serialized(f) && f.DeclaringType.Assembly != typeof(Object).Assembly))
                 {
-                    var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                    var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
                     if (has && cfg.TryGetProperty(f.Name, out var v))
                     {
-                        if (v.ValueKind == JsonValueKind.Number && f.FieldType.IsArray && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
+                        if (v.ValueKind == JsonValueKind.Number && et != f.FieldType && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)))
                         {
                             var a = Array.CreateInstance(et, v.GetInt32());
                             for (int i = 0; i < a.Length; i++) a.SetValue(Child(c, f.Name + "_" + i, et), i);
-                            f.SetValue(c, a);
+                            f.SetValue(c, f.FieldType.IsArray ? a : Activator.CreateInstance(f.FieldType, a));
                         }
                         else f.SetValue(c, Convert(v, f.FieldType));
                     }
-                    else if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(et) && !f.FieldType.IsArray && !et.IsAbstract && et.Assembly != typeof(Object).Assembly)
+                    else if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(et) && et == f.FieldType && !et.IsAbstract && et.Assembly != typeof(Object).Assembly)
                         f.SetValue(c, Child(c, f.Name, et));
                 }
             }
-            // "children": [names] = plain child objects (e.g. the pages of a tutorial prefab).
+            // "children": [names] = plain child objects (e.g. the pages of a tutorial prefab), or objects in this prefab form
+            // {"name", "components", "<TypeName>", "children"}, built alike; one named as a child made for a field fills it.
             if (root.TryGetProperty("children", out var kids))
-                foreach (var k in kids.EnumerateArray()) new GameObject(k.GetString()) { asset = true }.transform.SetParent(g.transform, false);
+                foreach (var k in kids.EnumerateArray())
+                {
+                    var n = k.ValueKind == JsonValueKind.String ? k.GetString() : k.GetProperty("name").GetString();
+                    var kid = k.ValueKind == JsonValueKind.Object ? g.transform.Find(n)?.gameObject : null;
+                    if (kid == null) { kid = new GameObject(n) { asset = true }; kid.transform.SetParent(g.transform, false); }
+                    if (k.ValueKind != JsonValueKind.Object) continue;
+                    if (k.TryGetProperty("components", out var kc))
+                        foreach (var t in kc.EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null)) kid.AddComponent(t);
+                    Prefab(kid, k);
+                }
             return g;
         }
         static object Child(Component c, string name, Type t)
