@@ -27,6 +27,7 @@ public sealed class GameRun : IDisposable
 		EngineLoop.Reset();
 		foreach (var f in typeof(Refresher).GetFields(BindingFlags.Public | BindingFlags.Static)) f.SetValue(null, new UnityEvent());
 		Application.persistentDataPath = Prefs;
+		UnityEngine.Random.InitState(1); // the same draws on every run
 		new GameObject("Main").AddComponent<Main>();
 		Wait(1f);
 	}
