@@ -13,8 +13,7 @@ public class DimensionalConditionChecker
 
     public bool check_condition()
     {
-        if (dimension == Dimension_Type.Base && !player.ins.dimension.is_base_dimension()) return false;
-        if (dimension == Dimension_Type.Parallel && player.ins.dimension.is_base_dimension()) return false;
+        if (!player.ins.dimension.is_in_dimension(dimension)) return false;
         if ((int)player.ins.character.rank < need_rank) return false;
         return need_quest == null || player.ins.quest.done.Contains(need_quest);
     }

@@ -45,6 +45,7 @@ public class addon_setting : MonoBehaviour
     {
         PlayerPrefs.SetFloat(PREFIX + "volume_" + group, volume);
         PlayerPrefs.Save();
+        if (group == sound.group_type.bgm) sound.ins.bgm.volume = volume;
     }
 
     public void Vibrate_Play()

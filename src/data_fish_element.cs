@@ -18,17 +18,5 @@ public class data_fish_element : ScriptableObject
     public Sprite icon;
     public Sprite icon_big;
 
-    public bool resides_in_right_dimension
-    {
-        get
-        {
-            switch (dimension)
-            {
-                case Dimension_Type.Both: return true;
-                case Dimension_Type.Base: return player.ins.dimension.is_base_dimension();
-                case Dimension_Type.Parallel: return !player.ins.dimension.is_base_dimension();
-                default: return false;
-            }
-        }
-    }
+    public bool resides_in_right_dimension { get { return player.ins.dimension.is_in_dimension(dimension); } }
 }

@@ -27,19 +27,7 @@ public class data_quest_element : ScriptableObject
 
         public bool isExist { get { return so != null; } }
 
-        public bool player_in_target_dimension
-        {
-            get
-            {
-                switch (target_dimension)
-                {
-                    case Dimension_Type.Both: return true;
-                    case Dimension_Type.Base: return player.ins.dimension.is_base_dimension();
-                    case Dimension_Type.Parallel: return !player.ins.dimension.is_base_dimension();
-                    default: return false;
-                }
-            }
-        }
+        public bool player_in_target_dimension { get { return player.ins.dimension.is_in_dimension(target_dimension); } }
     }
 
     public data_quest.Type info_type;

@@ -9,7 +9,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class player_dimension : MonoBehaviour
 {
-    public enum Dimension_State { Base, Fake_Base, Dimension, Parallel }
+    public enum Dimension_State { Base, Fake_Base, Parallel }
     public const int DIFFICULTY_MAX = 8;
 
     private ObscuredInt solid;
@@ -75,6 +75,20 @@ public class player_dimension : MonoBehaviour
     {
         if (solid_only) return solid == 0;
         return dimension_state == Dimension_State.Base || dimension_state == Dimension_State.Fake_Base;
+    }
+
+    /// <summary>
+    /// Whether the player is in the world a thing of this Dimension_Type belongs to.
+    /// </summary>
+    public bool is_in_dimension(Dimension_Type type)
+    {
+        switch (type)
+        {
+            case Dimension_Type.Both: return true;
+            case Dimension_Type.Base: return is_base_dimension();
+            case Dimension_Type.Parallel: return !is_base_dimension();
+            default: return false;
+        }
     }
 
     public int solid_current_dimension { get { return solid; } }

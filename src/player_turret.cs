@@ -49,8 +49,7 @@ public class player_turret : MonoBehaviour {
         private string turret_key {
                 get {
                         // The key depends on is_base_dimension(false), while lv checks
-                        // dimension_state directly. The two tests are separate, so the same moment
-                        // can pick different branches.
+                        // dimension_state directly; both take Base and Fake_Base as the base world.
                         if(player.ins.dimension.is_base_dimension(false)) return "turret";
                         else return "turret_parallel";
                 }

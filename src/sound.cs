@@ -24,12 +24,8 @@ public class sound : MonoBehaviour
     {
         bgm.clip = Resources.Load<AudioClip>("Sound/bgm");
         bgm.loop = true;
-        bgm.Play();
-    }
-
-    void Update()
-    {
         bgm.volume = addon.ins.setting.Get_volume(group_type.bgm);
+        bgm.Play();
     }
 
     public void Play_Sfx(string name)
