@@ -75,7 +75,7 @@ public class Main : MonoBehaviour
         {
             Ser<player_turret>(Kid(p, "turret_" + i, typeof(player_turret)), "no", (ObscuredInt)i).skinType = data_skin.Type.turret_00 + i;
             Ser<game_turret>(Kid(g, "turret_" + i, typeof(game_turret)), "no", (ObscuredInt)i);
-            anim_turret at = Kid(an, "turret_" + i, typeof(anim_turret)).GetComponent<anim_turret>();
+            anim_turret at = Kid<anim_turret>(an, "turret_" + i);
             at.no = i;
             at.type = data_skin.Type.turret_00 + i;
         }
@@ -109,14 +109,14 @@ public class Main : MonoBehaviour
         cam cm = c.GetComponent<cam>();
         foreach (string n in new[] { "Camera_Main", "Camera_UI", "Camera_Map", "Camera_Admob" }) Kid(c, n, typeof(Camera));
         c.transform.Find("Camera_Main").gameObject.tag = "MainCamera";
-        Kid(c, "game", typeof(cam_game)).GetComponent<cam_game>().pos_cam = new[] { c.transform.Find("Camera_Main") };
-        cam_map cmp = Kid(c, "map", typeof(cam_map)).GetComponent<cam_map>();
+        Kid<cam_game>(c, "game").pos_cam = new[] { c.transform.Find("Camera_Main") };
+        cam_map cmp = Kid<cam_map>(c, "map");
         cmp.gameObject.SetActive(false); // main mode hides the map view
         cmp.move_speed = cmp.move_margin = 1f;
         // the map's background panels, one per rank that opens its places; the map view lies 1000 to the right
         foreach (var grp in data.ins.place.list.GroupBy(x => (int)x.rank))
         {
-            map_background mb = Kid(cmp.rect_parent.gameObject, "background_" + grp.Key, typeof(map_background)).GetComponent<map_background>();
+            map_background mb = Kid<map_background>(cmp.rect_parent.gameObject, "background_" + grp.Key);
             mb.rank_need = grp.Key;
             mb.poses = grp.Select(x => ((Vector2)x.position).x + 1000f).ToList();
         }
@@ -171,41 +171,41 @@ public class Main : MonoBehaviour
         buttons.transform.Find("button_skill").gameObject.AddComponent<ui_bottom_button_skill>();
         GameObject gold = Kid(pages, "page_gold", typeof(ui_bottom_page_gold), typeof(ui_bottom_page_gold_pet));
         // upgrade buttons that repeat while held: the rod, then one per turret
-        ui_button_pressing rod = Kid(gold, "button_rod", typeof(ui_button_pressing)).GetComponent<ui_button_pressing>();
+        ui_button_pressing rod = Kid<ui_button_pressing>(gold, "button_rod");
         rod.OnClick.AddListener(pl.GetComponent<player_character>().Upgrade_Rod);
         rod.OnPressing.AddListener(pl.GetComponent<player_character>().Upgrade_Rod);
         foreach (player_turret pt in pl.GetComponentsInChildren<player_turret>(true))
         {
-            ui_button_hold_manager h = Kid(gold, "button_" + pt.name, typeof(ui_button_hold_manager)).GetComponent<ui_button_hold_manager>();
+            ui_button_hold_manager h = Kid<ui_button_hold_manager>(gold, "button_" + pt.name);
             h.onPointerClick.AddListener(pt.Upgrade);
             h.onPointerHold.AddListener(pt.Upgrade);
         }
         GameObject sk = Kid(pages, "page_skill", typeof(ui_bottom_page_skill));
-        ui_currency_exchange ex = Kid(sk, "exchange_potion", typeof(ui_currency_exchange)).GetComponent<ui_currency_exchange>();
+        ui_currency_exchange ex = Kid<ui_currency_exchange>(sk, "exchange_potion");
         ex.currency_from = new CurNumPair(d.currecny.gem, 10);
         ex.currency_target = new CurNumPair(d.currecny.potion, 1);
-        ui_bottom_page_gem gem = Kid(pages, "page_gem", typeof(ui_bottom_page_gem)).GetComponent<ui_bottom_page_gem>();
+        ui_bottom_page_gem gem = Kid<ui_bottom_page_gem>(pages, "page_gem");
         gem.place_special_003 = d.place.dic["place_special_003"];
         P(gem.cell_prefab, typeof(ui_bottom_page_gem_cell));
-        P(Kid(pages, "page_mastery", typeof(ui_bottom_page_mastery)).GetComponent<ui_bottom_page_mastery>().cell_prefab, typeof(ui_bottom_page_mastery_cell));
+        P(Kid<ui_bottom_page_mastery>(pages, "page_mastery").cell_prefab, typeof(ui_bottom_page_mastery_cell));
         GameObject amber = Kid(pages, "page_amber", typeof(ui_bottom_page_amber));
         foreach (data_place_element fp in d.place.list.Where(x => x.upgradable_place && x.upgrade_manager.upgrade_cost_formular.currency_type == d.currecny.amber))
-            Kid(amber, fp.name, typeof(ui_bottom_page_amber_cell)).GetComponent<ui_bottom_page_amber_cell>().place = fp;
-        P(Kid(pages, "page_dimension", typeof(ui_bottom_page_dimension)).GetComponent<ui_bottom_page_dimension>().cell_prefab, typeof(ui_bottom_page_dimension_cell));
-        P(Kid(pages, "page_inven", typeof(ui_bottom_page_inven)).GetComponent<ui_bottom_page_inven>().cell_prefab, typeof(ui_bottom_page_inven_cell));
+            Kid<ui_bottom_page_amber_cell>(amber, fp.name).place = fp;
+        P(Kid<ui_bottom_page_dimension>(pages, "page_dimension").cell_prefab, typeof(ui_bottom_page_dimension_cell));
+        P(Kid<ui_bottom_page_inven>(pages, "page_inven").cell_prefab, typeof(ui_bottom_page_inven_cell));
 
         GameObject sub = Kid(mainUI, "sub", typeof(ui_bottom_sub));
-        ui_bottom_sub_craft cr = Kid(sub, "craft", typeof(ui_bottom_sub_craft)).GetComponent<ui_bottom_sub_craft>();
+        ui_bottom_sub_craft cr = Kid<ui_bottom_sub_craft>(sub, "craft");
         ui_bottom_sub_craft_craft crc = cr.panel_craft.AddComponent<ui_bottom_sub_craft_craft>();
         crc.tutorial = d.tutorial.dic["tutorial_craft"];
         P(crc.pool_prefab, typeof(ui_bottom_sub_craft_craft_element));
         ui_bottom_sub_craft_farm crf = cr.panel_farm.AddComponent<ui_bottom_sub_craft_farm>();
         crf.tutorial = d.tutorial.dic["tutorial_farm"];
         P(crf.pool_prefab, typeof(ui_bottom_sub_craft_farm_element));
-        P(Kid(sub, "harbor", typeof(ui_bottom_sub_harbor)).GetComponent<ui_bottom_sub_harbor>().cell_prefab, typeof(ui_bottom_sub_harbor_cell));
-        ui_bottom_sub_relic rl = Kid(sub, "relic", typeof(ui_bottom_sub_relic)).GetComponent<ui_bottom_sub_relic>();
+        P(Kid<ui_bottom_sub_harbor>(sub, "harbor").cell_prefab, typeof(ui_bottom_sub_harbor_cell));
+        ui_bottom_sub_relic rl = Kid<ui_bottom_sub_relic>(sub, "relic");
         rl.place_special_003 = d.place.dic["place_special_003"];
-        foreach (data_relic_element r in d.relic.list) Kid(rl.panel, r.name, typeof(ui_bottom_sub_relic_cell)).GetComponent<ui_bottom_sub_relic_cell>().element = r;
+        foreach (data_relic_element r in d.relic.list) Kid<ui_bottom_sub_relic_cell>(rl.panel, r.name).element = r;
         sub.GetComponent<ui_bottom_sub>().panels = sub.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
 
         GameObject ce = Kid(mainUI, "center", typeof(ui_center));
@@ -219,8 +219,8 @@ public class Main : MonoBehaviour
         Kid(fi, "Panel_Infinite", typeof(ui_fish_infinite));
         foreach (data_skill_element s in new[] { d.skill.fish, d.skill.speed, d.skill.haste })
         {
-            Kid(ce, s.name, typeof(ui_center_skill)).GetComponent<ui_center_skill>().skill = s;
-            Kid(sk, s.name, typeof(ui_bottom_page_skill_element)).GetComponent<ui_bottom_page_skill_element>().mySkill = s;
+            Kid<ui_center_skill>(ce, s.name).skill = s;
+            Kid<ui_bottom_page_skill_element>(sk, s.name).mySkill = s;
         }
 
         GameObject side = Kid(mainUI, "side", typeof(ui_side));
@@ -231,8 +231,8 @@ public class Main : MonoBehaviour
         side.GetComponentInChildren<ui_side_autoBalloon>(true).relic_balloon = d.relic.list.First(r => r.name == "relic_003");
         side.GetComponentInChildren<ui_side_farm>(true).place_farm = d.place.list.First(x => x.type == data_place.Type.farm);
         side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
-        Kid(side, "tutorial", typeof(ui_tutorial)).GetComponent<ui_tutorial>().tutorial = d.tutorial.dic.Values.First();
-        ui_quest uq = Kid(side, "quest", typeof(ui_quest)).GetComponent<ui_quest>();
+        Kid<ui_tutorial>(side, "tutorial").tutorial = d.tutorial.dic.Values.First();
+        ui_quest uq = Kid<ui_quest>(side, "quest");
         side.GetComponentInChildren<ui_side_left>(true).panel_quest = uq.gameObject;
         P(uq.cell_prefab, typeof(ui_quest_cell));
         GameObject vp = Kid(uq.scrollrect.gameObject, "Viewport");
@@ -251,7 +251,7 @@ public class Main : MonoBehaviour
         Kid(top, "kr_only", typeof(ActivateBySystemLanguage_krOnly));
         foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,
             d.currecny.mastery, d.currecny.dimension, d.currecny.essence, d.currecny.trace })
-            Kid(top, cur.name, typeof(ui_currency)).GetComponent<ui_currency>().currency = cur;
+            Kid<ui_currency>(top, cur.name).currency = cur;
 
         // Windows sit closed under ui_win, each under the name it is opened by.
         GameObject win = Kid(globalUI, "window", typeof(ui_win));
@@ -278,26 +278,26 @@ public class Main : MonoBehaviour
         al.tutorial = d.tutorial.dic["tutorial_alchemy"];
         GameObject junk = Kid(al.gameObject, "junk", typeof(ui_win_junk));
         foreach (data_currency_element cur in d.currecny.dic.Values.Where(x => x.name.Contains("junk")))
-            Kid(junk, cur.name, typeof(ui_win_junk_cell)).GetComponent<ui_win_junk_cell>().currency = cur;
+            Kid<ui_win_junk_cell>(junk, cur.name).currency = cur;
         Kid(w.Find("win_menu").gameObject, "setting_volume", typeof(Slider), typeof(ui_win_setting_volume));
         P(w.GetComponentInChildren<ui_win_skin>(true).cell_prefab, typeof(ui_win_skin_cell));
         P(w.GetComponentInChildren<ui_win_mastery>(true).pool_prefab, typeof(ui_win_mastery_cell));
         ui_win_sendbird sb = w.GetComponentInChildren<ui_win_sendbird>(true);
         P(sb.cell_prefab, typeof(ui_win_sendbird_cell));
-        P(Kid(sb.gameObject, "block", typeof(ui_win_sendbird_block)).GetComponent<ui_win_sendbird_block>().cell_prefab, typeof(ui_win_sendbird_block_cell));
+        P(Kid<ui_win_sendbird_block>(sb.gameObject, "block").cell_prefab, typeof(ui_win_sendbird_block_cell));
         P(w.GetComponentInChildren<ui_win_sendbird_china>(true).cell_prefab, typeof(ui_win_sendbird_cell));
         ui_tab rt = w.Find("win_rewards").gameObject.AddComponent<ui_tab>();
         GameObject rp = rt.parent_page.gameObject;
-        ui_win_rewards_quest rq = Kid(rp, "quest", typeof(ui_win_rewards_quest)).GetComponent<ui_win_rewards_quest>();
+        ui_win_rewards_quest rq = Kid<ui_win_rewards_quest>(rp, "quest");
         P(rq.pool_group_prefab, typeof(ui_win_rewards_quest_group));
         P(rq.pool_quest_prefab, typeof(ui_win_rewards_quest_group_cell));
         P(rq.pool_group_line_prefab, typeof(ui_win_rewards_quest_line));
-        P(Kid(rp, "record", typeof(ui_win_rewards_record)).GetComponent<ui_win_rewards_record>().cell_prefab, typeof(ui_win_rewards_record_cell));
-        ui_win_rewards_fish rf = Kid(rp, "fish", typeof(ui_win_rewards_fish)).GetComponent<ui_win_rewards_fish>();
-        rf.buttons = Enum.GetNames(typeof(data_fish.Type)).Select(n => Kid(rf.gameObject, "button_" + n, typeof(Button)).GetComponent<Button>()).ToArray();
+        P(Kid<ui_win_rewards_record>(rp, "record").cell_prefab, typeof(ui_win_rewards_record_cell));
+        ui_win_rewards_fish rf = Kid<ui_win_rewards_fish>(rp, "fish");
+        rf.buttons = Enum.GetNames(typeof(data_fish.Type)).Select(n => Kid<Button>(rf.gameObject, "button_" + n)).ToArray();
         P(rf.cell_prefab, typeof(ui_win_rewards_fish_cell)).AddComponent<ui_button>();
-        P(Kid(rp, "mail", typeof(ui_win_rewards_mail)).GetComponent<ui_win_rewards_mail>().pool_prefab, typeof(ui_win_rewards_mail_cell));
-        P(Kid(rp, "rank", typeof(ui_win_rewards_rank)).GetComponent<ui_win_rewards_rank>().pool_prefab,
+        P(Kid<ui_win_rewards_mail>(rp, "mail").pool_prefab, typeof(ui_win_rewards_mail_cell));
+        P(Kid<ui_win_rewards_rank>(rp, "rank").pool_prefab,
             typeof(ui_win_rewards_rank_cell)).GetComponent<ui_win_rewards_rank_cell>().icons_prefab.AddComponent<ui_win_rewards_rank_cell_icon>();
         foreach (Transform t in rp.transform) Kid(rt.parent_button.gameObject, t.name, typeof(Button));
         side.GetComponentInChildren<ui_side_autoMove>(true).win_autoMove = w.Find("win_autoMove").gameObject;
@@ -313,19 +313,19 @@ public class Main : MonoBehaviour
         foreach (Transform t in pop.transform) t.gameObject.SetActive(false);
 
         Kid(globalUI, "alert", typeof(ui_alert));
-        ui_effect ef = Kid(effectUI, "effect", typeof(ui_effect)).GetComponent<ui_effect>();
+        ui_effect ef = Kid<ui_effect>(effectUI, "effect");
         ef.pool_max = 20;
         ef.play_max = 10;
         P(ef.prefab, typeof(ui_effect_cell));
-        ui_fishDmg fd = Kid(mainUI, "fishDmg", typeof(ui_fishDmg)).GetComponent<ui_fishDmg>();
+        ui_fishDmg fd = Kid<ui_fishDmg>(mainUI, "fishDmg");
         fd.max = 10;
         fd.time = 1f;
         fd.power_ver = fd.power_ver_max = 300f;
         fd.power_ver_min = 100f;
         fd.power_hor = 100f;
         P(fd.prefab, typeof(ui_fishDmg_cell));
-        Kid(u, "loading", typeof(ui_loading)).GetComponent<ui_loading>().Panel_Fader.AddComponent<Image>();
-        Kid(globalUI, "warning", typeof(ui_warning)).GetComponent<ui_warning>().Panel.SetActive(false); // no prompt at start
+        Kid<ui_loading>(u, "loading").Panel_Fader.AddComponent<Image>();
+        Kid<ui_warning>(globalUI, "warning").Panel.SetActive(false); // no prompt at start
         return u;
     }
 
@@ -346,6 +346,11 @@ public class Main : MonoBehaviour
         go.transform.SetParent(parent.transform, false);
         foreach (Type t in types) go.AddComponent(t);
         return go;
+    }
+
+    static T Kid<T>(GameObject parent, string name) where T : Component
+    {
+        return Kid(parent, name, typeof(T)).GetComponent<T>();
     }
 
     /// <summary>

@@ -37,8 +37,6 @@ public class ui_popup : MonoBehaviour
         rank = GetComponentInChildren<ui_popup_rank>(true);
         parallel = GetComponentInChildren<ui_popup_parallel>(true);
         infinite = GetComponentInChildren<ui_popup_infinite>(true);
-        // Nothing shows until a popup is queued.
-        foreach (Transform t in transform) t.gameObject.SetActive(false);
     }
 
     public void Add_tutorial(string code) { Add(() => tutorial.Open(code)); }

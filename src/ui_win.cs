@@ -8,15 +8,7 @@ public class ui_win : MonoBehaviour
 {
     public CanvasGroup canvasGroup;
 
-    public bool isOpening
-    {
-        get
-        {
-            foreach (Transform t in transform)
-                if (t.gameObject.activeSelf && t.GetComponent<ui_win_base>() != null) return true;
-            return false;
-        }
-    }
+    public bool isOpening { get { return Top() != null; } }
 
     /// <summary>
     /// Only one window shows at a time: the others close and the named one opens.
@@ -34,13 +26,22 @@ public class ui_win : MonoBehaviour
     /// </summary>
     public void Close()
     {
+        ui_win_base top = Top();
+        if (top != null) top.Close();
+    }
+
+    /// <summary>
+    /// The last open window, or null.
+    /// </summary>
+    ui_win_base Top()
+    {
         ui_win_base top = null;
         foreach (Transform t in transform)
         {
             ui_win_base win = t.GetComponent<ui_win_base>();
             if (win != null && t.gameObject.activeSelf) top = win;
         }
-        if (top != null) top.Close();
+        return top;
     }
 
     public void CloseAll()
