@@ -27,11 +27,6 @@ namespace SimpleJSON_Ex
             get => int.TryParse(Value, NumberStyles.Integer, Inv, out int i) ? i : (int)AsDouble;
             set => SetRaw(value.ToString(Inv), JSONData.Kind.Number);
         }
-        public virtual long AsLong
-        {
-            get => long.TryParse(Value, NumberStyles.Integer, Inv, out long i) ? i : (long)AsDouble;
-            set => SetRaw(value.ToString(Inv), JSONData.Kind.Number);
-        }
         public virtual float AsFloat
         {
             get => float.TryParse(Value, NumberStyles.Float, Inv, out float f) ? f : 0f;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine animation and effects: Animator (keeps its parameters and current state; no controller graph), clips, AnimationCurve, StateMachineBehaviour, ParticleSystem (play state over its duration, nothing drawn).
+// Stand-in for UnityEngine animation and effects: Animator (keeps its parameters and current state; no controller graph), clips, AnimationCurve, StateMachineBehaviour, ParticleSystem (play state, nothing drawn).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -68,7 +68,6 @@ namespace UnityEngine
         public Keyframe[] keys;
         public AnimationCurve() { keys = new Keyframe[0]; }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float s = (v1 - v0) / (t1 - t0); return new AnimationCurve(new Keyframe(t0, v0, 0, s), new Keyframe(t1, v1, s, 0)); }
         // Cubic Hermite between neighbouring keys, clamped to the end keys outside them.
         public float Evaluate(float time)
         {
@@ -87,21 +86,11 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        float duration = 5, start = float.NegativeInfinity;
-        bool loop = true, playing;
-        public struct MainModule
-        {
-            readonly ParticleSystem ps;
-            internal MainModule(ParticleSystem ps) { this.ps = ps; }
-            public float duration { get => ps.duration; set => ps.duration = value; }
-            public bool loop { get => ps.loop; set => ps.loop = value; }
-        }
-        public MainModule main => new MainModule(this);
-        // A non-looping system stops by itself when its duration has passed.
-        public bool isPlaying => playing && (loop || Time.time - start < duration);
+        bool playing;
+        public bool isPlaying => playing;
         public bool isStopped => !isPlaying;
         public void Play() => Play(true);
-        public void Play(bool withChildren) { foreach (var p in Family(withChildren)) if (!p.isPlaying) { p.playing = true; p.start = Time.time; } }
+        public void Play(bool withChildren) { foreach (var p in Family(withChildren)) p.playing = true; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { foreach (var p in Family(withChildren)) p.playing = false; }
         public void Clear() { } // no particles are simulated, so none to remove

@@ -1,5 +1,5 @@
-// Stand-in for Unity's coroutine types: Coroutine, YieldInstruction, WaitForSeconds(Realtime), WaitUntil/WaitWhile,
-// WaitForEndOfFrame, CustomYieldInstruction, AsyncOperation. Stepped by EngineLoop once per frame.
+// Stand-in for Unity's coroutine types: Coroutine, YieldInstruction, WaitForSeconds, AsyncOperation. Stepped by
+// EngineLoop once per frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,35 +7,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
     public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1f; } } }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> p;
-        public WaitUntil(Func<bool> predicate) { p = predicate; }
-        public override bool keepWaiting { get { return !p(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> p;
-        public WaitWhile(Func<bool> predicate) { p = predicate; }
-        public override bool keepWaiting { get { return p(); } }
-    }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -50,11 +23,9 @@ namespace UnityEngine
 
         internal void Stop() { done = true; stack.Clear(); }
 
-        // Can the coroutine go on now? endOfFrame: the pass after LateUpdate.
-        internal bool Ready(bool endOfFrame)
+        // Can the coroutine go on now?
+        internal bool Ready()
         {
-            if (wait is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame) return false;
             if (wait is WaitForSeconds) return Time.time >= waitUntil;
             if (wait is Coroutine c) return c.done;
             return true;
@@ -73,7 +44,7 @@ namespace UnityEngine
                 if (done) return;
                 if (!moved) { stack.Pop(); continue; }
                 var cur = top.Current;
-                if (cur is CustomYieldInstruction || (cur is IEnumerator && !(cur is YieldInstruction))) { stack.Push((IEnumerator)cur); if (cur is CustomYieldInstruction) { wait = null; return; } continue; }
+                if (cur is IEnumerator && !(cur is YieldInstruction)) { stack.Push((IEnumerator)cur); continue; }
                 wait = cur;
                 if (cur is WaitForSeconds w) waitUntil = Time.time + w.s;
                 return;

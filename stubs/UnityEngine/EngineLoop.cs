@@ -104,12 +104,7 @@ namespace UnityEngine
                 if (f.DeclaringType.Assembly == typeof(Object).Assembly || !Cloner.Serialized(f) || f.GetValue(c) != null) continue;
                 var t = f.FieldType;
                 object v = null;
-                if (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && IsStub(t)))
-                {
-                    var child = new GameObject(f.Name);
-                    child.transform.SetParent(c.transform, false);
-                    v = t == typeof(GameObject) ? child : typeof(Transform).IsAssignableFrom(t) ? child.transform : (object)child.AddComponent(t);
-                }
+                if (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && IsStub(t))) v = Resources.Child(c, f.Name, t);
                 else if (typeof(Object).IsAssignableFrom(t)) { if (IsStub(t) && !typeof(Component).IsAssignableFrom(t)) v = Placeholder(t, f.Name); }
                 else v = Blank(t, 0);
                 if (v != null) f.SetValue(c, v);
@@ -169,26 +164,21 @@ namespace UnityEngine
                 if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
                 if (!i.owner.destroyed) Message(i.owner, i.method);
             }
-            StepCoroutines(false);
+            StepCoroutines();
             foreach (var m in Scripts())
                 if (m.started && m.isActiveAndEnabled && !m.destroyed) Message(m, "LateUpdate");
-            StepCoroutines(true);
             foreach (var d in destroyQueue.Where(d => d.Item2 <= Time.time).ToList()) { destroyQueue.Remove(d); DoDestroy(d.Item1); }
             Input.ClearFrame();
             if (quitRequested && !Application.isQuitting) { Application.isQuitting = true; foreach (var m in Scripts()) Message(m, "OnApplicationQuit"); }
         }
 
-        static void StepCoroutines(bool endOfFrame)
+        static void StepCoroutines()
         {
             foreach (var c in coroutines.ToList())
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) c.Stop();
-                else if (c.stepped < Time.frameCount || (endOfFrame && c.wait is WaitForEndOfFrame))
-                {
-                    if (c.stack.Count > 0 && c.stack.Peek() is CustomYieldInstruction) { if (!endOfFrame) c.Step(); }
-                    else if (c.Ready(endOfFrame)) c.Step();
-                }
+                else if (c.stepped < Time.frameCount && c.Ready()) c.Step();
             }
             coroutines.RemoveAll(c => c.done);
         }
@@ -199,7 +189,6 @@ namespace UnityEngine
         }
 
         public static void Pause(bool paused) { foreach (var m in Scripts()) Message(m, "OnApplicationPause", paused); }
-        public static void Quit() { quitRequested = true; Frame(0f); }
 
         // Destroys every object and clears the stand-in's state so that a test can start again in this process.
         public static void Reset()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: active state, components, tag/layer, Find* lookups.
+// Stand-in for UnityEngine.GameObject: active state, components, tag/layer, FindGameObjectWithTag.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,9 +11,7 @@ namespace UnityEngine
         internal bool activeSelf_ = true, asset;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false) { foreach (var t in components) AddComponent(t); }
         internal GameObject(string name, bool silent)
         {
             this.name = name;
@@ -31,14 +29,12 @@ namespace UnityEngine
         {
             get { return !destroyed && activeSelf_ && !asset && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); }
         }
-        public bool isStatic { get; set; }
         public void SetActive(bool value)
         {
             if (activeSelf_ == value) return;
             activeSelf_ = value;
             EngineLoop.Refresh(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -57,7 +53,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return comps.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
-        public Component GetComponent(string type) { return comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
         public T[] GetComponents<T>() { return comps.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
@@ -71,7 +66,6 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Tree(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray(); }
@@ -88,17 +82,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName) { foreach (var g in Tree(false).ToList()) g.SendMessage(methodName); }
 
         static IEnumerable<GameObject> Live { get { return EngineLoop.objects.Where(g => g.activeInHierarchy).ToList(); } }
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                return Live.Where(g => g.transform.parent == null && g.name == parts[0]).Select(g => g.transform.Find(parts[1])).FirstOrDefault(t => t != null && t.gameObject.activeInHierarchy)?.gameObject;
-            }
-            return Live.FirstOrDefault(g => g.name == name);
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return Live.FirstOrDefault(g => g.tag == tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Live.Where(g => g.tag == tag).ToArray(); }
     }
 }

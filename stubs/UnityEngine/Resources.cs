@@ -18,7 +18,6 @@ namespace UnityEngine
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
         internal static void ClearCache() { cache.Clear(); }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type type)
         {
@@ -103,7 +102,7 @@ namespace UnityEngine
                 }
             return g;
         }
-        static object Child(Component c, string name, Type t)
+        internal static object Child(Component c, string name, Type t)
         {
             var g = new GameObject(name);
             g.transform.SetParent(c.transform, false);
@@ -183,7 +182,6 @@ namespace UnityEngine
                 ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path, Type type)
         {
@@ -198,6 +196,5 @@ namespace UnityEngine
         public static Object[] FindObjectsOfTypeAll(Type type) { return EngineLoop.All().Where(type.IsInstanceOfType).Distinct().ToArray(); }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

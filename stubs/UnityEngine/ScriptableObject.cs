@@ -1,16 +1,7 @@
-// Stand-in for UnityEngine.ScriptableObject: a data asset (loaded from JSON by Resources) or created at run time.
-using System;
-
+// Stand-in for UnityEngine.ScriptableObject: a data asset (loaded from JSON by Resources).
 namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var o = (ScriptableObject)Activator.CreateInstance(type, true);
-            EngineLoop.assets.Add(o);
-            return o;
-        }
     }
 }

@@ -67,7 +67,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parent_ == null ? lr : Q.Mul(parent_.rotation, lr); }
-            set { lr = parent_ == null ? value : Q.Mul(Q.Inv(parent_.rotation), value); }
+            set { lr = parent_ == null ? value : Q.Mul(Quaternion.Inverse(parent_.rotation), value); }
         }
         public Vector3 eulerAngles { get { return Q.ToEuler(rotation); } set { rotation = Q.Euler(value); } }
         public Vector3 lossyScale { get { var p = parent_ == null ? new Vector3(1, 1, 1) : parent_.lossyScale; return new Vector3(p.x * ls.x, p.y * ls.y, p.z * ls.z); } }
@@ -84,11 +84,11 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 w)
         {
             var p = parent_ == null ? w : parent_.InverseTransformPoint(w);
-            var r = Q.Rot(Q.Inv(lr), new Vector3(p.x - lp.x, p.y - lp.y, p.z - lp.z));
+            var r = Q.Rot(Quaternion.Inverse(lr), new Vector3(p.x - lp.x, p.y - lp.y, p.z - lp.z));
             return new Vector3(Div(r.x, ls.x), Div(r.y, ls.y), Div(r.z, ls.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return Q.Rot(rotation, d); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Q.Rot(Q.Inv(rotation), d); }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Q.Rot(Quaternion.Inverse(rotation), d); }
 
         public void Translate(Vector3 t) { var d = TransformDirection(t); var p = position; position = new Vector3(p.x + d.x, p.y + d.y, p.z + d.z); }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
@@ -138,7 +138,6 @@ namespace UnityEngine
             return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
                 a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
-        public static Quaternion Inv(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static Vector3 Rot(Quaternion q, Vector3 v)
         {
             float tx = 2 * (q.y * v.z - q.z * v.y), ty = 2 * (q.z * v.x - q.x * v.z), tz = 2 * (q.x * v.y - q.y * v.x);

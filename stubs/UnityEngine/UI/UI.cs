@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI: graphics and controls that keep their values and fire their events; nothing is drawn.
+// Stand-in for UnityEngine.UI: graphics and controls that keep their values (a button click fires onClick); nothing is drawn.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -46,34 +46,27 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool on;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(on); } }
+        public bool isOn { get; set; }
         public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && interactable) isOn = !isOn; }
     }
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
         float min, max = 1, val;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public bool wholeNumbers { get; set; }
         public float minValue { get => min; set { min = value; this.value = val; } }
         public float maxValue { get => max; set { max = value; this.value = val; } }
         public virtual float value
         {
             get => val;
-            set { float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, min, max); if (v == val) return; val = v; onValueChanged.Invoke(v); }
+            set { float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, min, max); val = v; }
         }
     }
 
     public class Scrollbar : Selectable
     {
-        public class ScrollEvent : UnityEvent<float> { }
         float val;
-        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-        public float value { get => val; set { float v = Mathf.Clamp01(value); if (v == val) return; val = v; onValueChanged.Invoke(v); } }
+        public float value { get => val; set => val = Mathf.Clamp01(value); }
     }
 
     public class ScrollRect : UIBehaviour
@@ -88,15 +81,11 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public class SubmitEvent : UnityEvent<string> { }
-        public class OnChangeEvent : UnityEvent<string> { }
         string txt = "";
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public bool isFocused { get; private set; }
-        public string text { get => txt; set { value ??= ""; if (txt == value) return; txt = value; onValueChanged.Invoke(txt); } }
+        public string text { get => txt; set => txt = value ?? ""; }
         public void ActivateInputField() { Select(); isFocused = true; }
-        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(txt); }
+        public void DeactivateInputField() { isFocused = false; }
     }
 
     public class Shadow : UIBehaviour { }
