@@ -19,9 +19,7 @@ static class Program
 
     static void Main()
     {
-        var main = Type.GetType("Main, Program");
-        var go = new GameObject("Main");
-        if (main != null) go.AddComponent(main);
+        new GameObject("Main").AddComponent<global::Main>();
         EngineLoop.Run(1f);
         Report();
         string line;

@@ -17,7 +17,7 @@ public sealed class GameRun : IDisposable
 
 	public GameRun(string prefs = null)
 	{
-		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+		Prefs = prefs ?? NewPrefs();
 		Start();
 	}
 
@@ -32,6 +32,11 @@ public sealed class GameRun : IDisposable
 		Wait(1f);
 	}
 
+	/// The app goes to the background (and saves), then starts again.
+	public void Restart() { EngineLoop.Pause(true); Start(); }
+
+	public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N")); }
+
 	public void Wait(float seconds) { EngineLoop.Run(seconds); Log.AddRange(Debug.TakeLog()); }
 
 	/// The component of that type (on the object of that name), active ones first, as a typed line of host/ finds it.
@@ -40,6 +45,11 @@ public sealed class GameRun : IDisposable
 		return Resources.FindObjectsOfTypeAll(typeof(T)).Cast<T>().Where(c => name == null || c.gameObject.name == name)
 			.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).First();
 	}
+
+	public static string Alert { get { return ui.ins.alert.text_alert.text; } set { ui.ins.alert.text_alert.text = value; } }
+	public static string Warning { get { return ui.ins.warning.text_info.text; } }
+	public static data_place_element Place(string n) { return data.ins.place.dic[n]; }
+	public static void Ranks(int n) { for (int i = 0; i < n; i++) player.ins.character.Rank_Up(); }
 
 	/// A handler call as a button would make it, then a few frames.
 	public void Do(Action handler, float seconds = 0.1f) { handler(); Wait(seconds); }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class LeftoverTests
 {
@@ -14,10 +15,10 @@ public class LeftoverTests
 				Assert.True(GameRun.Get<ActivateBySystemLanguage_krOnly>().gameObject.activeSelf);
 				g.Do(() => ui.ins.popup.Add_Skin(Resources.Load<data_skin_element>("SO/skin/skin_hat_002"), ui_popup_skin.State.events));
 				g.Do(() => GameRun.Get<ui_popup_skin>().Click_Buy());
-				Assert.Equal("Not enough currency.", ui.ins.alert.text_alert.text);
+				Assert.Equal("Not enough currency.", Alert);
 				addon_setting.language = stringFormat.lang_type.jp;
 				g.Do(() => GameRun.Get<ui_popup_skin>().Click_Buy());
-				Assert.Equal("Not enough currency.", ui.ins.alert.text_alert.text);
+				Assert.Equal("Not enough currency.", Alert);
 				Assert.Empty(g.Errors);
 			}
 		}

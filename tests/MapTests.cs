@@ -2,14 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Jobs 30-47, 50, 51 (shared/jobs.md §2): map, travel, portals, special places, parallel dimension, crafting and farm.
 public class MapTests
 {
 	static player_ship ship { get { return player.ins.ship; } }
-	static data_place_element Place(string n) { return data.ins.place.dic[n]; }
-	static string Alert { get { return ui.ins.alert.text_alert.text; } }
-	static string Warning { get { return ui.ins.warning.text_info.text; } }
 	static void Saw(string code, params object[] args) { Assert.Equal(code.get_language(args), Alert); }
 
 	// The first touch on the screen starts the game (game.PointerDown).
@@ -17,7 +15,7 @@ public class MapTests
 
 	static void Rank(GameRun g, int n)
 	{
-		for (int i = 0; i < n; i++) player.ins.character.Rank_Up();
+		Ranks(n);
 		Popups(g);
 	}
 

@@ -2,18 +2,16 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// Jobs 48, 49, 52-64: quests, records, mail, cutscenes, collection, skins and events.
 public class QuestTests
 {
 	static data_quest_element Quest(string n) { return data.ins.quest.quest_dic[n]; }
-	static data_place_element Place(string n) { return data.ins.place.dic[n]; }
-	static data_skin_element Skin(string n) { return data.ins.skin.list.First(s => s.name == n); }
-	static string Alert { get { return ui.ins.alert.text_alert.text; } }
+	static data_skin_element Skin(string n) { return data.ins.skin.Get_item(n); }
 	static string Lang(string code, params object[] args) { return code.get_language(args); }
 
 	/// The phone sends the game to the background (it saves), then it starts again.
-	static void Restart(GameRun g) { EngineLoop.Pause(true); g.Start(); }
 
 	static void Sail(GameRun g, string place) { g.Do(() => player.ins.ship.Set_Place(Place(place)), 12); }
 
@@ -69,7 +67,7 @@ public class QuestTests
 			player.ins.character.Rank_Up();
 			g.Do(() => pop.option_task.Click_shortcut());
 			Assert.Equal(Place("place_field_001"), player.ins.ship.place);
-			Restart(g);
+			g.Restart();
 			Assert.Equal(new[] { "quest_main_001", "quest_sub_000" }, player.ins.quest.doing.Keys.Select(k => k.name).OrderBy(n => n)); // the second opened by the rank
 			Assert.Contains(Quest("quest_main_000"), player.ins.quest.done);
 			Assert.Empty(g.Errors);
@@ -364,7 +362,7 @@ public class QuestTests
 			Assert.Equal(cells.Length - 1, shop.cell_parent.GetComponentsInChildren<ui_bottom_sub_harbor_cell>().Length);
 			g.Do(() => player.ins.skin.Buy(skin, null, false, false));
 			Assert.Equal(Lang("alert_have_skin"), Alert);
-			Restart(g);
+			g.Restart();
 			Assert.Contains(Skin(skin.name), player.ins.skin.list);
 			Assert.Empty(g.Errors);
 		}
@@ -435,7 +433,7 @@ public class QuestTests
 			g.Do(() => win.Set_Type((int)data_skin.Type.pet));
 			Assert.Equal(Lang("alert_skin_notyet"), Alert);
 			Assert.Equal(data_skin.Type.hat, win.cell_parent.GetComponentInChildren<ui_win_skin_cell>().Data.type);
-			Restart(g);
+			g.Restart();
 			Assert.Equal(Skin(own.name), player.ins.skin.selected[data_skin.Type.hat]);
 			Assert.Empty(g.Errors);
 		}

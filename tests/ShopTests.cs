@@ -35,7 +35,7 @@ public class ShopTests
 			var cur = player.ins.currency.Get_dic(shop.price.currency.name);
 			cur.Add(shop.price.num * 1.5);
 			g.Do(shop.Click);
-			Assert.Equal(L("warning_shop_special_buff", shop.price.toStringFormat(true), stringFormat.sec_toTime((double)shop.time_buff)), ui.ins.warning.text_info.text);
+			Assert.Equal(L("warning_shop_special_buff", shop.price.toStringFormat(true), stringFormat.sec_toTime((double)shop.time_buff)), GameRun.Warning);
 			float gold = player.ins.status.gold_mult;
 			g.Do(ui.ins.warning.Agree);
 			Assert.Equal(shop.price.num * 0.5, (double)cur.num);
@@ -58,7 +58,7 @@ public class ShopTests
 			g.Do(cell.Click);
 			var pop = GameRun.Get<ui_popup_skin>();
 			Assert.True(pop.button_buy.activeSelf);
-			data_skin_element skin = data.ins.skin.list.First(s => s.name == cell.name);
+			data_skin_element skin = data.ins.skin.Get_item(cell.name);
 			g.Do(pop.Click_Buy);
 			Assert.Equal(L("alert_no_currency"), Alert);
 			Assert.DoesNotContain(skin, player.ins.skin.list);
@@ -70,7 +70,7 @@ public class ShopTests
 		}
 	}
 
-	static data_iap_element Pack(string name) { return data.ins.iap.elements.First(e => e.name == name); }
+	static data_iap_element Pack(string name) { return data.ins.iap.Get_element(name); }
 
 	[Fact]
 	public void RemoveAdsIsSetOnlyByAPaidPurchaseAndHidesTheOffer()
@@ -292,7 +292,7 @@ public class ShopTests
 			g.Do(cells[1].Click_Ban);
 			Assert.False(ui.ins.warning.isOpened);
 			g.Do(cells[2].Click_Ban);
-			Assert.Equal(L("warning_sendbird_ban", "Bob"), ui.ins.warning.text_info.text);
+			Assert.Equal(L("warning_sendbird_ban", "Bob"), GameRun.Warning);
 			g.Do(ui.ins.warning.Agree);
 			Assert.Equal(L("alert_addon_sendbird_ban"), Alert);
 			Hear("#QNA<Bob<two");
@@ -314,8 +314,7 @@ public class ShopTests
 			Assert.Equal(L("alert_addon_sendbird_ban_max"), Alert);
 			Assert.Equal(51, addon.ins.sendbird.list_ban.Count);
 			g.Do(win.Submit_Logout);
-			EngineLoop.Pause(true);
-			g.Start();
+			g.Restart();
 			g.Wait(0.1f);
 			Assert.Equal(51, addon.ins.sendbird.list_ban.Count);
 		}
@@ -324,7 +323,7 @@ public class ShopTests
 	[Fact]
 	public void ServerNoticeGiftsAreMailedOnce()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N"));
+		string prefs = GameRun.NewPrefs();
 		Server(prefs, "notice.json", "{\"live\":{\"gift\":{"
 			+ "\"1\":{\"info\":{\"en\":\"Welcome\"},\"reward\":{\"cur_diamond\":50}},"
 			+ "\"2\":{\"info\":{\"en\":\"Sorry\"},\"reward\":{\"cur_gem\":10,\"cur_gold\":7}}}}}");
@@ -408,7 +407,7 @@ public class ShopTests
 		using (var g = new GameRun())
 		{
 			Key(g);
-			Assert.Equal(L("warning_closeApp"), ui.ins.warning.text_info.text);
+			Assert.Equal(L("warning_closeApp"), GameRun.Warning);
 			Key(g);
 			Assert.False(ui.ins.warning.isOpened);
 			g.Do(() => ui.ins.tab_bottom.Open_Page(0));
@@ -435,7 +434,7 @@ public class ShopTests
 			Assert.False(ui.ins.warning.isOpened);
 			g.Do(() => cam.ins.Set_Mod(cam.mode.main));
 			Key(g);
-			Assert.Equal(L("warning_closeApp"), ui.ins.warning.text_info.text);
+			Assert.Equal(L("warning_closeApp"), GameRun.Warning);
 			Assert.False(Application.isQuitting);
 			g.Do(ui.ins.warning.Agree);
 			Assert.True(Application.isQuitting);

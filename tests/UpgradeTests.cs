@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static GameRun;
 
 /// Jobs 11-28: inventory and selling, upgrades, skills, masteries, enhance, amber places, legend, relics, exchange.
 public class UpgradeTests
@@ -12,16 +13,15 @@ public class UpgradeTests
 	// The alert a handler shows ("" when none).
 	static string Said(GameRun g, Action handler)
 	{
-		ui.ins.alert.text_alert.text = "";
+		Alert = "";
 		g.Do(handler);
-		return ui.ins.alert.text_alert.text;
+		return Alert;
 	}
 	static string L(string key) { return stringFormat.get_language(key); }
 	static void Agree(GameRun g) { g.Do(() => ui.ins.warning.Agree()); }
 	static T SO<T>(string path) where T : UnityEngine.Object { return Resources.Load<T>("SO/" + path); }
 	static data_item_element Item(string name) { return SO<data_item_element>("item/" + name); }
 	static player_currency_element Cur(string name) { return player.ins.currency.Get_dic(name); }
-	static void Ranks(int n) { for (int i = 0; i < n; i++) player.ins.character.Rank_Up(); }
 	static void Tab(GameRun g, int page) { g.Do(() => GameRun.Get<ui_global_tab>().Open_Page(page)); }
 
 	[Fact]
@@ -63,17 +63,17 @@ public class UpgradeTests
 			Tab(g, 6);
 			g.Do(() => player.ins.inven.Add(Item("item_000"), null, false));
 			var cell = GameRun.Get<ui_bottom_page_inven_cell>("cell_0");
-			ui.ins.alert.text_alert.text = "";
+			Alert = "";
 			g.Do(() => cell.OnPointerDown(tap), 0.7f);
 			g.Do(() => cell.OnPointerUp(tap));
-			Assert.Equal(L("alert_inven_locked"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_inven_locked"), Alert);
 			Assert.True(cell.img_locked.gameObject.activeSelf);
 			Assert.True(player.ins.inven.item_list[0].locked);
 			// a locked item refuses to be sold
 			Assert.Equal(L("alert_inven_locked"), Said(g, () => { cell.OnPointerDown(tap); cell.OnPointerUp(tap); }));
 			Assert.Equal(0, (double)Cur("cur_gold").num);
 			g.Do(() => cell.OnPointerDown(tap), 0.7f);
-			Assert.Equal(L("alert_inven_unlocked"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_inven_unlocked"), Alert);
 			Assert.False(player.ins.inven.item_list[0].locked);
 		}
 	}
@@ -153,9 +153,9 @@ public class UpgradeTests
 			g.Do(() => Cur("cur_gold").Add(1e6));
 			var button = GameRun.Get<ui_button_hold_manager>("button_turret_0");
 			addon.ins.setting.Set("fast_upgrade", 0);
-			ui.ins.alert.text_alert.text = "";
+			Alert = "";
 			g.Do(() => button.OnPointerDown(tap), 1f);
-			Assert.Equal(L("alert_turn_fastupgrade_on"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_turn_fastupgrade_on"), Alert);
 			g.Do(() => button.OnPointerUp(tap));
 			Assert.Equal(2, (int)player.ins.turret[0].lv); // the release still clicks once
 			addon.ins.setting.Set("fast_upgrade", 1);
@@ -260,7 +260,7 @@ public class UpgradeTests
 			var page = GameRun.Get<ui_bottom_page_skill>();
 			g.Do(() => page.Click_PotionUse());
 			Agree(g);
-			Assert.Equal(L("alert_max_mana"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_max_mana"), Alert);
 			g.Do(() => { Cur("cur_mana").Use(60); page.Click_PotionUse(); });
 			Agree(g);
 			Assert.Equal(2, (double)Cur("cur_potion").num);
@@ -284,7 +284,7 @@ public class UpgradeTests
 			var win = GameRun.Get<ui_win_mastery>();
 			g.Do(() => win.OnClick_upgrade());
 			Agree(g);
-			Assert.Equal(L("alert_no_currency"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_no_currency"), Alert);
 			g.Do(() => { Cur("cur_mastery").Add(6); win.OnClick_upgrade(); });
 			Agree(g);
 			Assert.Equal(1, (int)player.ins.mastery.dic["mastery_skill_boost"]);
@@ -330,7 +330,7 @@ public class UpgradeTests
 			var mon = GameRun.Get<prefab_place_monument>();
 			g.Do(() => mon.OnClick());
 			Agree(g);
-			Assert.Equal(L("alert_no_currency"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_no_currency"), Alert);
 			g.Do(() => Cur("cur_amber").Add(300));
 			for (int i = 0; i < 2; i++) { g.Do(() => mon.OnClick()); Agree(g); }
 			var lv = player.ins.place.dic["place_monument_000"];
@@ -430,9 +430,9 @@ public class UpgradeTests
 			var ex = GameRun.Get<ui_currency_exchange>();
 			g.Do(() => ex.Click_Button());
 			Assert.Equal(L("warning_buy_simple").Replace("{0}", ex.currency_from.toStringFormat(true)).Replace("{1}", ex.currency_target.toStringFormat(true)),
-				ui.ins.warning.text_info.text);
+				Warning);
 			Agree(g);
-			Assert.Equal(L("alert_no_currency"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_no_currency"), Alert);
 			g.Do(() => { Cur("cur_gem").Add(25); ex.Click_Button(); });
 			Agree(g);
 			Assert.Equal(15, (double)Cur("cur_gem").num);
@@ -440,7 +440,7 @@ public class UpgradeTests
 			// a full target refuses the exchange and keeps the source
 			g.Do(() => { Cur("cur_potion").Add(99); ex.Click_Button(); });
 			Agree(g);
-			Assert.Equal(L("alert_max"), ui.ins.alert.text_alert.text);
+			Assert.Equal(L("alert_max"), Alert);
 			Assert.Equal(15, (double)Cur("cur_gem").num);
 		}
 	}
