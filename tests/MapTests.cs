@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-// Jobs 30-47, 50, 51 (shared/jobs.md §2): map, travel, portals, special places, parallel dimension, crafting and farm.
+/// Jobs 30-47, 50, 51: map, travel, portals, special places, parallel dimension, crafting and farm.
 public class MapTests
 {
 	static player_ship ship { get { return player.ins.ship; } }
