@@ -152,6 +152,14 @@ public class Main : MonoBehaviour
         while (!player.isLoaded) yield return null;
         addon.ins.Initialize();
         foreach (ui_win_shop_special_skin c in ui.ins.GetComponentsInChildren<ui_win_shop_special_skin>(true)) c.Refresh(data.ins.skin.list.First(x => x.name == c.name));
+        // the shop's in-app packs, a button each with the store's price; the remove-ads one sits in its offer panel
+        Transform shop = ui.ins.window.transform.Find("win_shop");
+        foreach (data_iap_element e in data.ins.iap.elements)
+        {
+            GameObject b = Kid(e.name == "iap_removeads" ? shop.GetComponentInChildren<ui_win_shop_removeAds>(true).panel : shop.gameObject, e.name, typeof(Button));
+            b.GetComponent<Button>().onClick.AddListener(() => addon.ins.iap.Purchase(e));
+            Kid<Text>(b, "text_price").text = e.localizedPriceString;
+        }
     }
 
     GameObject Ui(GameObject pl)
@@ -230,6 +238,8 @@ public class Main : MonoBehaviour
             typeof(ui_side_sonar), typeof(ui_side_special_003));
         side.GetComponentInChildren<ui_side_autoBalloon>(true).relic_balloon = d.relic.list.First(r => r.name == "relic_003");
         side.GetComponentInChildren<ui_side_farm>(true).place_farm = d.place.list.First(x => x.type == data_place.Type.farm);
+        // the farm button opens the inventory page, over which the craft and farm panels show
+        side.GetComponentInChildren<ui_side_farm>(true).gameObject.AddComponent<ui_button>().OnClick.AddListener(() => gt.Open_Page(pages.transform.Find("page_inven").GetSiblingIndex()));
         side.GetComponentInChildren<ui_side_special_003>(true).place_special_003 = d.place.dic["place_special_003"];
         Kid<ui_tutorial>(side, "tutorial").tutorial = d.tutorial.dic.Values.First();
         ui_quest uq = Kid<ui_quest>(side, "quest");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Candlelight.UI;
@@ -7,6 +8,7 @@ public class prefab_place_special_002 : MonoBehaviour
 	public Transform	pos_effect	;
 	public HyperText	text_time	;
 	public HyperText	text_ready	;
+	public CurNumPair	potion_worth	; // one potion's price; the alchemist pays its rate of it
 
 	public player_place_element myPlace { get { return player.ins.place.dic["place_special_002"]; } }
 
@@ -41,6 +43,33 @@ public class prefab_place_special_002 : MonoBehaviour
 			// Rate is stored as a fraction, e.g. 0.25 shows as 25%.
 			text_ready.text = $"{rate * 100f}<size=30>%</size>";
 		}
+	}
+	/// <summary>
+	/// Charged, opens the alchemy window: the chosen potions are brewed into the rate's share of
+	/// their worth, and the charge is used.
+	/// </summary>
+	public void Run( )
+	{
+		if (!myPlace.charge_isReady)
+		{
+			ui.ins.alert.alert("alert_no_charge", true);
+			return;
+		}
+		ui.ins.window.GetComponentInChildren<ui_win_alchemy>(true).Open(Brew, Reward);
+	}
+	List<CurNumPair> Reward( int num )
+	{
+		return new List<CurNumPair> { new CurNumPair(potion_worth.currency, num * potion_worth.num * data.ins.setting.place_special_002_rate) };
+	}
+	void Brew( int num )
+	{
+		CurNumPair reward = Reward(num)[0];
+		player.ins.currency.potion.Use(num);
+		player.ins.currency.Add(reward, pos_effect.position, true);
+		ui.ins.alert.alert("alert_currency_get", false, reward.toStringFormat(true));
+		myPlace.Use_charge();
+		player.ins.Save();
+		Refresher.UI.Invoke();
 	}
 	public void Help( )
 	{

@@ -12,8 +12,8 @@ public class DataTests
 			data d = data.ins;
 			Assert.NotNull(d.setting);
 			Assert.Equal(4, d.setting.turret.Length);
-			Assert.NotNull(new[] { d.currecny.diamond, d.currecny.potion, d.currecny.autosell, d.currecny.gem, d.currecny.gold, d.currecny.buff,
-				d.currecny.amber, d.currecny.dimension, d.currecny.mastery, d.currecny.mana, d.currecny.essence, d.currecny.trace, d.currecny.vip });
+			Assert.All(new[] { d.currecny.diamond, d.currecny.potion, d.currecny.autosell, d.currecny.gem, d.currecny.gold, d.currecny.buff,
+				d.currecny.amber, d.currecny.dimension, d.currecny.mastery, d.currecny.mana, d.currecny.essence, d.currecny.trace, d.currecny.vip }, Assert.NotNull);
 			foreach (var s in new[] { "skill_fish", "skill_speed", "skill_haste" }) Assert.NotNull(d.skill.Get_Dic(s));
 			Assert.NotNull(d.npc.Get_Default);
 			Assert.IsType<data_fish_infinite_element>(d.fish.dic["fish_infinite_000"]);

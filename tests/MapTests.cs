@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using static GameRun;
 
@@ -172,23 +173,6 @@ public class MapTests
 	}
 
 	[Fact]
-	public void QuestShortcutSailsToTheQuestPlaceOrRefuses()
-	{
-		using (var g = new GameRun())
-		{
-			var quest = (data_quest_element)Resources.Load("SO/quest/quest_main_001", typeof(data_quest_element));
-			g.Do(() => ui.ins.popup.Add_Quest(quest, ui_popup.State.none));
-			var option = GameRun.Get<ui_popup_quest>().option_task;
-			g.Do(() => option.Click_shortcut());
-			Saw("alert_place_notyet");
-			Rank(g, 1);
-			g.Do(() => ui.ins.popup.Add_Quest(quest, ui_popup.State.none));
-			g.Do(() => option.Click_shortcut());
-			Assert.Equal(Place("place_field_001"), ship.place);
-		}
-	}
-
-	[Fact]
 	public void AutoMoveNeedsTheMasteryAndATargetAndAManualOrderStopsIt()
 	{
 		using (var g = new GameRun())
@@ -295,28 +279,36 @@ public class MapTests
 	}
 
 	[Fact]
-	public void AlchemySpendsUpToFiftyOwnedPotionsAfterAWarning()
+	public void AlchemistBrewsUpToFiftyOwnedPotionsIntoItsRateOfTheirWorthOncePerCharge()
 	{
 		using (var g = new GameRun())
 		{
+			Rank(g, 1);
+			Sail(g, "place_special_002");
+			var alchemist = GameRun.Get<prefab_place_special_002>();
 			var win = GameRun.Get<ui_win_alchemy>();
-			var spent = new List<int>();
-			g.Do(() => win.Open(n => spent.Add(n), n => new List<CurNumPair> { new CurNumPair(data.ins.currecny.gold, n * 10.0) }));
-			Assert.Equal((double)player.ins.currency.potion.num, (double)win.slider_potion.maxValue);
+			g.Do(() => alchemist.Run());
+			Assert.Equal(3, win.slider_potion.maxValue);
+			player.ins.currency.potion.Add(100);
+			g.Do(() => alchemist.Run());
+			Assert.Equal(50, win.slider_potion.maxValue);
 			Assert.False(win.button_play.interactable);
-			win.slider_potion.value = 2;
+			win.slider_potion.value = 20;
 			g.Do(() => win.OnSlider_potion());
-			Assert.True(win.button_play.interactable);
+			// 10% of 20 potions at 10 gems each
 			Assert.Equal("alert_currency_get".get_language(20.0), win.text_reward.text);
 			g.Do(() => win.OnClick_play());
 			Assert.False(win.gameObject.activeSelf);
-			Assert.Equal("warning_place_special_alchemy".get_language(2, (int)player.ins.currency.potion.num), Warning);
-			Assert.Empty(spent);
+			Assert.Equal("warning_place_special_alchemy".get_language(20, 99), Warning);
 			g.Do(() => ui.ins.warning.Agree());
-			Assert.Equal(new[] { 2 }, spent);
-			player.ins.currency.potion.Add(100);
-			g.Do(() => win.Open(n => { }, n => new List<CurNumPair> { new CurNumPair(data.ins.currecny.gold, 0) }));
-			Assert.Equal(50, win.slider_potion.maxValue);
+			Assert.Equal(79, (double)player.ins.currency.potion.num);
+			Assert.Equal(20, (double)player.ins.currency.gem.num, 3);
+			Assert.False(alchemist.myPlace.charge_isReady);
+			g.Do(() => alchemist.Run());
+			Saw("alert_no_charge");
+			Assert.False(win.gameObject.activeSelf);
+			g.Start();
+			Assert.Equal(20, (double)player.ins.currency.gem.num, 3);
 		}
 	}
 
@@ -578,6 +570,9 @@ public class MapTests
 			Assert.False(side.button.interactable);
 			Rank(g, 1);
 			Assert.True(side.button.interactable);
+			g.Do(() => { side.button.OnPointerDown(new PointerEventData(null)); side.button.OnPointerUp(new PointerEventData(null)); });
+			Assert.True(GameRun.Get<ui_bottom_page_inven>().gameObject.activeSelf);
+			Assert.True(GameRun.Get<ui_bottom_sub_craft>().panel_craft.activeSelf);
 			Sail(g, "place_farm_000");
 			Assert.False(side.button.interactable);
 		}

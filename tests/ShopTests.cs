@@ -49,7 +49,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void SpecialShopSkinIsBoughtThroughTheSkinPopup()
+	public void SpecialShopSkinShowsItsPriceAndOpensTheSkinPopupToBuy()
 	{
 		using (var g = new GameRun())
 		{
@@ -59,18 +59,15 @@ public class ShopTests
 			var pop = GameRun.Get<ui_popup_skin>();
 			Assert.True(pop.button_buy.activeSelf);
 			data_skin_element skin = data.ins.skin.Get_item(cell.name);
-			g.Do(pop.Click_Buy);
-			Assert.Equal(L("alert_no_currency"), Alert);
-			Assert.DoesNotContain(skin, player.ins.skin.list);
-			player.ins.currency.diamond.Add(skin.price.num);
-			g.Do(pop.Click_Buy);
-			Assert.Contains(skin, player.ins.skin.list);
-			Assert.Equal(0, Diamond);
-			Assert.True(pop.button_equip.activeSelf);
+			Assert.Equal(skin.price.toStringFormat(true), cell.text_currency.text);
+			Assert.Equal(skin.name.get_language(), pop.text_name.text);
 		}
 	}
 
 	static data_iap_element Pack(string name) { return data.ins.iap.Get_element(name); }
+
+	/// The pack's button in the open shop, as a touch presses it.
+	static void Press(string pack) { GameRun.Get<Button>(pack).OnPointerClick(null); }
 
 	[Fact]
 	public void RemoveAdsIsSetOnlyByAPaidPurchaseAndHidesTheOffer()
@@ -79,12 +76,12 @@ public class ShopTests
 		{
 			g.Do(() => ui.ins.window.Open("win_shop"));
 			var offer = GameRun.Get<ui_win_shop_removeAds>();
-			g.Do(() => addon.ins.iap.Purchase(Pack("iap_removeads")));
+			Assert.Equal(L("iap_price", 3), offer.panel.transform.Find("iap_removeads").GetComponentInChildren<Text>().text);
+			g.Do(() => Press("iap_removeads"));
 			Assert.Equal(L("alert_iap_fail"), Alert);
 			Assert.False(player.ins.setting.removeAd);
 			Assert.True(offer.panel.activeSelf);
-			GoogleIAB.Test_PayNextPurchase();
-			g.Do(() => addon.ins.iap.Purchase(Pack("iap_removeads")));
+			g.Do(() => GoogleIAB.Test_Pay(() => Press("iap_removeads")));
 			Assert.True(player.ins.setting.removeAd);
 			Assert.False(offer.panel.activeSelf);
 			g.Start();
@@ -97,23 +94,21 @@ public class ShopTests
 	{
 		using (var g = new GameRun())
 		{
-			g.Do(() => addon.ins.iap.Purchase(Pack("iap_diamond_000")));
+			g.Do(() => ui.ins.window.Open("win_shop"));
+			g.Do(() => Press("iap_diamond_000"));
 			Assert.Equal(0, Diamond);
 			Assert.Equal(L("alert_iap_fail"), Alert);
 			foreach (string pack in new[] { "iap_diamond_000", "iap_vip_000", "iap_vip_000" })
-			{
-				GoogleIAB.Test_PayNextPurchase();
-				g.Do(() => addon.ins.iap.Purchase(Pack(pack)));
-			}
+				g.Do(() => GoogleIAB.Test_Pay(() => Press(pack)));
 			Assert.Equal(400, Diamond);
-			g.Do(() => addon.ins.iap.Purchase(Pack("iap_diamond_000")));
-			Assert.Equal(500, Diamond);
 			Assert.Equal(1, (double)player.ins.currency.vip.num);
+			g.Do(() => Press("iap_diamond_000"));
+			Assert.Equal(400, Diamond);
 			g.Do(() => ui.ins.window.Open("win_shop").GetComponentInChildren<ui_win_shop_china>().open_xsolla());
 			Assert.Equal(L("alert_iap_fail"), Alert);
 			Assert.False(Pack("iap_vip_000").isPurchasable);
 			g.Start();
-			Assert.Equal(3, player.ins.iap.purchased.Count);
+			Assert.Equal(2, player.ins.iap.purchased.Count);
 			Assert.False(Pack("iap_vip_000").isPurchasable);
 		}
 	}

@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Google Play in-app billing plugin (GoogleIAB / GoogleIABManager): no store and
-// no payment. Every purchase is answered as cancelled by the user (response 1), unless a test's own call
-// to GoogleIAB.Test_PayNextPurchase() has set the next one to be paid.
+// no payment. Every purchase is answered as cancelled by the user (response 1), but for the one purchase made
+// inside a test's own call to GoogleIAB.Test_Pay(purchase), which is paid.
 using System;
 
 namespace Prime31
@@ -26,8 +26,13 @@ namespace Prime31
 
         public static void init(string publicKey) { }
 
-        /// <summary>Test hook: the next purchase is answered as paid.</summary>
-        public static void Test_PayNextPurchase() { payNext = true; }
+        /// <summary>Test hook: the first purchase that purchase makes is answered as paid; none after it returns.</summary>
+        public static void Test_Pay(Action purchase)
+        {
+            payNext = true;
+            try { purchase(); }
+            finally { payNext = false; }
+        }
 
         public static void purchaseProduct(string sku, string developerPayload)
         {
