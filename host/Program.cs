@@ -1,5 +1,5 @@
 // The Unity player's part: starts the first scene (a GameObject with Main), runs frames, and plays lines from standard
-// input as the player's touches: `Type.Method args`, `Type@object.Method args`, `wait seconds`. After each line it
+// input as the player's touches: `Type.Method args`, `Type@object.Method args`, `Type#N.Method args`, `wait seconds`. After each line it
 // prints the new log lines and the on-screen texts that changed (`path: text`).
 using System;
 using System.Collections.Generic;
@@ -41,9 +41,10 @@ static class Program
         if (head == "wait") { EngineLoop.Run(float.Parse(args[0], inv)); return; }
         int dot = head.LastIndexOf('.');
         if (dot < 0) throw new Exception("expected Type.Method, Type@name.Method or wait N");
-        string target = head.Substring(0, dot), method = head.Substring(dot + 1), type = target.Split('@')[0], obj = target.Contains("@") ? target.Substring(target.IndexOf('@') + 1) : null;
+        string target = head.Substring(0, dot), method = head.Substring(dot + 1), type = target.Split('@', '#')[0], obj = target.Contains("@") ? target.Substring(target.IndexOf('@') + 1).Split('#')[0] : null;
+        int nth = target.Contains("#") ? int.Parse(target.Substring(target.IndexOf('#') + 1)) : 0; // `#N`: the N-th (from 0) of those on screen
         var comp = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>()
-            .FirstOrDefault(c => c.gameObject.activeInHierarchy && IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
+            .Where(c => c.gameObject.activeInHierarchy && IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj)).Skip(nth).FirstOrDefault()
             ?? throw new Exception("no active " + target);
         // The save and the tester's tools have no buttons: a touch can't reach them (nor pass a purchase that way).
         if (comp.transform.root.name == "player" || comp.transform.root.name == "godmod") throw new Exception("no button reaches " + target);

@@ -18,7 +18,7 @@ public class Main : MonoBehaviour
     [Serializable]
     public class BuildOption
     {
-        public bool TesterMod;
+        public bool TesterMod = Environment.GetEnvironmentVariable("TESTER_MOD") == "1"; // a tester build: TESTER_MOD=1
         public string Version = "1.0.0";
     }
 
@@ -248,6 +248,11 @@ public class Main : MonoBehaviour
             .Concat(d.place.list.Where(x => x.type == data_place.Type.monument).Select(x => x.name)))
             Kid(gs, "input_" + n, typeof(InputField));
         gs.SetActive(false);
+        if (BuildOptions.TesterMod) // a tester build holds the tester's buttons: god mode on, and its editor
+        {
+            Kid<Button>(top, "button_godmod").onClick.AddListener(pl.GetComponent<player_setting>().Set_Godmod);
+            Kid<Button>(top, "button_godmod_simulator").onClick.AddListener(() => gs.SetActive(true));
+        }
         Kid(top, "kr_only", typeof(ActivateBySystemLanguage_krOnly));
         foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,
             d.currecny.mastery, d.currecny.dimension, d.currecny.essence, d.currecny.trace })
@@ -280,6 +285,7 @@ public class Main : MonoBehaviour
         foreach (data_currency_element cur in d.currecny.dic.Values.Where(x => x.name.Contains("junk")))
             Kid<ui_win_junk_cell>(junk, cur.name).currency = cur;
         Kid(w.Find("win_menu").gameObject, "setting_volume", typeof(Slider), typeof(ui_win_setting_volume));
+        Kid<Button>(w.Find("win_credit").gameObject, "button_review").onClick.AddListener(pl.GetComponent<player_setting>().Set_Reviewed); // rate the game
         P(w.GetComponentInChildren<ui_win_skin>(true).cell_prefab, typeof(ui_win_skin_cell));
         P(w.GetComponentInChildren<ui_win_mastery>(true).pool_prefab, typeof(ui_win_mastery_cell));
         ui_win_sendbird sb = w.GetComponentInChildren<ui_win_sendbird>(true);

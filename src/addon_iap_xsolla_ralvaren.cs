@@ -24,6 +24,7 @@ public class addon_iap_xsolla_ralvaren : MonoBehaviour
         {
             showing = status == 200 && JSONNode.Parse(body)["success"].AsBool;
             if (!showing) ui.ins.alert.alert("alert_iap_fail", true);
+            else MyDebug.Log("xsolla: payment page " + JSONNode.Parse(body)["developerPayLoad"].Value);
         });
     }
 
@@ -33,5 +34,6 @@ public class addon_iap_xsolla_ralvaren : MonoBehaviour
     public void onBackKeyDown()
     {
         showing = false;
+        MyDebug.Log("xsolla: payment page closed");
     }
 }

@@ -14,6 +14,14 @@ public class addon_setting : MonoBehaviour
 
     const string PREFIX = "setting_";
 
+    void Awake()
+    {
+        // The game speaks the device's language.
+        SystemLanguage l = Application.systemLanguage;
+        language = l == SystemLanguage.Korean ? stringFormat.lang_type.kr : l == SystemLanguage.Japanese ? stringFormat.lang_type.jp
+            : l == SystemLanguage.Chinese ? stringFormat.lang_type.cn : stringFormat.lang_type.en;
+    }
+
     bool Is_On(string key) { return PlayerPrefs.GetInt(PREFIX + key, 1) == 1; }
 
     public bool fast_upgrade { get { return Is_On("fast_upgrade"); } }

@@ -42,6 +42,13 @@ public class ui_win_events : ui_win_base
             {
                 event_prefab = Instantiate(events.prefab_ui);
                 event_prefab.transform.SetParent(event_parent, false);
+                // An event that sells skins lists them, one copy each of the cell its UI holds.
+                ui_win_events_skin_cell cell = event_prefab.GetComponentInChildren<ui_win_events_skin_cell>();
+                if (cell != null)
+                {
+                    cell.gameObject.SetActive(false);
+                    new SimplePool<data_skin_element>(cell.gameObject, cell.transform.parent).Use_withList(this.events.skins);
+                }
             }
         }
     }

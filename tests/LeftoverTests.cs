@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -5,23 +6,21 @@ using static GameRun;
 public class LeftoverTests
 {
 	[Fact]
-	public void AnotherLanguageWithoutItsTableShowsEnglish()
+	public void TheGameSpeaksTheSystemLanguageAndOneWithoutItsTableShowsEnglish()
 	{
-		addon_setting.language = stringFormat.lang_type.kr;
-		try
-		{
-			using (var g = new GameRun())
+		string prefs = NewPrefs();
+		Directory.CreateDirectory(Path.Combine(prefs, "ralvaren"));
+		File.WriteAllText(Path.Combine(prefs, "ralvaren", "notice.json"), "{\"live\":{\"gift\":{\"1\":{\"info\":{\"en\":\"Welcome\",\"kr\":\"Hwanyeong\"},\"reward\":{\"cur_gem\":1}}}}}");
+		foreach (var lang in new[] { "Korean", "Japanese" })
+			using (var g = ShopTests.With("SYSTEM_LANGUAGE", lang, prefs))
 			{
-				Assert.True(GameRun.Get<ActivateBySystemLanguage_krOnly>().gameObject.activeSelf);
+				var fonts = Get<addon_fontchanger>();
+				Assert.Equal(lang == "Korean", Get<ActivateBySystemLanguage_krOnly>().gameObject.activeSelf);
+				Assert.Same(lang == "Korean" ? fonts.nanumgothic : fonts.arial, fonts.defaultStyle.Font);
 				g.Do(() => ui.ins.popup.Add_Skin(Resources.Load<data_skin_element>("SO/skin/skin_hat_002"), ui_popup_skin.State.events));
-				g.Do(() => GameRun.Get<ui_popup_skin>().Click_Buy());
+				g.Do(() => Get<ui_popup_skin>().Click_Buy());
 				Assert.Equal("Not enough currency.", Alert);
-				addon_setting.language = stringFormat.lang_type.jp;
-				g.Do(() => GameRun.Get<ui_popup_skin>().Click_Buy());
-				Assert.Equal("Not enough currency.", Alert);
-				Assert.Empty(g.Errors);
+				if (lang == "Korean") Assert.Equal("Hwanyeong", player.ins.mail.list[0].text);
 			}
-		}
-		finally { addon_setting.language = stringFormat.lang_type.en; }
 	}
 }

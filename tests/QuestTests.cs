@@ -464,8 +464,10 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			data_skin_element skin = addon.ins.www.events_skin.skins[0];
-			g.Do(() => ui.ins.popup.Add_Skin(skin, ui_popup_skin.State.events));
+			var cells = ui.ins.window.Open("win_events").GetComponentsInChildren<ui_win_events_skin_cell>();
+			Assert.Equal(addon.ins.www.events_skin.skins, cells.Select(c => c.Data));
+			data_skin_element skin = cells[1].Data;
+			g.Do(cells[1].OnClick);
 			ui_popup_skin pop = GameRun.Get<ui_popup_skin>();
 			Assert.Equal(skin.events.currency.toStringFormat(skin.events.skin_price, true), pop.text_price.text);
 			g.Do(() => pop.Click_Buy());

@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Prime31;
 using SendBird;
 using SendBird.Model;
@@ -109,12 +111,26 @@ public class ShopTests
 			g.Do(() => addon.ins.iap.Purchase(Pack("iap_diamond_000")));
 			Assert.Equal(500, Diamond);
 			Assert.Equal(1, (double)player.ins.currency.vip.num);
-			g.Do(() => ui.ins.window.Open("win_shop").GetComponentInChildren<ui_win_shop_china>().open_xsolla());
-			Assert.Equal(L("alert_iap_fail"), Alert);
 			Assert.False(Pack("iap_vip_000").isPurchasable);
 			g.Start();
 			Assert.Equal(3, player.ins.iap.purchased.Count);
 			Assert.False(Pack("iap_vip_000").isPurchasable);
+		}
+	}
+
+	[Fact]
+	public void WebShopPageShowsForTheAccountAndTheBackKeyClosesItUnpaid()
+	{
+		using (var g = new GameRun())
+		{
+			g.Do(() => ui.ins.window.Open("win_shop").GetComponentInChildren<ui_win_shop_china>().open_xsolla());
+			Assert.True(addon_iap_xsolla_ralvaren.ins.showing);
+			Assert.Null(Alert);
+			Key(g);
+			Assert.False(addon_iap_xsolla_ralvaren.ins.showing);
+			Assert.True(ui.ins.window.isOpening);
+			Assert.Equal(0, Diamond);
+			Assert.Empty(player.ins.iap.purchased);
 		}
 	}
 
@@ -169,8 +185,9 @@ public class ShopTests
 	{
 		using (var g = new GameRun())
 		{
-			g.Do(player.ins.setting.Set_Reviewed);
-			g.Do(player.ins.setting.Set_Reviewed);
+			var rate = ui.ins.window.Open("win_credit").transform.Find("button_review").GetComponent<Button>();
+			g.Do(() => rate.OnPointerClick(null));
+			g.Do(() => rate.OnPointerClick(null));
 			Assert.Equal(1, g.Log.Count(l => l.Contains("OpenURL: market://")));
 			Assert.True(player.ins.setting.reviewed);
 		}
@@ -317,6 +334,49 @@ public class ShopTests
 			g.Restart();
 			g.Wait(0.1f);
 			Assert.Equal(51, addon.ins.sendbird.list_ban.Count);
+		}
+	}
+
+	/// Another player's host (host/, built beside the tests) on the chat folder, fed these lines.
+	static Process OtherHost(string id, string chat, params string[] lines)
+	{
+		var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Host.dll") + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["SOCIAL_ID"] = id;
+		start.Environment["SENDBIRD_DATA"] = chat;
+		start.Environment["PERSISTENT_DATA_PATH"] = GameRun.NewPrefs();
+		var host = Process.Start(start);
+		foreach (var l in lines) host.StandardInput.WriteLine(l);
+		return host;
+	}
+
+	[Fact]
+	public void ChatReachesAnotherHostOnTheSameFolderUntilItsUserIsBlocked()
+	{
+		using (var g = new GameRun())
+		{
+			var win = ui.ins.window.Open("win_sendbird").GetComponent<ui_win_sendbird>();
+			g.Do(() => win.Submit_Login("#QNA"));
+			var bob = OtherHost("bob", Path.Combine(g.Prefs, "sendbird"), "ui_win.Open win_sendbird", "ui_win_sendbird.Submit_Login #QNA",
+				"InputField@input_message.set_text hello", "ui_win_sendbird.Submit_Message");
+			try
+			{
+				for (int i = 0; i < 1200 && Lines.Length < 2; i++) { Thread.Sleep(50); g.Wait(0.05f); }
+				Assert.EndsWith(":</blue> hello", Lines[1]);
+				win.input_message.text = "hi Bob";
+				g.Do(win.Submit_Message);
+				g.Do(win.cell_parent.GetComponentsInChildren<ui_win_sendbird_cell>()[1].Click_Ban);
+				g.Do(ui.ins.warning.Agree);
+				bob.StandardInput.WriteLine("InputField@input_message.set_text again");
+				bob.StandardInput.WriteLine("ui_win_sendbird.Submit_Message");
+				bob.StandardInput.Close();
+				string seen = bob.StandardOutput.ReadToEnd();
+				bob.WaitForExit();
+				g.Wait(0.1f);
+				Assert.Contains(":</blue> hi Bob", seen);
+				Assert.Contains(":</blue> again", seen);
+				Assert.Equal(3, Lines.Length);
+			}
+			finally { if (!bob.HasExited) bob.Kill(); }
 		}
 	}
 
@@ -483,13 +543,24 @@ public class ShopTests
 		}
 	}
 
+	static Button Tester(string name) { return Resources.FindObjectsOfTypeAll(typeof(Button)).Cast<Button>().FirstOrDefault(b => b.name == name); }
+
+	/// A start with a setting of the environment (read as the game starts), as `SETTING=value dotnet run --project host`.
+	internal static GameRun With(string setting, string value, string prefs = null)
+	{
+		System.Environment.SetEnvironmentVariable(setting, value);
+		try { return new GameRun(prefs); } finally { System.Environment.SetEnvironmentVariable(setting, null); }
+	}
+
 	[Fact]
 	public void GodModeEditorSetsLevelsAndQuestShortcutNeedsGodMode()
 	{
-		using (var g = new GameRun())
+		using (new GameRun()) Assert.Null(Tester("button_godmod") ?? Tester("button_godmod_simulator")); // not in a normal build
+		using (var g = With("TESTER_MOD", "1"))
 		{
 			var sim = GameRun.Get<ui_godmod_simulator>();
-			g.Do(() => sim.gameObject.SetActive(true));
+			g.Do(() => Tester("button_godmod_simulator").OnPointerClick(null));
+			Assert.True(sim.gameObject.activeInHierarchy);
 			var inputs = sim.GetComponentsInChildren<InputField>(true).ToDictionary(i => i.name);
 			Assert.Equal("1", inputs["input_lv"].text);
 			inputs["input_lv"].text = "7";
@@ -504,7 +575,7 @@ public class ShopTests
 			g.Do(() => journal.Open(quest, ui_popup.State.none));
 			g.Do(journal.Click_Godmod);
 			Assert.DoesNotContain(quest, player.ins.quest.done);
-			g.Do(player.ins.setting.Set_Godmod);
+			g.Do(() => Tester("button_godmod").OnPointerClick(null));
 			Assert.Equal(L("alert_godmod"), Alert);
 			g.Do(journal.Click_Godmod);
 			Assert.Contains(quest, player.ins.quest.done);

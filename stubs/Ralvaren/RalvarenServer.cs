@@ -5,6 +5,7 @@
 //   coupons.json         the coupons it knows: {"CODE": {"cur_gem": 100, …}, …};
 //   coupons_used.json    who used which coupon: {"CODE": ["userId", …]};
 //   notice.json          the notice tree, answered as it is.
+// It also issues the web shop's payment key (getXsollaPayLoad) for a user, new on each request; nothing is paid.
 using System;
 using System.IO;
 using System.Linq;
@@ -25,7 +26,8 @@ namespace Ralvaren
 
         /// <summary>
         /// Answers a request: status 200 with the body, 400 bad request, 404 nothing there, 409 coupon already used.
-        /// Routes: save {userId, data}, load {userId}, coupon {userId, code} → the coupon's rewards, notice.
+        /// Routes: save {userId, data}, load {userId}, coupon {userId, code} → the coupon's rewards, notice,
+        /// getXsollaPayLoad {userId} → {success, developerPayLoad}.
         /// </summary>
         public (int status, string body) Request(string route, string json)
         {
@@ -52,6 +54,8 @@ namespace Ralvaren
                     used[code] = users.DeepClone();
                     File.WriteAllText(Path.Combine(folder, "coupons_used.json"), used.ToJsonString());
                     return (200, reward.ToJsonString());
+                case "getXsollaPayLoad":
+                    return (200, new JsonObject { ["success"] = true, ["developerPayLoad"] = user + ":" + Guid.NewGuid().ToString("N") }.ToJsonString());
                 case "notice":
                     return File.Exists(Path.Combine(folder, "notice.json")) ? (200, File.ReadAllText(Path.Combine(folder, "notice.json"))) : (404, "no notice");
             }

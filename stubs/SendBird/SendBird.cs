@@ -1,7 +1,11 @@
-// Stand-in for the SendBird chat SDK (client API) over an in-process chat server (SendBirdServer): no network.
-// A message sent to a channel reaches every connected handler of that channel, the sender's included, in order.
+// Stand-in for the SendBird chat SDK (client API) over a chat server (SendBirdServer) kept in a folder: no network.
+// A message sent to a channel reaches every connected handler of that channel, the sender's included, in order, in
+// every process that uses the same folder.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
 using SendBird.Model;
 
 namespace SendBird.Model
@@ -53,34 +57,65 @@ namespace SendBird
         public EventHandler<MessageDeliveryEventArgs> OnMessageDelivery;
     }
 
-    // The chat server: channels (created on first use, named after their url) and their connected handlers.
+    // The chat server: each channel (made on first use, named after its url) is a file of its messages, one JSON line each,
+    // in the folder named by the setting SENDBIRD_DATA (environment), else <Application.persistentDataPath>/sendbird.
+    // A connected handler gets the lines written after it entered, on each send here and each frame.
     public static class SendBirdServer
     {
-        static readonly Dictionary<string, Channel> channels = new Dictionary<string, Channel>();
-        static readonly Dictionary<string, List<SendBirdEventHandler>> members = new Dictionary<string, List<SendBirdEventHandler>>();
+        static readonly Dictionary<SendBirdEventHandler, (string file, int read)> members = new Dictionary<SendBirdEventHandler, (string, int)>();
+        static Poller poller;
 
-        public static Channel GetChannel(string url)
+        class Poller : UnityEngine.MonoBehaviour { void Update() { Poll(); } }
+
+        static string File_(string url)
         {
-            lock (channels)
-            {
-                if (!channels.TryGetValue(url, out var c)) { channels[url] = c = new Channel { url = url, name = url }; members[url] = new List<SendBirdEventHandler>(); }
-                return c;
-            }
+            string folder = Environment.GetEnvironmentVariable("SENDBIRD_DATA");
+            if (string.IsNullOrEmpty(folder)) folder = Path.Combine(UnityEngine.Application.persistentDataPath, "sendbird");
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, Uri.EscapeDataString(url) + ".jsonl");
         }
-        internal static void Enter(string url, SendBirdEventHandler h) { GetChannel(url); lock (channels) members[url].Add(h); }
-        internal static void Leave(string url, SendBirdEventHandler h) { lock (channels) if (members.TryGetValue(url, out var l)) l.Remove(h); }
 
-        // Delivers a user, broadcast or system message to every handler connected to the channel.
+        static string[] Lines(string f)
+        {
+            if (!File.Exists(f)) return new string[0];
+            using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                return r.ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        public static Channel GetChannel(string url) { return new Channel { url = url, name = url }; }
+
+        internal static void Enter(string url, SendBirdEventHandler h)
+        {
+            members[h] = (File_(url), Lines(File_(url)).Length);
+            if (!poller) poller = new UnityEngine.GameObject("SendBird").AddComponent<Poller>();
+        }
+        internal static void Leave(string url, SendBirdEventHandler h) { members.Remove(h); }
+
+        // Writes a user, broadcast or system message to the channel, then delivers what is new.
         public static void Deliver(string url, MessageModel m)
         {
-            SendBirdEventHandler[] hs;
-            GetChannel(url);
-            lock (channels) hs = members[url].ToArray();
-            var e = new MessageModelEventArgs { Message = m };
-            foreach (var h in hs)
+            var line = new JsonObject { ["kind"] = m.GetType().Name, ["message"] = (m as Message)?.message ?? (m as BroadcastMessage)?.message ?? (m as SystemMessage)?.message };
+            if (m is Message u) { line["id"] = u.sender?.id; line["name"] = u.sender?.name; }
+            File.AppendAllText(File_(url), line.ToJsonString() + "\n");
+            Poll();
+        }
+
+        static void Poll()
+        {
+            foreach (var h in members.Keys.ToList())
             {
-                var ev = m is BroadcastMessage ? h.OnBroadcastMessageReceived : m is SystemMessage ? h.OnSystemMessageReceived : h.OnMessageReceived;
-                ev?.Invoke(null, e);
+                if (!members.TryGetValue(h, out var at)) continue;
+                string[] lines = Lines(at.file);
+                for (int i = at.read; i < lines.Length && members.ContainsKey(h); i++)
+                {
+                    members[h] = (at.file, i + 1);
+                    var n = JsonNode.Parse(lines[i]);
+                    string kind = (string)n["kind"], text = (string)n["message"];
+                    MessageModel m = kind == "BroadcastMessage" ? new BroadcastMessage { message = text } : kind == "SystemMessage" ? new SystemMessage { message = text }
+                        : new Message { sender = new Sender { id = (string)n["id"], name = (string)n["name"] }, message = text };
+                    var ev = m is BroadcastMessage ? h.OnBroadcastMessageReceived : m is SystemMessage ? h.OnSystemMessageReceived : h.OnMessageReceived;
+                    ev?.Invoke(null, new MessageModelEventArgs { Message = m });
+                }
             }
         }
     }

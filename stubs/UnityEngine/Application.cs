@@ -5,6 +5,8 @@ using System.IO;
 namespace UnityEngine
 {
 
+    public enum SystemLanguage { Chinese, English, Japanese, Korean }
+
     public class Application
     {
         static string pdp;
@@ -21,6 +23,8 @@ namespace UnityEngine
             set { pdp = value; }
         }
         public static bool isEditor { get { return false; } }
+        // The device's language: the setting SYSTEM_LANGUAGE (environment) names it, as Korean; else English.
+        public static SystemLanguage systemLanguage { get { return Enum.TryParse(Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE"), out SystemLanguage l) ? l : SystemLanguage.English; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isQuitting { get; internal set; }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
