@@ -321,20 +321,27 @@ public class FishingTests
 			Assert.Equal(Fish("fish_boss_001"), game.ins.fish.fish);
 			StartFight(g);
 			var boss = GameRun.Get<prefab_fish_boss_039_manager>();
-			// Its attack animation lights a leg; enough taps on that leg cancel the attack.
-			g.Do(() => boss.activateTouchCollider(Boss_039_Attack_Type.Attack_Left));
-			Assert.True(boss.leftLegTouchbox.activeSelf && boss.UILeftAttackWarning.gameObject.activeSelf);
-			for (int i = 1; i < boss.attackCancelTouchCount; i++) g.Do(() => boss.onPlayerTouchLeftLeg());
-			Assert.True(boss.leftLegTouchbox.activeSelf);
-			g.Do(() => boss.onPlayerTouchLeftLeg());
-			Assert.False(boss.leftLegTouchbox.activeSelf || boss.UILeftAttackWarning.gameObject.activeSelf);
-			Assert.True(boss.GetComponent<Animator>().GetBool("cancel_attack"));
-			// An attack that lands takes its time off the fight.
-			g.Do(() => boss.activateTouchCollider(Boss_039_Attack_Type.Attack_Right));
-			float left = game.ins.time_left;
-			boss.attack_success(Boss_039_Attack_Type.Attack_Right);
-			Assert.Equal(left - boss.timeDecreaseAmountWhenAttacked, game.ins.time_left, 3);
-			Assert.False(boss.rightLegTouchbox.activeSelf);
+			System.Func<bool> attacking = () => boss.leftLegTouchbox.activeSelf || boss.rightLegTouchbox.activeSelf;
+			Assert.False(attacking() || boss.UILeftAttackWarning.gameObject.activeSelf || boss.UIRightAttackWarning.gameObject.activeSelf);
+			// An attack comes by itself and lights a leg; enough taps on that leg cancel it, and it costs nothing.
+			for (int i = 0; i < 100 && !attacking(); i++) g.Wait(0.1f);
+			bool left = boss.leftLegTouchbox.activeSelf;
+			Assert.True((left ? boss.UILeftAttackWarning : boss.UIRightAttackWarning).gameObject.activeSelf);
+			float time = game.ins.time_left, start = Time.time;
+			for (int i = 0; i < boss.attackCancelTouchCount; i++)
+			{
+				Assert.True(attacking());
+				g.Do(() => { if (left) boss.onPlayerTouchLeftLeg(); else boss.onPlayerTouchRightLeg(); });
+			}
+			Assert.False(attacking() || boss.UILeftAttackWarning.gameObject.activeSelf || boss.UIRightAttackWarning.gameObject.activeSelf);
+			g.Wait(4f);
+			Assert.Equal(time - (Time.time - start), game.ins.time_left, 1);
+			// The next one, left alone, lands and takes its time off the fight.
+			for (int i = 0; i < 100 && !attacking(); i++) g.Wait(0.1f);
+			time = game.ins.time_left; start = Time.time;
+			for (int i = 0; i < 100 && attacking(); i++) g.Wait(0.1f);
+			Assert.Equal(time - (Time.time - start) - boss.timeDecreaseAmountWhenAttacked, game.ins.time_left, 1);
+			Assert.Equal(game.state.fight, game.ins.state_now);
 			g.Wait(0.1f);
 			Assert.Empty(g.Errors);
 		}
@@ -355,17 +362,9 @@ public class FishingTests
 			SailTo(g, player.ins.place.place_legend.name);
 			Cast(g, 0.5f);
 			StartFight(g);
-			GameObject fish = anim.ins.fish.prefab.gameObject;
-			var essence = fish.GetComponent<prefab_fish_legend_essence>();
-			var mermaid = fish.GetComponent<prefab_fish_legend_mermaid>();
-			// What its attack animation does: the essence rains projectiles from above, the mermaid throws a volley.
-			if (essence != null)
-			{
-				essence.fall_projectile_summon_range.transform.position = Vector3.up * 5;
-				essence.SummonProjectiles();
-			}
-			else mermaid.WaitAndAttack();
-			for (int i = 0; i < 100 && Projectiles().Count == 0; i++) g.Wait(0.1f);
+			var essence = anim.ins.fish.prefab.GetComponent<prefab_fish_legend_essence>();
+			// Its attack comes by itself: the essence rains projectiles from above, the mermaid throws a volley.
+			for (int i = 0; i < 150 && Projectiles().Count == 0; i++) g.Wait(0.1f);
 			var prjs = Projectiles();
 			int misses = (essence != null ? essence.fallProjectileCount : prjs.Count) - 1;
 			float left = game.ins.time_left, start = Time.time;
@@ -411,6 +410,14 @@ public class FishingTests
 		}
 	}
 
+	static place_field_045_fish_object[] Volley(GameRun g, place_field_045_anim_manager m)
+	{
+		for (int i = 0; i < 100 && m.fish_spawner.fish_pool.GetComponentsInChildren<place_field_045_fish_object>().Length == 0; i++) g.Wait(0.1f);
+		var fishes = m.fish_spawner.fish_pool.GetComponentsInChildren<place_field_045_fish_object>();
+		Assert.InRange(fishes.Length, 1, 3);
+		return fishes;
+	}
+
 	[Fact]
 	public void Field045ChargingFishGoesAfterEnoughTapsAndOneThatReachesCostsASecond()
 	{
@@ -421,11 +428,13 @@ public class FishingTests
 			Cast(g, 2.1f);
 			Assert.Equal(Fish("fish_boss_002"), game.ins.fish.fish);
 			StartFight(g);
-			// What the boss's animation does: it throws toys, then each toy becomes a charging fish.
+			// The boss throws toys by itself, then each toy becomes a charging fish.
 			var m = GameRun.Get<place_field_045_anim_manager>();
-			g.Do(() => { m.throw_toy(); m.destroy_toy_and_summon_fish(); });
-			var fishes = m.fish_spawner.fish_pool.GetComponentsInChildren<place_field_045_fish_object>();
-			Assert.InRange(fishes.Length, 1, 3);
+			var toys = m.fish_spawner.toy_pool.GetComponentsInChildren<place_field_045_toy_object>(true);
+			for (int i = 0; i < 100 && !toys.Any(t => t.gameObject.activeSelf); i++) g.Wait(0.1f);
+			Assert.InRange(toys.Count(t => t.gameObject.activeSelf), 1, 3);
+			var fishes = Volley(g, m);
+			Assert.False(toys.Any(t => t.gameObject.activeSelf));
 			// Each needs touch_counts_to_explode taps to go.
 			for (int i = 1; i < fishes[0].touch_counts_to_explode; i++) g.Do(() => { foreach (var f in fishes) f.onTouched(); });
 			Assert.All(fishes, f => Assert.True(f.gameObject.activeSelf));
@@ -433,13 +442,11 @@ public class FishingTests
 			g.Do(() => { foreach (var f in fishes) f.onTouched(); }, 1f);
 			Assert.All(fishes, f => Assert.False(f.gameObject.activeSelf));
 			Assert.Equal(left - (Time.time - start), game.ins.time_left, 1);
-			// Untapped, it swims, spins and charges the character.
-			GameObject go = null;
-			g.Do(() => go = m.fish_spawner.get_fish_object(0, m.fish_spawn_position, m.fish_float_box));
+			// Untapped, the next ones swim, spin and charge the character.
+			fishes = Volley(g, m);
 			left = game.ins.time_left; start = Time.time;
-			for (int i = 0; i < 150 && go.activeSelf; i++) g.Wait(0.1f);
-			Assert.False(go.activeSelf);
-			Assert.Equal(left - (Time.time - start) - 1, game.ins.time_left, 1);
+			for (int i = 0; i < 150 && fishes.Any(f => f.gameObject.activeSelf); i++) g.Wait(0.1f);
+			Assert.Equal(left - (Time.time - start) - fishes.Length, game.ins.time_left, 1);
 			Assert.Empty(g.Errors);
 		}
 	}

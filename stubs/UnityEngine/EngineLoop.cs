@@ -1,4 +1,4 @@
-// The engine's frame loop (the one part beyond Unity's API): Unity's message order by reflection, coroutines, Invoke,
+// The engine's frame loop (the one part beyond Unity's API): Unity's message order by reflection, coroutines, Invoke, Animators,
 // the Destroy queue, the scene's object registry, serialized-reference filling, and Reset for tests.
 using System;
 using System.Collections;
@@ -165,6 +165,8 @@ namespace UnityEngine
                 if (!i.owner.destroyed) Message(i.owner, i.method);
             }
             StepCoroutines();
+            foreach (var a in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<Animator>().ToList())
+                if (a.isActiveAndEnabled && !a.destroyed) a.Step(Time.deltaTime);
             foreach (var m in Scripts())
                 if (m.started && m.isActiveAndEnabled && !m.destroyed) Message(m, "LateUpdate");
             foreach (var d in destroyQueue.Where(d => d.Item2 <= Time.time).ToList()) { destroyQueue.Remove(d); DoDestroy(d.Item1); }

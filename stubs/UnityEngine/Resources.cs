@@ -64,13 +64,17 @@ namespace UnityEngine
             return so;
         }
         // A prefab's root scripts as the prefab would have them wired: values from "<TypeName>": {field: value} (a number
-        // for an array of objects = that many children), null fields of the game's script types = a child carrying one.
-        static GameObject Prefab(GameObject g, JsonElement root)
+        // for an array of objects = that many children; "." this object, "/path" one in the prefab from its top), null fields
+        // of the game's script types = a child carrying one.
+        static GameObject Prefab(GameObject g, JsonElement root, GameObject top = null)
         {
+            top = top ?? g;
+            if (root.TryGetProperty("tag", out var tag)) g.tag = tag.GetString();
+            if (root.TryGetProperty("position", out var pos)) g.transform.localPosition = (Vector3)Convert(pos, typeof(Vector3));
             foreach (var c in g.comps.ToList())
             {
                 var has = root.TryGetProperty(c.GetType().Name, out var cfg) && cfg.ValueKind == JsonValueKind.Object;
-                foreach (var f in Cloner.Fields(c.GetType()).Where(f => Cloner.Serialized(f) && f.DeclaringType.Assembly != typeof(Object).Assembly))
+                foreach (var f in Cloner.Fields(c.GetType()).Where(f => Cloner.Serialized(f) && (f.DeclaringType.Assembly != typeof(Object).Assembly || has && cfg.TryGetProperty(f.Name, out _))))
                 {
                     var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
                     if (has && cfg.TryGetProperty(f.Name, out var v))
@@ -81,6 +85,12 @@ namespace UnityEngine
                             for (int i = 0; i < a.Length; i++) a.SetValue(Child(c, f.Name + "_" + i, et), i);
                             f.SetValue(c, f.FieldType.IsArray ? a : Activator.CreateInstance(f.FieldType, a));
                         }
+                        else if (v.ValueKind == JsonValueKind.String && (v.GetString() == "." || v.GetString().StartsWith("/")))
+                        {
+                            if (f.GetValue(c) is Object made && made) Object.DestroyImmediate(made is Component mc ? mc.gameObject : made); // the child made for it
+                            var o = v.GetString() == "." ? g : v.GetString() == "/" ? top : top.transform.Find(v.GetString().Substring(1)).gameObject;
+                            f.SetValue(c, et == typeof(GameObject) ? o : (object)o.GetComponent(et));
+                        }
                         else f.SetValue(c, Convert(v, f.FieldType));
                     }
                     else if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(et) && et == f.FieldType && !et.IsAbstract && et.Assembly != typeof(Object).Assembly)
@@ -88,7 +98,8 @@ namespace UnityEngine
                 }
             }
             // "children": [names] = plain child objects (e.g. the pages of a tutorial prefab), or objects in this prefab form
-            // {"name", "components", "<TypeName>", "children"}, built alike; one named as a child made for a field fills it.
+            // {"name", "components", "<TypeName>", "children", "tag", "position", "active"}, built alike; one named as a child made
+            // for a field fills it.
             if (root.TryGetProperty("children", out var kids))
                 foreach (var k in kids.EnumerateArray())
                 {
@@ -98,7 +109,8 @@ namespace UnityEngine
                     if (k.ValueKind != JsonValueKind.Object) continue;
                     if (k.TryGetProperty("components", out var kc))
                         foreach (var t in kc.EnumerateArray().Select(c => FindType(c.GetString())).Where(t => t != null)) kid.AddComponent(t);
-                    Prefab(kid, k);
+                    Prefab(kid, k, top);
+                    if (k.TryGetProperty("active", out var on)) kid.activeSelf_ = on.GetBoolean();
                 }
             return g;
         }
@@ -140,6 +152,12 @@ namespace UnityEngine
             if (t == typeof(bool)) return e.ValueKind == JsonValueKind.String ? bool.Parse(e.GetString()) : e.GetBoolean();
             if (t.IsPrimitive || t == typeof(decimal))
                 return System.Convert.ChangeType(e.ValueKind == JsonValueKind.String ? double.Parse(e.GetString(), inv) : e.GetDouble(), t, inv);
+            if (typeof(Object).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Object) // an asset kept inside this one (a controller, its behaviours)
+            {
+                var so = (Object)New(e.TryGetProperty("$type", out var tn) ? FindType(tn.GetString()) : t);
+                Populate(so, e);
+                return so;
+            }
             if (typeof(Object).IsAssignableFrom(t)) return e.ValueKind == JsonValueKind.String && e.GetString() != "" ? Load(e.GetString(), t) : null;
             if (t.IsArray)
             {
