@@ -22,9 +22,9 @@ public class QuestTests
 		if (q.task.isExist) player.ins.quest.Add_Task(q.task.so.name, q.task.num);
 		g.Do(() => player.ins.quest.Finish_Quest(q, Vector3.zero));
 		if (q.reward_cutscene == null) return;
-		g.Wait(5); // the fade, then the cutscene's lines, each skipped
+		g.Wait(5); // the fade, then the cutscene's lines, each read and tapped away
 		GarlicCutsceneController cut = GameRun.Get<GarlicCutsceneController>();
-		foreach (var c in cut.cutscene.cuts) cut.PrintNextScript();
+		for (int i = 0; i < 30 && cut; i++) { g.Wait(1); Tap(g); }
 		g.Wait(5);
 	}
 
@@ -98,7 +98,11 @@ public class QuestTests
 			Assert.Equal(cam.mode.cutscene, cam.ins.mode_now);
 			Assert.Equal(0, (double)player.ins.currency.gem.num);
 			GarlicCutsceneController cut = GameRun.Get<GarlicCutsceneController>();
+			// Its clip events reach the scene's event script through the holder, which plays the stage's animations.
+			Animator stage = cut.cutsceneEventObject.GetComponent<cutscene_event_00>().animator;
+			Assert.True(stage.GetCurrentAnimatorStateInfo(0).IsName("event_01"));
 			g.Wait(3);
+			Assert.True(stage.GetCurrentAnimatorStateInfo(0).IsName("event_10"));
 			Assert.Equal(Lang("cutscene_000_0"), cut.text_script.text);
 			Tap(g);
 			g.Wait(3);
@@ -114,6 +118,38 @@ public class QuestTests
 			// seen once: not again
 			g.Do(() => player.ins.cutscene.Show(Quest("quest_main_001").reward_cutscene), 5);
 			Assert.Equal(cam.mode.main, cam.ins.mode_now);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void LastMainQuestsCutsceneBreaksTheHeartAndMovesOnByItself()
+	{
+		using (var g = new GameRun())
+		{
+			Sail(g, "place_harbor_000");
+			player.ins.character.Rank_Up();
+			Finish(g, "quest_main_000");
+			Finish(g, "quest_main_001");
+			player.ins.quest.Add_Task("skill_fish", 1);
+			g.Do(() => player.ins.quest.Finish_Quest(Quest("quest_main_002"), Vector3.zero), 5);
+			GarlicCutsceneController cut = GameRun.Get<GarlicCutsceneController>();
+			cutscene_event_05 ev = cut.cutsceneEventObject.GetComponent<cutscene_event_05>();
+			// Its clip event starts the scene's heart explosion through the holder: shake, flashes, the model breaks.
+			Assert.True(ev.main_camera.GetComponent<GarlicLoopingShake>());
+			g.Wait(3);
+			Assert.False(ev.main_camera.GetComponent<GarlicLoopingShake>());
+			Assert.True(ev.obj_breakable.activeSelf && ev.burst_particle.activeSelf);
+			Assert.False(ev.obj_default.activeSelf);
+			Assert.All(ev.explosion_manager.GetComponentsInChildren<Rigidbody>(true), r => Assert.False(r.isKinematic));
+			Assert.Equal(Lang("cutscene_005_0"), cut.text_script.text);
+			// The core moves, then the event goes on to the next line without a tap.
+			g.Wait(7);
+			Assert.Equal(ev.core_to.position, ev.core_object.transform.position);
+			Assert.Equal(Lang("cutscene_005_1"), cut.text_script.text);
+			Tap(g);
+			g.Wait(5);
+			Assert.Contains(Skin("skin_rod_001"), player.ins.skin.list);
 			Assert.Empty(g.Errors);
 		}
 	}
@@ -158,7 +194,7 @@ public class QuestTests
 			q.reward_disabled = true;
 			Assert.False(player.ins.quest.Get_Can_Reward(q));
 			q.reward_disabled = false;
-			g.Do(() => player.ins.quest.Finish_Quest(q, Vector3.zero));
+			Finish(g, "quest_main_002");
 			Assert.Contains(Skin("skin_rod_001"), player.ins.skin.list);
 			Assert.DoesNotContain(player.ins.quest.doing.Keys, k => k.info_type == data_quest.Type.main);
 		}
