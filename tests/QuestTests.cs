@@ -24,7 +24,7 @@ public class QuestTests
 		if (q.reward_cutscene == null) return;
 		g.Wait(5); // the fade, then the cutscene's lines, each read and tapped away
 		GarlicCutsceneController cut = GameRun.Get<GarlicCutsceneController>();
-		for (int i = 0; i < 30 && cut; i++) { g.Wait(1); Tap(g); }
+		TapThrough(g, cut);
 		g.Wait(5);
 	}
 
@@ -83,6 +83,15 @@ public class QuestTests
 	}
 
 	static void Tap(GameRun g) { Input.mouseDown.Add(0); g.Wait(0.1f); }
+	static void TapThrough(GameRun g, GarlicCutsceneController cut) { for (int i = 0; i < 30 && cut; i++) { g.Wait(1); Tap(g); } }
+
+	/// The cutscene of that name, once the fade before it is over.
+	static GarlicCutsceneController Playing(GameRun g, string name)
+	{
+		Func<GarlicCutsceneController> now = () => UnityEngine.Object.FindObjectsOfType<GarlicCutsceneController>().FirstOrDefault(c => c.cutscene.name == name);
+		for (int i = 0; i < 100 && !now(); i++) g.Wait(0.1f);
+		return now();
+	}
 
 	[Fact]
 	public void QuestRewardCutscenePlaysToItsEndBeforeTheReward()
@@ -150,6 +159,54 @@ public class QuestTests
 			Tap(g);
 			g.Wait(5);
 			Assert.Contains(Skin("skin_rod_001"), player.ins.skin.list);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
+	public void StoryQuestAndTheJournalPagesAfterItPlayTheirCutscenesEvents()
+	{
+		using (var g = new GameRun())
+		{
+			Sail(g, "place_harbor_000");
+			player.ins.character.Rank_Up();
+			player.ins.quest.Add_Task("fish_nor_001", 5);
+			g.Do(() => player.ins.quest.Finish_Quest(Quest("quest_sub_000"), Vector3.zero));
+			// Each cutscene's clip events reach its scene's event script through its holder.
+			GarlicCutsceneController cut = Playing(g, "cutscene_001");
+			g.Wait(3);
+			Assert.True(cut.cutsceneEventObject.GetComponent<cutscene_event_01>().animator.GetCurrentAnimatorStateInfo(0).IsName("scene_17_before_script"));
+			TapThrough(g, cut);
+			// the journal page that the story quest opens plays the next, and so on
+			cut = Playing(g, "cutscene_002");
+			g.Wait(2);
+			Assert.True(cut.cutsceneEventObject.GetComponent<cutscene_event_02>().animator.GetCurrentAnimatorStateInfo(0).IsName("scene_01_before_script"));
+			TapThrough(g, cut);
+			// the credits roll, then the line goes on without a tap
+			cut = Playing(g, "cutscene_003");
+			g.Wait(2);
+			Assert.True(cut.cutsceneEventObject.GetComponent<cutscene_event_03>().credit_animator.GetCurrentAnimatorStateInfo(0).IsName("start_credit"));
+			Assert.Equal(Lang("cutscene_003_0"), cut.text_script.text);
+			g.Wait(4);
+			Assert.Equal(Lang("cutscene_003_1"), cut.text_script.text);
+			TapThrough(g, cut);
+			// the last boss greets and leaves, each giving the next line
+			cut = Playing(g, "cutscene_004");
+			g.Wait(9);
+			Assert.True(cut.cutsceneEventObject.GetComponent<cutscene_event_04>().lastboss_animator.GetCurrentAnimatorStateInfo(0).IsName("lastboss_bye"));
+			Assert.Equal(Lang("cutscene_004_2"), cut.text_script.text);
+			TapThrough(g, cut);
+			// it wakes, the camera zooms in at its shout, and it smiles
+			cut = Playing(g, "cutscene_006");
+			cutscene_event_06 ev = cut.cutsceneEventObject.GetComponent<cutscene_event_06>();
+			g.Wait(12);
+			Assert.Equal(ev.Cam_Zoom.position, ev.main_camera.transform.position);
+			Assert.True(ev.lastboss_animator.GetCurrentAnimatorStateInfo(0).IsName("smile_to_ahem"));
+			Assert.Equal(Lang("cutscene_006_3"), cut.text_script.text);
+			TapThrough(g, cut);
+			g.Wait(5);
+			Assert.Contains(Quest("quest_journal_004"), player.ins.quest.done);
+			Assert.Equal(5, player.ins.cutscene.list.Count);
 			Assert.Empty(g.Errors);
 		}
 	}
