@@ -64,7 +64,7 @@ namespace UnityEngine
             return so;
         }
         // A prefab's root scripts as the prefab would have them wired: values from "<TypeName>": {field: value} (a number
-        // for an array of objects = that many children; "." this object, "/path" one in the prefab from its top), null fields
+        // for an array of objects = that many children; "." this object, "/" the prefab's top), null fields
         // of the game's script types = a child carrying one.
         static GameObject Prefab(GameObject g, JsonElement root, GameObject top = null)
         {
@@ -85,10 +85,10 @@ namespace UnityEngine
                             for (int i = 0; i < a.Length; i++) a.SetValue(Child(c, f.Name + "_" + i, et), i);
                             f.SetValue(c, f.FieldType.IsArray ? a : Activator.CreateInstance(f.FieldType, a));
                         }
-                        else if (v.ValueKind == JsonValueKind.String && (v.GetString() == "." || v.GetString().StartsWith("/")))
+                        else if (v.ValueKind == JsonValueKind.String && (v.GetString() == "." || v.GetString() == "/"))
                         {
                             if (f.GetValue(c) is Object made && made) Object.DestroyImmediate(made is Component mc ? mc.gameObject : made); // the child made for it
-                            var o = v.GetString() == "." ? g : v.GetString() == "/" ? top : top.transform.Find(v.GetString().Substring(1)).gameObject;
+                            var o = v.GetString() == "." ? g : top;
                             f.SetValue(c, et == typeof(GameObject) ? o : (object)o.GetComponent(et));
                         }
                         else f.SetValue(c, Convert(v, f.FieldType));
