@@ -1,6 +1,6 @@
 // The Unity player's part: starts the first scene (a GameObject with Main), runs frames, and plays lines from standard
-// input as the player's touches: `Type.Method args`, `Type@object.Method args`, `wait seconds`. After each line it
-// prints the new log lines and the on-screen texts that changed (`path: text`).
+// input as the player's touches: `Type.Method args`, `Type@object.Method args`, `Type@object#N.Method args`, `key NAME`, `tap`,
+// `wait seconds`. After each line it prints the new log lines and the on-screen texts that changed (`path: text`).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,12 +39,18 @@ static class Program
         var args = Regex.Matches(line, "\"((?:[^\"\\\\]|\\\\.)*)\"|(\\S+)").Select(m => m.Groups[1].Success ? Regex.Unescape(m.Groups[1].Value) : m.Groups[2].Value).ToList();
         var head = args[0]; args.RemoveAt(0);
         if (head == "wait") { EngineLoop.Run(float.Parse(args[0], inv)); return; }
+        // A key press or a tap on the screen is down for one frame, as Input reads it.
+        if (head == "key") { Input.keysDown.Add(Enum.Parse<KeyCode>(args[0], true)); EngineLoop.Run(0f); return; }
+        if (head == "tap") { Input.mouseDown.Add(0); EngineLoop.Run(0f); return; }
         int dot = head.LastIndexOf('.');
-        if (dot < 0) throw new Exception("expected Type.Method, Type@name.Method or wait N");
+        if (dot < 0) throw new Exception("expected Type.Method, Type@name.Method, key NAME, tap or wait N");
         string target = head.Substring(0, dot), method = head.Substring(dot + 1), type = target.Split('@')[0], obj = target.Contains("@") ? target.Substring(target.IndexOf('@') + 1) : null;
-        var comp = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>()
-            .FirstOrDefault(c => c.gameObject.activeInHierarchy && IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
-            ?? throw new Exception("no active " + target);
+        // `name#N`: the N-th (from 1) of the active objects of that name, in hierarchy order.
+        int hash = obj == null ? -1 : obj.LastIndexOf('#'), nth = hash < 0 ? 1 : int.Parse(obj.Substring(hash + 1));
+        if (hash >= 0) obj = obj.Remove(hash);
+        var comp = Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(r => r.transform.parent == null && r.activeInHierarchy)
+            .SelectMany(r => r.GetComponentsInChildren<Component>()).Where(c => IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
+            .Skip(nth - 1).FirstOrDefault() ?? throw new Exception("no active " + target);
         // The save and the tester's tools have no buttons: a touch can't reach them (nor pass a purchase that way).
         if (comp.transform.root.name == "player" || comp.transform.root.name == "godmod") throw new Exception("no button reaches " + target);
         foreach (var m in comp.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
@@ -56,7 +62,7 @@ static class Program
             catch (Exception) { continue; }
             var r = m.Invoke(comp, vals);
             if (m.ReturnType != typeof(void)) Console.WriteLine("= " + (r is Object o && o ? o.name : r));
-            EngineLoop.Run(0.1f);
+            EngineLoop.Run(0f); // one frame: taps reach the game at a player's pace
             return;
         }
         throw new Exception("no method " + type + "." + method + " taking " + args.Count + " argument(s) like these");

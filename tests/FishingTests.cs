@@ -106,6 +106,28 @@ public class FishingTests
 	}
 
 	[Fact]
+	public void FastTapsStirTheRampageFromRankOne()
+	{
+		using (var g = new GameRun())
+		{
+			// A player's pace: down and up a frame each, 15 taps a second. At rank 0 they stir nothing.
+			Cast(g, 0.1f);
+			StartFight(g);
+			for (int i = 0; i < 200 && game.ins.state_now == game.state.fight; i++) Touch(g, 0f);
+			Assert.True(game.ins.success);
+			Assert.Equal(0, (int)game.ins.character.rampage_lv);
+			GameRun.Ranks(1);
+			// The line is cast again by itself; ten taps a second stir the rampage.
+			WaitFor(g, game.state.found, 15f);
+			StartFight(g);
+			for (int i = 0; i < 12; i++) Touch(g, 0f);
+			Assert.Equal(1, (int)game.ins.character.rampage_lv);
+			Assert.Equal("1", GameRun.Get<ui_center_rampage>().text_rampage.text);
+			Assert.Empty(g.Errors);
+		}
+	}
+
+	[Fact]
 	public void AnUnansweredBiteOrALostFightPaysNothing()
 	{
 		using (var g = new GameRun())
