@@ -1,6 +1,7 @@
 // The Unity player's part: starts the first scene (a GameObject with Main), runs frames, and plays lines from standard
 // input as the player's touches: `Type.Method args`, `Type@object.Method args`, `Type@object#N.Method args`, `key NAME`, `tap`,
-// `wait seconds`. After each line it prints the new log lines and the on-screen texts that changed (`path: text`).
+// `wait seconds`. After each line it prints the new log lines and the on-screen texts that changed (`path: text`). At the end
+// of input the app closes as on a phone: it goes to the background and quits.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,6 +33,8 @@ static class Program
             catch (Exception e) { Console.WriteLine("! " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).Message); }
             Report();
         }
+        if (!Application.isQuitting) { EngineLoop.Pause(true); Application.Quit(); EngineLoop.Run(0f); Report(); }
+        Console.WriteLine("(quit)");
     }
 
     static void Do(string line)

@@ -135,6 +135,7 @@ public class Main : MonoBehaviour
         GameObject[] roots = { so, gm, ad, g, p, an, mp, u, c, cs, ac, sd };
         foreach (GameObject r in roots.Append(prefabs))
             foreach (MonoBehaviour b in r.GetComponentsInChildren<MonoBehaviour>(true)) Wire(b);
+        DestroyImmediate(ad.GetComponent<addon_gc>().memoryLogger.gameObject); // the scene leaves the GC's profiler hook empty
         // game.ins before cam wakes (cam.Awake reads game.ins.started)
         foreach (GameObject r in roots) r.SetActive(true);
     }

@@ -8,6 +8,8 @@ using SimpleJSON_Ex;
 public class player_iap : UnityEngine.MonoBehaviour
 {
     public List<player_iap_element> purchased { get; private set; }
+    // Records of products no longer sold stay in the save as they were.
+    List<JSONNode> unsold;
 
     private void Awake()
     {
@@ -18,17 +20,20 @@ public class player_iap : UnityEngine.MonoBehaviour
     public void Load()
     {
         purchased = new List<player_iap_element>();
+        unsold = new List<JSONNode>();
         JSONNode list = player.ins.json["iap"]["purchased"];
         for (int i = 0; i < list.Count; i++)
         {
             data_iap_element element = data.ins.iap.elements.FirstOrDefault(e => e.name_withoutPrefix == list[i]["item_code"].Value);
             if (element != null) purchased.Add(new player_iap_element(element, list[i]["rewarded"].AsBool));
+            else unsold.Add(list[i]);
         }
     }
 
     public void Save()
     {
         JSONArray list = new JSONArray();
+        foreach (JSONNode n in unsold) list.Add(n);
         foreach (player_iap_element item in purchased)
         {
             JSONNode e = new JSONClass();

@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// The save's own paths: the periodic GC, quitting the app, a purchase record after migration.
+public class SaveTests
+{
+	[Fact]
+	public void TheGcSavesEvery900SecondsAndWritesNoProfiles()
+	{
+		using (var g = new GameRun())
+		{
+			player.ins.currency.gold.Add(1234);
+			EngineLoop.Run(905f, 1f); // frames of a second each
+			g.Start(); // neither paused nor quit: only what the GC saved comes back
+			Assert.Equal(1234d, (double)player.ins.currency.gold.num);
+			Assert.Empty(Directory.GetFiles(g.Prefs, "*GC.txt"));
+		}
+	}
+
+	[Fact]
+	public void QuittingByTheBackKeySavesTheProgressAndTheChatBanList()
+	{
+		using (var g = new GameRun())
+		{
+			player.ins.currency.gold.Add(5);
+			addon.ins.sendbird.list_ban.Add(new addon_sendbird_ban("user_2", "Bob"));
+			Input.keysDown.Add(KeyCode.Escape);
+			g.Wait(0.1f);
+			Assert.Equal(stringFormat.get_language("warning_closeApp"), GameRun.Warning);
+			g.Do(ui.ins.warning.Agree);
+			Assert.True(Application.isQuitting);
+			g.Start();
+			Assert.Equal(5d, (double)player.ins.currency.gold.num);
+			Assert.Equal("Bob", addon.ins.sendbird.list_ban.Single().nickname);
+		}
+	}
+
+	[Fact]
+	public void AMigratedPurchaseOfAProductNoLongerSoldStaysInTheSave()
+	{
+		using (var g = new GameRun())
+		{
+			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":1.1,\"iap\":{\"purchased\":[\"starter_000\"]},\"quest\":{\"doing\":{},\"done\":[]}}");
+			g.Start();
+			g.Restart();
+			var record = player.ins.json["iap"]["purchased"][0];
+			Assert.Equal("starter_000", record["item_code"].Value);
+			Assert.True(record["rewarded"].AsBool);
+			Assert.Empty(g.Errors);
+		}
+	}
+}
