@@ -135,7 +135,7 @@ public class game : MonoBehaviour
                 Set_Idle(anim_character.state.idle);
                 break;
             case state.shot:
-                Set_State(state.wait, Random.Range(TIME_WAIT_MIN, TIME_WAIT_MAX));
+                Set_State(state.wait, Random.Range(TIME_WAIT_MIN, TIME_WAIT_MAX) / player.ins.skill.Get_mult_now(data.ins.skill.fish));
                 break;
             case state.wait:
                 Find_Fish();

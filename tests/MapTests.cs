@@ -215,6 +215,11 @@ public class MapTests
 			g.Do(() => GameRun.Get<prefab_map_place>("place_harbor_000").OnClick());
 			Saw("alert_automove_off");
 			Assert.Equal(game_automove.State.off, game.ins.automove.state_now);
+			// each further level opens one more target, the boss at the fifth
+			for (int i = 0; i < 4; i++) g.Do(() => player.ins.mastery.Add(data.ins.mastery.dic["mastery_move"]));
+			Popups(g);
+			g.Do(() => side.OnClick());
+			Assert.True(win.toggle_near.interactable && win.toggle_mastery.interactable && win.toggle_amber.interactable && win.toggle_boss.interactable);
 		}
 	}
 

@@ -78,20 +78,35 @@ public class UpgradeTests
 		}
 	}
 
+	// A mastery level bought with mastery points.
+	static void Learn(string mastery, int levels)
+	{
+		for (int i = 0; i < levels; i++)
+		{
+			Cur("cur_mastery").Add(10);
+			player.ins.mastery.Add(data.ins.mastery.dic[mastery]);
+		}
+	}
+
 	[Fact]
 	public void BuyAnAutosellChargeForTwoPotions()
 	{
 		using (var g = new GameRun())
 		{
-			g.Do(() => { player.ins.mastery.dic["mastery_move"] = 1; GameRun.Get<ui_side_autoMove>().OnClick(); });
+			g.Do(() => { Learn("mastery_move", 1); GameRun.Get<ui_side_autoMove>().OnClick(); });
 			var win = GameRun.Get<ui_win_autoMove>();
 			Assert.True(win.gameObject.activeInHierarchy);
+			// auto-sell opens at the second level of the charge pin
+			g.Do(() => Learn("mastery_chargepin", 1));
+			Assert.True(win.obj_autoSell_Disabled.activeSelf);
+			g.Do(() => Learn("mastery_chargepin", 1));
+			Assert.True(win.obj_autoSell.activeSelf);
 			g.Do(() => win.OnClick_Add_Autosell());
 			Agree(g);
 			Assert.Equal(1, (double)Cur("cur_potion").num);
 			Assert.Equal(1, (double)Cur("cur_autosell").num);
 			// a full bag sends auto-move to a harbor, where the charge sells every item
-			g.Do(() => { player.ins.mastery.dic["mastery_chargepin"] = 2; while (player.ins.inven.Add(Item("item_000"), null, false)) { } });
+			g.Do(() => { while (player.ins.inven.Add(Item("item_000"), null, false)) { } });
 			g.Do(() => { win.toggle_gem.isOn = win.toggle_autoSell.isOn = true; win.OnClick_Start(); }, 60f);
 			Assert.True(player.ins.ship.isHarbor);
 			Assert.Empty(player.ins.inven.item_list);
@@ -189,6 +204,18 @@ public class UpgradeTests
 		}
 	}
 
+	// Seconds the line waits for a bite: a touch wakes the fisher, a press and release casts.
+	static float BiteWait(GameRun g)
+	{
+		var touch = GameRun.Get<game_input_touch>();
+		for (int i = 0; i < 400 && game.ins.state_now != game.state.wait; i++)
+			if (game.ins.state_now == game.state.sleep || game.ins.state_now == game.state.idle) g.Do(() => { touch.OnPointerDown(tap); touch.OnPointerUp(tap); });
+			else g.Wait(0.03f);
+		float start = Time.time;
+		for (int i = 0; i < 200 && game.ins.state_now == game.state.wait; i++) g.Wait(0.03f);
+		return Time.time - start;
+	}
+
 	[Fact]
 	public void ChargeASkillWithManaAndPotionsWhenShort()
 	{
@@ -211,6 +238,10 @@ public class UpgradeTests
 			Assert.Equal(L("alert_skill_max"), Said(g, () => card.Click_mana_fast()));
 			// the card of a skill above the rank is greyed out
 			Assert.True(GameRun.Get<ui_bottom_page_skill_element>("skill_speed").panel_disabled.activeSelf);
+			// while the Fish finder runs the line waits half as long for a bite (2 to 4 s without it)
+			for (int i = 0; i < 3; i++) Assert.InRange(BiteWait(g), 1f, 2.04f);
+			player.ins.skill.dic[card.mySkill].time_now = 0;
+			for (int i = 0; i < 3; i++) Assert.InRange(BiteWait(g), 2f, 4.04f);
 		}
 	}
 
