@@ -249,7 +249,7 @@ public class Main : MonoBehaviour
             Kid(gs, "input_" + n, typeof(InputField));
         gs.SetActive(false);
         Kid(top, "kr_only", typeof(ActivateBySystemLanguage_krOnly));
-        foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.mana, d.currecny.potion, d.currecny.amber,
+        foreach (data_currency_element cur in new[] { d.currecny.gold, d.currecny.gem, d.currecny.diamond, d.currecny.mana, d.currecny.potion, d.currecny.amber,
             d.currecny.mastery, d.currecny.dimension, d.currecny.essence, d.currecny.trace })
             Kid<ui_currency>(top, cur.name).currency = cur;
 
@@ -273,7 +273,7 @@ public class Main : MonoBehaviour
             Kid(bf.transform.parent.gameObject, s.name, typeof(ui_win_shop_special_skin));
         w.GetComponentInChildren<ui_win_shop_special_vip_skin>(true).skins.AddRange(new[] {
             new ui_win_shop_special_vip_skin.vip_skin { need_days = 1, skin = d.skin.list.First(s => s.name == "skin_body_001") },
-            new ui_win_shop_special_vip_skin.vip_skin { need_days = 7, skin = d.skin.list.Last(s => s.type == data_skin.Type.hat) } });
+            new ui_win_shop_special_vip_skin.vip_skin { need_days = 7, skin = d.skin.list.First(s => s.name == "skin_hat_vip") } });
         ui_win_alchemy al = w.GetComponentInChildren<ui_win_alchemy>(true);
         al.tutorial = d.tutorial.dic["tutorial_alchemy"];
         GameObject junk = Kid(al.gameObject, "junk", typeof(ui_win_junk));

@@ -225,7 +225,7 @@ public class player_farm : MonoBehaviour
         if (time_passed > time_max) time_passed = time_max;
 
         //보상량 계산
-        double mult_factor = data.ins.farm.reward_mult_base * (1 + Get_status_sum(data_farm.Type.gold)) * time_passed;
+        double mult_factor = data.ins.farm.reward_mult_base * (1 + Get_status_sum(data_farm.Type.gold)) * player.ins.status.farm_mult * time_passed;
         CurNumPair goldGet = new CurNumPair(player.ins.currency.gold.element, 0.0);
         goldGet.num = data.ins.setting.Get_gold(player.ins.fish.bestRecord) * player.ins.status.gold_mult * mult_factor;
 

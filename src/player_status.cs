@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -31,13 +32,19 @@ public class player_status : MonoBehaviour
         get { return Mathf.Clamp01(1f - (float)(player.ins.character.lv - lv_max_rank) / OVER_LV); }
     }
 
-    // Finished quest groups and a bought buff raise gold, exp and balloon rewards.
+    // Finished quest groups, the monuments' amber levels and a bought buff raise gold, exp and balloon rewards.
     private float reward_mult
     {
-        get { return (1f + player.ins.quest_group.Get_Buff_Stat_Sum()) * (player.ins.www.Check_Buff() ? BUFF_MULT : 1f); }
+        get
+        {
+            float monuments = player.ins.place.dic.Values.Where(x => x.place.type == data_place.Type.monument).Sum(x => x.Get_Stat_Sum());
+            return (1f + player.ins.quest_group.Get_Buff_Stat_Sum() + monuments) * (player.ins.www.Check_Buff() ? BUFF_MULT : 1f);
+        }
     }
 
-    public float gold_mult { get { return reward_mult; } }
+    public float gold_mult { get { return reward_mult * (1f + player.ins.enhance.Get_stat_now("enhance_gold")); } }
+    // The farm island's amber level raises the gold farm's harvest.
+    public float farm_mult { get { return 1f + player.ins.place.farm.Get_Stat_Sum(); } }
     public float exp_mult { get { return reward_mult * exp_overLv_penalty; } }
     public float mana_regen { get { return MANA_REGEN; } }
     public float crit_rate { get { return CRIT_RATE; } }

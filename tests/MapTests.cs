@@ -185,6 +185,12 @@ public class MapTests
 			g.Do(() => ui.ins.popup.Add_Quest(quest, ui_popup.State.none));
 			g.Do(() => option.Click_shortcut());
 			Assert.Equal(Place("place_field_001"), ship.place);
+			// a quest of the parallel dimension: from the base the shortcut heads for the portal
+			Rank(g, 1);
+			g.Do(() => ui.ins.popup.Add_Quest(Resources.Load<data_quest_element>("SO/quest/quest_sub_000"), ui_popup.State.none));
+			g.Do(() => GameRun.Get<ui_popup_quest>().option_place.Click_shortcut());
+			Saw("alert_need_to_go_parallel_dimension");
+			Assert.Equal(Place("place_special_portal"), ship.place);
 		}
 	}
 
@@ -442,6 +448,12 @@ public class MapTests
 			g.Do(() => ship.Portal(1));
 			Agree(g);
 			Assert.Equal(7, (double)player.ins.currency.gold.num);
+			// a quest of the base dimension: its shortcut first offers the way back
+			Popups(g);
+			g.Do(() => ui.ins.popup.Add_Quest(Resources.Load<data_quest_element>("SO/quest/quest_main_002"), ui_popup.State.none));
+			g.Do(() => GameRun.Get<ui_popup_quest>().option_place.Click_shortcut());
+			Saw("alert_need_to_go_base_dimension");
+			Assert.Equal("warning_dimension_return".get_language(0), Warning);
 		}
 	}
 
@@ -475,6 +487,7 @@ public class MapTests
 			var craft = GameRun.Get<ui_bottom_sub_craft_craft>();
 			Assert.True(craft.gameObject.activeInHierarchy);
 			var element = player.ins.craft.Get_element("craft_farm_special_000");
+			double cap = player.ins.farm.reward_time_max;
 			Craft(g, "item_000", 2);
 			Assert.Equal("67%", craft.text_rate.text);
 			Assert.False(craft.button_done.interactable);
@@ -486,8 +499,9 @@ public class MapTests
 			Assert.Equal(1, (int)element.lv);
 			Assert.Empty(element.items.lists);
 			Assert.Equal("0%", craft.text_rate.text);
-			// Each craft level adds its mult (0.1) to the wheel's payout.
+			// Each craft level adds its mult (0.1) to the wheel's payout, and nothing to the farm.
 			Assert.Equal(Spin(g) * 1.1, (double)player.ins.currency.mastery.num, 6);
+			Assert.Equal(cap, player.ins.farm.reward_time_max);
 			player.ins.Save();
 			g.Start();
 			Assert.Equal(1, (int)player.ins.craft.Get_element("craft_farm_special_000").lv);
@@ -507,6 +521,8 @@ public class MapTests
 			Assert.Equal(gold.craft, player.ins.farm.craft);
 			var panel = GameRun.Get<ui_bottom_sub_craft_craft>();
 			Assert.True(panel.gameObject.activeInHierarchy);
+			Assert.Equal("info_craft_farm_gold_000".get_language(), panel.text_info.text);
+			Assert.NotEqual("info_craft_farm_gold_000", panel.text_info.text);
 			Assert.False(panel.button_farm_select.interactable);
 			g.Do(() => player.ins.farm.Set_selected(gold));
 			Assert.Null(player.ins.farm.selected[data_farm.Type.gold]);
@@ -547,6 +563,15 @@ public class MapTests
 			Assert.Equal(expect, (double)player.ins.currency.gold.num, 6);
 			Saw("alert_currency_get", data.ins.currecny.gold.toStringFormat(expect, true));
 			Assert.InRange((double)player.ins.farm.time_gold, player.ins.time.passed - 0.2, (double)player.ins.time.passed);
+			// the farm island's amber level, bought at the island, adds 10% a level to the harvest
+			Rank(g, 2);
+			player.ins.currency.amber.Add(10);
+			g.Do(() => GameRun.Get<prefab_place_monument>().OnClick());
+			Agree(g, 0.1f);
+			Assert.Equal(1, (int)player.ins.place.farm.lv);
+			player.ins.farm.time_gold = player.ins.time.passed - max - 1000;
+			g.Do(() => farm.Click_gold());
+			Assert.Equal(2.1 * expect, (double)player.ins.currency.gold.num, 3);
 		}
 	}
 

@@ -399,6 +399,13 @@ public class QuestTests
 			Assert.Equal(2, player.ins.skin.Get_Rank(skin));
 			player.ins.skin.Upgrade(Skin("skin_hat_002"));
 			Assert.Equal(50, (double)player.ins.currency.gem.num);
+			// the free default skin has no rank-up
+			g.Do(() => pop.Close());
+			g.Do(() => win.cell_parent.GetComponentsInChildren<ui_win_skin_cell>().First(c => c.Data == Skin("skin_hat_000")).OnClick());
+			Assert.False(pop.button_upgrade.activeSelf);
+			player.ins.skin.Upgrade(Skin("skin_hat_000"));
+			Assert.Equal(0, player.ins.skin.Get_Rank(Skin("skin_hat_000")));
+			Assert.Equal(1, player.ins.record.Get_num("record_skin_rank"));
 			Assert.Empty(g.Errors);
 		}
 	}
@@ -520,7 +527,14 @@ public class QuestTests
 			g.Do(() => vip.Click());
 			ui_popup_skin pop = GameRun.Get<ui_popup_skin>();
 			Assert.True(pop.gameObject.activeSelf);
-			Assert.DoesNotContain(vip.skins.OrderBy(s => s.need_days).Last().skin, player.ins.skin.list);
+			var late = vip.skins.OrderBy(s => s.need_days).Last().skin;
+			Assert.DoesNotContain(late, player.ins.skin.list);
+			// the seventh day brings the other skin, and the event's free skin is still to be had
+			typeof(player_www).GetProperty("daily_date_num").SetValue(player.ins.www, (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)7);
+			g.Do(() => pop.Close());
+			g.Do(() => vip.Click());
+			Assert.Contains(late, player.ins.skin.list);
+			Assert.True(ui.ins.window.Open("win_events").GetComponentInChildren<ui_win_events_002>().button_skin.interactable);
 			Assert.Empty(g.Errors);
 		}
 	}

@@ -156,6 +156,7 @@ public class ShopTests
 			Assert.False(win.button_facebook.selected);
 			g.Do(win.OnClick_Facebook);
 			Assert.Equal(40, Diamond);
+			Assert.Equal("40", GameRun.Get<ui_currency>("cur_diamond").text_currency.text); // on the top bar
 			Assert.Equal(2, g.Log.Count(l => l.Contains("OpenURL: https://twitter.com/")));
 			player.ins.Save();
 			g.Start();

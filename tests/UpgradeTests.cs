@@ -327,11 +327,22 @@ public class UpgradeTests
 		}
 	}
 
+	// The gold farm's full harvest, taken at the farm island.
+	static double Harvest(GameRun g)
+	{
+		if (!player.ins.ship.isPlace(SO<data_place_element>("place/place_farm_000"))) SailTo(g, "place_farm_000", 0);
+		player.ins.farm.time_gold = player.ins.time.passed - player.ins.farm.reward_time_max - 1000;
+		double gold = Cur("cur_gold").num;
+		g.Do(() => GameRun.Get<prefab_place_farm_000>().Click_gold());
+		return Cur("cur_gold").num - gold;
+	}
+
 	[Fact]
 	public void UpgradeADimensionEnhanceStatUpToTheRankCap()
 	{
 		using (var g = new GameRun())
 		{
+			double before = Harvest(g);
 			Tab(g, 5);
 			var cell = GameRun.Get<ui_bottom_page_dimension_cell>("enhance_gold");
 			Assert.Equal(L("alert_no_currency"), Said(g, () => cell.OnClick_Upgrade()));
@@ -342,6 +353,8 @@ public class UpgradeTests
 			cell = GameRun.Get<ui_bottom_page_dimension_cell>("enhance_gold");
 			Assert.False(cell.button_upgrade.interactable);
 			Assert.Contains(stringFormat.need_rank(3, cell.text_upgrade.fontSize), cell.text_upgrade.text);
+			// the gold stat, 10% a level, raises gold gains
+			Assert.Equal(1.5 * before, Harvest(g), 3);
 		}
 	}
 
@@ -383,6 +396,10 @@ public class UpgradeTests
 			// at the rank's cap the monument refuses
 			lv.lv = 5;
 			Assert.Equal(L("alert_place_upgrade_fail"), Said(g, () => mon.OnClick()));
+			// its five levels raise gold, exp and balloon rewards by a quarter
+			double with = Harvest(g);
+			lv.lv = 0;
+			Assert.Equal(with, 1.25 * Harvest(g), 3);
 		}
 	}
 
@@ -441,9 +458,9 @@ public class UpgradeTests
 		using (var g = new GameRun())
 		{
 			SailTo(g, "place_special_003", 1);
-			var cell = GameRun.Get<ui_bottom_sub_relic_cell>("relic_000");
+			var cell = GameRun.Get<ui_bottom_sub_relic_cell>("relic_005");
 			Assert.Equal(L("alert_no_currency"), Said(g, () => cell.OnClick()));
-			g.Do(() => { for (int i = 0; i < 3; i++) player.ins.inven.Add(Item("item_001"), null, false); });
+			g.Do(() => { for (int i = 0; i < 3; i++) player.ins.inven.Add(Item("item_003"), null, false); });
 			Assert.True(cell.obj_hasItems.activeSelf);
 			for (int i = 0; i < 3; i++) g.Do(() => cell.OnClick());
 			var relic = player.ins.relic.Get_element(cell.element);
