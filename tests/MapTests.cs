@@ -178,7 +178,7 @@ public class MapTests
 		using (var g = new GameRun())
 		{
 			Rank(g, 2);
-			g.Do(() => ui.ins.popup.Add_Quest(Resources.Load<data_quest_element>("SO/quest/quest_sub_000"), ui_popup.State.none));
+			g.Do(() => ui.ins.popup.Add_Quest(Resources.Load<data_quest_element>("SO/quest/quest_sub_001"), ui_popup.State.none));
 			g.Do(() => GameRun.Get<ui_popup_quest>().option_place.Click_shortcut());
 			Saw("alert_need_to_go_parallel_dimension");
 			Assert.Equal(Place("place_special_portal"), ship.place);
