@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -17,6 +18,23 @@ public class SaveTests
 			Assert.Equal(1234d, (double)player.ins.currency.gold.num);
 			Assert.Empty(Directory.GetFiles(g.Prefs, "*GC.txt"));
 		}
+	}
+
+	[Fact]
+	public void TheHostsEndOfInputClosesTheAppAndTheGameSaves()
+	{
+		string prefs = GameRun.NewPrefs();
+		var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Host.dll") + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["PERSISTENT_DATA_PATH"] = prefs;
+		using (var host = Process.Start(start))
+		{
+			host.StandardInput.Write("ui_global_tab.Open_Page 1\nui_bottom_page_skill_element@skill_fish.Click_mana\nui_warning.Agree\nui_bottom_page_skill.Click_PotionUse\nui_warning.Agree\n");
+			host.StandardInput.Close();
+			Assert.Contains("cur_potion/text_currency: 2", host.StandardOutput.ReadToEnd());
+			host.WaitForExit();
+		}
+		using (var g = new GameRun(prefs))
+			Assert.Equal(2d, (double)player.ins.currency.potion.num); // only the end of input saved the potion drunk
 	}
 
 	[Fact]
