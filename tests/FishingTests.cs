@@ -353,7 +353,7 @@ public class FishingTests
 			for (int i = 0; i < boss.attackCancelTouchCount; i++)
 			{
 				Assert.True(attacking());
-				g.Do(() => { if (left) boss.onPlayerTouchLeftLeg(); else boss.onPlayerTouchRightLeg(); });
+				g.Do(() => (left ? boss.leftLegTouchbox : boss.rightLegTouchbox).GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(null)));
 			}
 			Assert.False(attacking() || boss.UILeftAttackWarning.gameObject.activeSelf || boss.UIRightAttackWarning.gameObject.activeSelf);
 			g.Wait(4f);

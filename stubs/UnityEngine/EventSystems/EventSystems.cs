@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.EventSystems: UIBehaviour base, EventSystem (current, pixelDragThreshold), pointer event data and handler interfaces.
+// Stand-in for UnityEngine.EventSystems: UIBehaviour base, EventSystem (current, pixelDragThreshold), pointer event data and handler interfaces,
+// EventTrigger (a prefab's wiring of a touch on its object).
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour { }
@@ -33,4 +34,11 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 
     public abstract class BaseRaycaster : UIBehaviour { }
+
+    // The inspector's wiring of a pointer down on this object (e.g. a touch box): the method its data names, on the scripts here and above.
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler
+    {
+        public string pointerDown;
+        public void OnPointerDown(PointerEventData eventData) { for (var t = transform; t != null; t = t.parent) t.gameObject.SendMessage(pointerDown); }
+    }
 }
