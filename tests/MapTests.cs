@@ -395,6 +395,7 @@ public class MapTests
 			var win = GameRun.Get<ui_win_parallel>();
 			Assert.True(win.gameObject.activeSelf);
 			Assert.Equal("2", win.text_difficulty_now.text);
+			Assert.Equal("Amber +100%", win.text_amberMult.text); // a legend's amber: ×(cleared + 1)
 			g.Do(() => win.OnClick_Open());
 			g.Do(() => ui.ins.warning.Agree());
 			Assert.Equal(2, player.ins.dimension.current_dimension_difficulty);
