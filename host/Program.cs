@@ -54,7 +54,8 @@ static class Program
         var comp = Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(r => r.transform.parent == null && r.activeInHierarchy)
             .SelectMany(r => r.GetComponentsInChildren<Component>()).Where(c => IsA(c.GetType(), type) && (obj == null || c.gameObject.name == obj))
             .Skip(nth - 1).FirstOrDefault() ?? throw new Exception("no active " + target);
-        // The save and the tester's tools have no buttons: a touch can't reach them (nor pass a purchase that way).
+        // No line calls the save or the tester's tools directly (nor passes a purchase that way); their buttons are
+        // pressed with `Button@name.OnPointerClick`.
         if (comp.transform.root.name == "player" || comp.transform.root.name == "godmod") throw new Exception("no button reaches " + target);
         foreach (var m in comp.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == method))
         {

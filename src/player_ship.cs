@@ -315,8 +315,8 @@ public class player_ship : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ocean, special, farm and monument places stop fishing with a vibration. Auto-sell runs only
-	/// during auto-move, only at ocean places, and spends one autosell charge.
+	/// Harbor, special, farm and monument places stop fishing with a vibration. Auto-sell runs only
+	/// during auto-move, only at harbors, and spends one autosell charge.
 	/// </summary>
 	void OnArrive(data_place_element place)
 	{

@@ -8,7 +8,8 @@ public class prefab_place_special_002 : MonoBehaviour
 	public Transform	pos_effect	;
 	public HyperText	text_time	;
 	public HyperText	text_ready	;
-	public CurNumPair	potion_worth	; // one potion's price; the alchemist pays its rate of it
+	/// One potion's price; the alchemist pays its rate of it.
+	public CurNumPair	potion_worth	;
 
 	public player_place_element myPlace { get { return player.ins.place.dic["place_special_002"]; } }
 
@@ -52,21 +53,21 @@ public class prefab_place_special_002 : MonoBehaviour
 	{
 		if (!myPlace.charge_isReady)
 		{
-			ui.ins.alert.alert("alert_no_charge", true);
+			ui.ins.alert.alert( "alert_no_charge", true );
 			return;
 		}
-		ui.ins.window.GetComponentInChildren<ui_win_alchemy>(true).Open(Brew, Reward);
+		ui.ins.window.GetComponentInChildren<ui_win_alchemy>( true ).Open( Brew, Reward );
 	}
 	List<CurNumPair> Reward( int num )
 	{
-		return new List<CurNumPair> { new CurNumPair(potion_worth.currency, num * potion_worth.num * data.ins.setting.place_special_002_rate) };
+		return new List<CurNumPair> { new CurNumPair( potion_worth.currency, num * potion_worth.num * data.ins.setting.place_special_002_rate ) };
 	}
 	void Brew( int num )
 	{
-		CurNumPair reward = Reward(num)[0];
-		player.ins.currency.potion.Use(num);
-		player.ins.currency.Add(reward, pos_effect.position, true);
-		ui.ins.alert.alert("alert_currency_get", false, reward.toStringFormat(true));
+		CurNumPair reward = Reward( num )[0];
+		player.ins.currency.potion.Use( num );
+		player.ins.currency.Add( reward, pos_effect.position, true );
+		ui.ins.alert.alert( "alert_currency_get", false, reward.toStringFormat( true ) );
 		myPlace.Use_charge();
 		player.ins.Save();
 		Refresher.UI.Invoke();

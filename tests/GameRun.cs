@@ -35,6 +35,13 @@ public sealed class GameRun : IDisposable
 	/// The app goes to the background (and saves), then starts again.
 	public void Restart() { EngineLoop.Pause(true); Start(); }
 
+	/// A start with a setting of the environment (read as the game starts), as `SETTING=value dotnet run --project host`.
+	public static GameRun With(string setting, string value, string prefs = null)
+	{
+		Environment.SetEnvironmentVariable(setting, value);
+		try { return new GameRun(prefs); } finally { Environment.SetEnvironmentVariable(setting, null); }
+	}
+
 	public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N")); }
 
 	public void Wait(float seconds) { EngineLoop.Run(seconds); Log.AddRange(Debug.TakeLog()); }

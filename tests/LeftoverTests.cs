@@ -12,7 +12,7 @@ public class LeftoverTests
 		Directory.CreateDirectory(Path.Combine(prefs, "ralvaren"));
 		File.WriteAllText(Path.Combine(prefs, "ralvaren", "notice.json"), "{\"live\":{\"gift\":{\"1\":{\"info\":{\"en\":\"Welcome\",\"kr\":\"Hwanyeong\"},\"reward\":{\"cur_gem\":1}}}}}");
 		foreach (var lang in new[] { "Korean", "Japanese" })
-			using (var g = ShopTests.With("SYSTEM_LANGUAGE", lang, prefs))
+			using (var g = GameRun.With("SYSTEM_LANGUAGE", lang, prefs))
 			{
 				var fonts = Get<addon_fontchanger>();
 				Assert.Equal(lang == "Korean", Get<ActivateBySystemLanguage_krOnly>().gameObject.activeSelf);

@@ -212,7 +212,7 @@ public class MapTests
 			g.Do(() => GameRun.Get<prefab_map_place>("place_harbor_000").OnClick());
 			Saw("alert_automove_off");
 			Assert.Equal(game_automove.State.off, game.ins.automove.state_now);
-			// each further level opens one more target, the boss at the fifth
+			// at the fifth level every target is open, the boss's too
 			for (int i = 0; i < 4; i++) g.Do(() => player.ins.mastery.Add(data.ins.mastery.dic["mastery_move"]));
 			Popups(g);
 			g.Do(() => side.OnClick());

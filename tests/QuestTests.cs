@@ -624,11 +624,17 @@ public class QuestTests
 			Assert.True(pop.gameObject.activeSelf);
 			var late = vip.skins.OrderBy(s => s.need_days).Last().skin;
 			Assert.DoesNotContain(late, player.ins.skin.list);
-			// the seventh day brings the other skin, and the event's free skin is still to be had
-			typeof(player_www).GetProperty("daily_date_num").SetValue(player.ins.www, (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)7);
+			// a start on a later day, the seventh, brings the other skin, and the event's free skin is still to be had
 			g.Do(() => pop.Close());
+			player.ins.Save();
+			var save = SimpleJSON_Ex.JSONNode.Parse(PlayerPrefs.GetString(player.SAVE_KEY));
+			save["www"]["daily_date_num"].AsInt = 6;
+			save["www"]["daily_last"].AsInt = 0;
+			PlayerPrefs.SetString(player.SAVE_KEY, save.ToString());
+			g.Start();
+			vip = ui.ins.window.Open("win_shop").GetComponentInChildren<ui_win_shop_special_vip_skin>();
 			g.Do(() => vip.Click());
-			Assert.Contains(late, player.ins.skin.list);
+			Assert.Contains(vip.skins.OrderBy(s => s.need_days).Last().skin, player.ins.skin.list);
 			Assert.True(ui.ins.window.Open("win_events").GetComponentInChildren<ui_win_events_002>().button_skin.interactable);
 			Assert.Empty(g.Errors);
 		}

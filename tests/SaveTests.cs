@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The save's own paths: the periodic GC, quitting the app, a purchase record after migration.
+/// The save's own paths: the periodic GC and quitting the app.
 public class SaveTests
 {
 	[Fact]
@@ -52,21 +52,6 @@ public class SaveTests
 			g.Start();
 			Assert.Equal(5d, (double)player.ins.currency.gold.num);
 			Assert.Equal("Bob", addon.ins.sendbird.list_ban.Single().nickname);
-		}
-	}
-
-	[Fact]
-	public void AMigratedPurchaseOfAProductNoLongerSoldStaysInTheSave()
-	{
-		using (var g = new GameRun())
-		{
-			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":1.1,\"iap\":{\"purchased\":[\"starter_000\"]},\"quest\":{\"doing\":{},\"done\":[]}}");
-			g.Start();
-			g.Restart();
-			var record = player.ins.json["iap"]["purchased"][0];
-			Assert.Equal("starter_000", record["item_code"].Value);
-			Assert.True(record["rewarded"].AsBool);
-			Assert.Empty(g.Errors);
 		}
 	}
 }

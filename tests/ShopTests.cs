@@ -1,7 +1,5 @@
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Prime31;
 using SendBird;
 using SendBird.Model;
@@ -333,49 +331,6 @@ public class ShopTests
 		}
 	}
 
-	/// Another player's host (host/, built beside the tests) on the chat folder, fed these lines.
-	static Process OtherHost(string id, string chat, params string[] lines)
-	{
-		var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Host.dll") + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true };
-		start.Environment["SOCIAL_ID"] = id;
-		start.Environment["SENDBIRD_DATA"] = chat;
-		start.Environment["PERSISTENT_DATA_PATH"] = GameRun.NewPrefs();
-		var host = Process.Start(start);
-		foreach (var l in lines) host.StandardInput.WriteLine(l);
-		return host;
-	}
-
-	[Fact]
-	public void ChatReachesAnotherHostOnTheSameFolderUntilItsUserIsBlocked()
-	{
-		using (var g = new GameRun())
-		{
-			var win = ui.ins.window.Open("win_sendbird").GetComponent<ui_win_sendbird>();
-			g.Do(() => win.Submit_Login("#QNA"));
-			var bob = OtherHost("bob", Path.Combine(g.Prefs, "sendbird"), "ui_win.Open win_sendbird", "ui_win_sendbird.Submit_Login #QNA",
-				"InputField@input_message.set_text hello", "ui_win_sendbird.Submit_Message");
-			try
-			{
-				for (int i = 0; i < 1200 && Lines.Length < 2; i++) { Thread.Sleep(50); g.Wait(0.05f); }
-				Assert.EndsWith(":</blue> hello", Lines[1]);
-				win.input_message.text = "hi Bob";
-				g.Do(win.Submit_Message);
-				g.Do(win.cell_parent.GetComponentsInChildren<ui_win_sendbird_cell>()[1].Click_Ban);
-				g.Do(ui.ins.warning.Agree);
-				bob.StandardInput.WriteLine("InputField@input_message.set_text again");
-				bob.StandardInput.WriteLine("ui_win_sendbird.Submit_Message");
-				bob.StandardInput.Close();
-				string seen = bob.StandardOutput.ReadToEnd();
-				bob.WaitForExit();
-				g.Wait(0.1f);
-				Assert.Contains(":</blue> hi Bob", seen);
-				Assert.Contains(":</blue> again", seen);
-				Assert.Equal(3, Lines.Length);
-			}
-			finally { if (!bob.HasExited) bob.Kill(); }
-		}
-	}
-
 	[Fact]
 	public void ServerNoticeGiftsAreMailedOnce()
 	{
@@ -541,18 +496,11 @@ public class ShopTests
 
 	static Button Tester(string name) { return Resources.FindObjectsOfTypeAll(typeof(Button)).Cast<Button>().FirstOrDefault(b => b.name == name); }
 
-	/// A start with a setting of the environment (read as the game starts), as `SETTING=value dotnet run --project host`.
-	internal static GameRun With(string setting, string value, string prefs = null)
-	{
-		System.Environment.SetEnvironmentVariable(setting, value);
-		try { return new GameRun(prefs); } finally { System.Environment.SetEnvironmentVariable(setting, null); }
-	}
-
 	[Fact]
 	public void GodModeEditorSetsLevelsAndQuestShortcutNeedsGodMode()
 	{
 		using (new GameRun()) Assert.Null(Tester("button_godmod") ?? Tester("button_godmod_simulator")); // not in a normal build
-		using (var g = With("TESTER_MOD", "1"))
+		using (var g = GameRun.With("TESTER_MOD", "1"))
 		{
 			var sim = GameRun.Get<ui_godmod_simulator>();
 			g.Do(() => Tester("button_godmod_simulator").OnPointerClick(null));

@@ -44,6 +44,10 @@ public class StartTests
 			Assert.True(player.isLoaded);
 			Assert.Equal("starter_000", player.ins.json["iap"]["purchased"][0]["item_code"].Value);
 			Assert.Equal(new[] { "cur_gem", "cur_diamond" }, player.ins.mail.list.Select(m => m.reward.currency.name));
+			g.Restart(); // starter_000 is no longer sold: its record stays after a save
+			var record = player.ins.json["iap"]["purchased"][0];
+			Assert.Equal("starter_000", record["item_code"].Value);
+			Assert.True(record["rewarded"].AsBool);
 		}
 	}
 }

@@ -90,6 +90,8 @@ namespace SendBird
             if (!poller) poller = new UnityEngine.GameObject("SendBird").AddComponent<Poller>();
         }
         internal static void Leave(string url, SendBirdEventHandler h) { members.Remove(h); }
+        // A new run (EngineLoop.Reset) starts with no connected handler.
+        internal static void Reset() { members.Clear(); }
 
         // Writes a user, broadcast or system message to the channel, then delivers what is new.
         public static void Deliver(string url, MessageModel m)

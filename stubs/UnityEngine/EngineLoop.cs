@@ -198,7 +198,7 @@ namespace UnityEngine
             foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DoDestroy(g);
             objects.Clear(); assets.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
             quitRequested = false; Application.isQuitting = false;
-            Time.Reset(); PlayerPrefs.ClearCache(); Resources.ClearCache(); Debug.TakeLog();
+            Time.Reset(); PlayerPrefs.ClearCache(); Resources.ClearCache(); Debug.TakeLog(); SendBird.SendBirdServer.Reset();
         }
 
         // Everything alive: scene objects and their components (inactive too) and loaded/created assets.
