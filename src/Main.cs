@@ -152,7 +152,7 @@ public class Main : MonoBehaviour
     {
         while (!player.isLoaded) yield return null;
         addon.ins.Initialize();
-        foreach (ui_win_shop_special_skin c in ui.ins.GetComponentsInChildren<ui_win_shop_special_skin>(true)) c.Refresh(data.ins.skin.list.First(x => x.name == c.name));
+        foreach (ui_win_shop_special_skin c in ui.ins.GetComponentsInChildren<ui_win_shop_special_skin>(true)) c.Refresh(data.ins.skin.Get_item(c.name));
         // the shop's in-app packs, a button each with the store's price; the remove-ads one sits in its offer panel
         Transform shop = ui.ins.window.transform.Find("win_shop");
         foreach (data_iap_element e in data.ins.iap.elements)
@@ -288,8 +288,8 @@ public class Main : MonoBehaviour
         foreach (data_skin_element s in d.skin.list.Where(x => x.price.currency == d.currecny.diamond && x.events == null))
             Kid(bf.transform.parent.gameObject, s.name, typeof(ui_win_shop_special_skin));
         w.GetComponentInChildren<ui_win_shop_special_vip_skin>(true).skins.AddRange(new[] {
-            new ui_win_shop_special_vip_skin.vip_skin { need_days = 1, skin = d.skin.list.First(s => s.name == "skin_body_001") },
-            new ui_win_shop_special_vip_skin.vip_skin { need_days = 7, skin = d.skin.list.First(s => s.name == "skin_hat_vip") } });
+            new ui_win_shop_special_vip_skin.vip_skin { need_days = 1, skin = d.skin.Get_item("skin_body_001") },
+            new ui_win_shop_special_vip_skin.vip_skin { need_days = 7, skin = d.skin.Get_item("skin_hat_vip") } });
         ui_win_alchemy al = w.GetComponentInChildren<ui_win_alchemy>(true);
         al.tutorial = d.tutorial.dic["tutorial_alchemy"];
         GameObject junk = Kid(al.gameObject, "junk", typeof(ui_win_junk));

@@ -18,13 +18,12 @@ public class addon_iap_xsolla_ralvaren : MonoBehaviour
 
     public void Open()
     {
-        JSONNode req = new JSONClass();
-        req["userId"] = addon.ins.social.id;
-        addon.ins.ralvaren.Post(0, "getXsollaPayLoad", req.ToString(), (status, body) =>
+        addon.ins.ralvaren.Post(0, "getXsollaPayLoad", addon.ins.ralvaren.Request_User(addon.ins.social.id).ToString(), (status, body) =>
         {
-            showing = status == 200 && JSONNode.Parse(body)["success"].AsBool;
+            JSONNode res = status == 200 ? JSONNode.Parse(body) : null;
+            showing = res != null && res["success"].AsBool;
             if (!showing) ui.ins.alert.alert("alert_iap_fail", true);
-            else MyDebug.Log("xsolla: payment page " + JSONNode.Parse(body)["developerPayLoad"].Value);
+            else MyDebug.Log("xsolla: payment page " + res["developerPayLoad"].Value);
         });
     }
 

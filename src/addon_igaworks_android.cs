@@ -2,12 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The IGAWorks worker for Android. The IGAWorks SDK is not part of this build, so the worker only
-/// keeps the push state and logs what the SDK would be asked.
+/// logs what the SDK would be asked.
 /// </summary>
 public class addon_igaworks_android : addon_igaworks_base
 {
-    public bool push_enabled { get; private set; }
-
     public override void Initialize(bool push_enabled)
     {
         Set_PushState(push_enabled);
@@ -15,7 +13,6 @@ public class addon_igaworks_android : addon_igaworks_base
 
     public override void Set_PushState(bool push_enabled)
     {
-        this.push_enabled = push_enabled;
         MyDebug.Log("igaworks push: " + push_enabled);
     }
 

@@ -33,7 +33,7 @@ public class addon_ralvaren : MonoBehaviour
         if (response != null) response(answer.status, answer.body);
     }
 
-    JSONNode Request_User(string userId)
+    public JSONNode Request_User(string userId)
     {
         JSONNode req = new JSONClass();
         req["userId"] = userId;

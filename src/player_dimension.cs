@@ -74,7 +74,7 @@ public class player_dimension : MonoBehaviour
     public bool is_base_dimension(bool solid_only = true)
     {
         if (solid_only) return solid == 0;
-        return dimension_state == Dimension_State.Base || dimension_state == Dimension_State.Fake_Base;
+        return dimension_state != Dimension_State.Parallel;
     }
 
     /// <summary>
