@@ -47,7 +47,7 @@ public class FishingTests
 
 	static void SailTo(GameRun g, string place)
 	{
-		player.ins.ship.Set_Place(data.ins.place.dic[place]);
+		player.ins.ship.Set_Place(GameRun.Place(place));
 		for (int i = 0; i < 600 && player.ins.ship.place_now == null; i++) g.Wait(0.1f);
 		Assert.Equal(place, player.ins.ship.place_now.name);
 	}
@@ -159,15 +159,6 @@ public class FishingTests
 		}
 	}
 
-	static void Learn(string mastery, int levels)
-	{
-		for (int i = 0; i < levels; i++)
-		{
-			player.ins.currency.mastery.Add(100);
-			player.ins.mastery.Add(data.ins.mastery.dic[mastery]);
-		}
-	}
-
 	[Fact]
 	public void ThePinnedLevelCapsTheFishOfAFullCharge()
 	{
@@ -175,7 +166,7 @@ public class FishingTests
 		{
 			var pin = GameRun.Get<ui_center_pin>();
 			Assert.False(pin.slider_pin.gameObject.activeSelf);
-			Learn("mastery_chargepin", 1);
+			GameRun.Learn("mastery_chargepin", 1);
 			g.Wait(0.1f);
 			Assert.True(pin.slider_pin.gameObject.activeSelf);
 			// One tap, then another too late: no field. A double tap opens it with the rank's top level.
@@ -266,7 +257,7 @@ public class FishingTests
 			g.Do(() => side.OnClick());
 			Assert.False(game.ins.character.autofight);
 			Assert.False(side.button_cancel.gameObject.activeSelf);
-			Learn("mastery_auto", 1);
+			GameRun.Learn("mastery_auto", 1);
 			// A fish already caught at this level is caught at once without a press.
 			bool autoCaught = false;
 			for (int i = 0; i < 6 && !autoCaught; i++)
@@ -278,7 +269,7 @@ public class FishingTests
 				autoCaught = true;
 			}
 			Assert.True(autoCaught);
-			Learn("mastery_auto", 5);
+			GameRun.Learn("mastery_auto", 5);
 			g.Do(() => side.OnClick());
 			Assert.True(game.ins.character.autofight);
 			Assert.True(side.button_cancel.gameObject.activeSelf);
@@ -305,8 +296,7 @@ public class FishingTests
 		{
 			var inf = (data_fish_infinite_element)Fish("fish_infinite_000");
 			player.ins.character.Add_Exp(1e6f);
-			player.ins.character.Rank_Up();
-			player.ins.character.Rank_Up();
+			GameRun.Ranks(2);
 			SailTo(g, "place_field_000");
 			double gem = player.ins.currency.gem.num;
 			Cast(g, 2.1f);
@@ -337,7 +327,7 @@ public class FishingTests
 		using (var g = new GameRun())
 		{
 			player.ins.character.Add_Exp(1e6f);
-			player.ins.character.Rank_Up();
+			GameRun.Ranks(1);
 			SailTo(g, "place_field_001");
 			Cast(g, 2.1f);
 			Assert.Equal(Fish("fish_boss_001"), game.ins.fish.fish);
@@ -408,7 +398,7 @@ public class FishingTests
 			Touch(g, 0.1f);
 			g.Wait(45f);
 			Assert.False(b.myAnim.GetBool("activated"));
-			player.ins.character.Rank_Up();
+			GameRun.Ranks(1);
 			bool gold = false, mana = false;
 			for (int n = 1; n <= 8 && !(gold && mana); n++)
 			{

@@ -49,7 +49,7 @@ public sealed class GameRun : IDisposable
 	/// The component of that type (on the object of that name), active ones first, as a typed line of host/ finds it.
 	public static T Get<T>(string name = null) where T : Component
 	{
-		return Resources.FindObjectsOfTypeAll(typeof(T)).Cast<T>().Where(c => name == null || c.gameObject.name == name)
+		return Resources.FindObjectsOfTypeAll<T>().Where(c => name == null || c.gameObject.name == name)
 			.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).First();
 	}
 
@@ -57,6 +57,21 @@ public sealed class GameRun : IDisposable
 	public static string Warning { get { return ui.ins.warning.text_info.text; } }
 	public static data_place_element Place(string n) { return data.ins.place.dic[n]; }
 	public static void Ranks(int n) { for (int i = 0; i < n; i++) player.ins.character.Rank_Up(); }
+	/// Levels of a mastery, each paid with the mastery points it asks.
+	public static void Learn(string mastery, int levels)
+	{
+		for (int i = 0; i < levels; i++)
+		{
+			player.ins.currency.mastery.Add(10);
+			player.ins.mastery.Add(data.ins.mastery.dic[mastery]);
+		}
+	}
+	/// A file of the game's server stand-in (RALVAREN_DATA, by default <prefs>/ralvaren).
+	public static void Server(string prefs, string file, string json)
+	{
+		Directory.CreateDirectory(Path.Combine(prefs, "ralvaren"));
+		File.WriteAllText(Path.Combine(prefs, "ralvaren", file), json);
+	}
 
 	/// A handler call as a button would make it, then a few frames.
 	public void Do(Action handler, float seconds = 0.1f) { handler(); Wait(seconds); }

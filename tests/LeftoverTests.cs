@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -9,8 +8,7 @@ public class LeftoverTests
 	public void TheGameSpeaksTheSystemLanguageAndOneWithoutItsTableShowsEnglish()
 	{
 		string prefs = NewPrefs();
-		Directory.CreateDirectory(Path.Combine(prefs, "ralvaren"));
-		File.WriteAllText(Path.Combine(prefs, "ralvaren", "notice.json"), "{\"live\":{\"gift\":{\"1\":{\"info\":{\"en\":\"Welcome\",\"kr\":\"Hwanyeong\"},\"reward\":{\"cur_gem\":1}}}}}");
+		Server(prefs, "notice.json", "{\"live\":{\"gift\":{\"1\":{\"info\":{\"en\":\"Welcome\",\"kr\":\"Hwanyeong\"},\"reward\":{\"cur_gem\":1}}}}}");
 		foreach (var lang in new[] { "Korean", "Japanese" })
 			using (var g = GameRun.With("SYSTEM_LANGUAGE", lang, prefs))
 			{

@@ -194,8 +194,7 @@ public class MapTests
 			g.Do(() => side.OnClick());
 			Saw("alert_mastery_move");
 			Assert.False(side.win_autoMove.activeSelf);
-			player.ins.currency.mastery.Add(1000);
-			g.Do(() => player.ins.mastery.Add(data.ins.mastery.dic["mastery_move"]));
+			g.Do(() => Learn("mastery_move", 1));
 			Popups(g);
 			g.Do(() => side.OnClick());
 			var win = side.win_autoMove.GetComponent<ui_win_autoMove>();
@@ -213,7 +212,7 @@ public class MapTests
 			Saw("alert_automove_off");
 			Assert.Equal(game_automove.State.off, game.ins.automove.state_now);
 			// at the fifth level every target is open, the boss's too
-			for (int i = 0; i < 4; i++) g.Do(() => player.ins.mastery.Add(data.ins.mastery.dic["mastery_move"]));
+			for (int i = 0; i < 4; i++) g.Do(() => Learn("mastery_move", 1));
 			Popups(g);
 			g.Do(() => side.OnClick());
 			Assert.True(win.toggle_near.interactable && win.toggle_mastery.interactable && win.toggle_amber.interactable && win.toggle_boss.interactable);
@@ -318,7 +317,7 @@ public class MapTests
 			g.Do(() => win.OnClick_play());
 			Assert.False(win.gameObject.activeSelf);
 			Assert.Equal("warning_place_special_alchemy".get_language(20, 99), Warning);
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			Assert.Equal(79, (double)player.ins.currency.potion.num);
 			Assert.Equal(20, (double)player.ins.currency.gem.num, 3);
 			Assert.False(alchemist.myPlace.charge_isReady);
@@ -382,7 +381,7 @@ public class MapTests
 			var portal = GameRun.Get<prefab_place_special_portal>();
 			g.Do(() => portal.OnClick_portal());
 			Assert.Equal("warning_dimension_open".get_language(), Warning);
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			Assert.True(player.ins.dimension.dimension_door_active);
 			Assert.Equal(1, player.ins.dimension.current_dimension_difficulty);
 			// A cleared run lets the next door open one step harder.
@@ -397,18 +396,18 @@ public class MapTests
 			Assert.Equal("2", win.text_difficulty_now.text);
 			Assert.Equal("Amber +100%", win.text_amberMult.text); // a legend's amber: ×(cleared + 1)
 			g.Do(() => win.OnClick_Open());
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			Assert.Equal(2, player.ins.dimension.current_dimension_difficulty);
 			Assert.True(win.button_downgrade.gameObject.activeSelf);
 			g.Do(() => win.OnClick_Close());
 			Assert.True(player.ins.dimension.dimension_door_active);
 			g.Do(() => win.OnClick_Downgrade());
 			Assert.Equal("warning_dimension_downgrade".get_language(1), Warning);
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			Assert.Equal(1, player.ins.dimension.current_dimension_difficulty);
 			g.Do(() => win.OnClick_Close());
 			Assert.Equal("warning_dimension_close".get_language(), Warning);
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			Assert.False(player.ins.dimension.dimension_door_active);
 			g.Start();
 			Assert.False(player.ins.dimension.dimension_door_active);
@@ -425,7 +424,7 @@ public class MapTests
 			Sail(g, "place_special_portal");
 			player.ins.currency.gold.Add(50);
 			g.Do(() => GameRun.Get<prefab_place_special_portal>().OnClick_portal());
-			g.Do(() => ui.ins.warning.Agree());
+			Agree(g, 0.1f);
 			g.Do(() => GameRun.Get<prefab_place_special_portal>().OnClick_portal());
 			Assert.Equal("warning_dimension_enter".get_language(0), Warning);
 			Agree(g);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Prime31;
 using SendBird;
@@ -15,13 +14,6 @@ public class ShopTests
 	static string L(string code, params object[] args) { return stringFormat.get_language(code, args); }
 
 	static double Diamond { get { return player.ins.currency.diamond.num; } }
-
-	/// Data of the game's server stand-in, which lives in the PlayerPrefs folder.
-	static void Server(string prefs, string file, string json)
-	{
-		Directory.CreateDirectory(Path.Combine(prefs, "ralvaren"));
-		File.WriteAllText(Path.Combine(prefs, "ralvaren", file), json);
-	}
 
 	static void Key(GameRun g) { Input.keysDown.Add(KeyCode.Escape); g.Wait(0.1f); }
 
@@ -232,7 +224,7 @@ public class ShopTests
 	{
 		using (var g = new GameRun())
 		{
-			Server(g.Prefs, "coupons.json", "{\"GIFT\":{\"cur_diamond\":100,\"cur_gem\":5}}");
+			GameRun.Server(g.Prefs, "coupons.json", "{\"GIFT\":{\"cur_diamond\":100,\"cur_gem\":5}}");
 			var win = ui.ins.window.Open("win_coupon").GetComponent<ui_win_coupon>();
 			win.inputfield_coupon.text = "";
 			g.Do(win.Submit);
@@ -335,7 +327,7 @@ public class ShopTests
 	public void ServerNoticeGiftsAreMailedOnce()
 	{
 		string prefs = GameRun.NewPrefs();
-		Server(prefs, "notice.json", "{\"live\":{\"gift\":{"
+		GameRun.Server(prefs, "notice.json", "{\"live\":{\"gift\":{"
 			+ "\"1\":{\"info\":{\"en\":\"Welcome\"},\"reward\":{\"cur_diamond\":50}},"
 			+ "\"2\":{\"info\":{\"en\":\"Sorry\"},\"reward\":{\"cur_gem\":10,\"cur_gold\":7}}}}}");
 		using (var g = new GameRun(prefs))

@@ -79,15 +79,6 @@ public class UpgradeTests
 	}
 
 	// A mastery level bought with mastery points.
-	static void Learn(string mastery, int levels)
-	{
-		for (int i = 0; i < levels; i++)
-		{
-			Cur("cur_mastery").Add(10);
-			player.ins.mastery.Add(data.ins.mastery.dic[mastery]);
-		}
-	}
-
 	[Fact]
 	public void BuyAnAutosellChargeForTwoPotions()
 	{
