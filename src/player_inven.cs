@@ -76,9 +76,10 @@ public class player_inven : MonoBehaviour
         }
         data_place_element place = player.ins.ship.place_now;
         data_craft_element craft = place == null ? null : player.ins.place.Get_dic(place).craft;
-        if (craft != null && player.ins.craft.Get_element(craft).Need_item(item.element))
+        player_craft_element at_craft = craft == null ? null : player.ins.craft.Get_element(craft);
+        if (at_craft != null && at_craft.Need_item(item.element))
         {
-            player.ins.craft.Get_element(craft).Add_item(item.element);
+            at_craft.Add_item(item.element);
         }
         else
         {

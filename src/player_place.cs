@@ -69,7 +69,7 @@ public class player_place : MonoBehaviour
     private void Check_Legend()
     {
         var trace = player.ins.currency.trace;
-        if (place_legend != null || trace.num < trace.element.max) return;
+        if (place_legend != null || !trace.isFull) return;
         var legends = data.ins.place.dic.Values.Where(p => p.type == data_place.Type.legend).ToList();
         if (legends.Count == 0) return;
         trace.Use(trace.num);

@@ -86,9 +86,9 @@ public class prefab_place_legend : MonoBehaviour {
 		} else {
 			// Beyond the normal max, level 8 or higher on the current legend place offers the
 			// one-off legend upgrade at 250 essence.
-			if (playerElement.lv >= 8 && player.ins.place.place_legend == place && !player.ins.place.place_legend_upgrade) {
+			if (playerElement.lv >= player_place.LEGEND_UPGRADE_LV && player.ins.place.place_legend == place && !player.ins.place.place_legend_upgrade) {
 				button_upgrade.interactable = true;
-				text_price.text = string.Format ("{0} ×{1}", player.ins.currency.essence.element.quad, 250);
+				text_price.text = string.Format ("{0} ×{1}", player.ins.currency.essence.element.quad, player_place.LEGEND_UPGRADE_PRICE);
 			} else {
 				button_upgrade.interactable = false;
 				text_price.text = "<quad class=\"locked\">";
@@ -108,7 +108,7 @@ public class prefab_place_legend : MonoBehaviour {
 				Upgrade ();
 			}, pair.toStringFormat(true), pair.currency.toStringFormat(player.ins.currency.Get_dic(pair.currency.name).num,true));
 		}else {
-			if (playerElement.lv < 8) {
+			if (playerElement.lv < player_place.LEGEND_UPGRADE_LV) {
 				ui.ins.alert.alert ("alert_place_upgrade_fail", true);
 				return;
 			}
