@@ -45,13 +45,6 @@ public class FishingTests
 
 	static data_fish_element Fish(string n) { return data.ins.fish.dic[n]; }
 
-	static void SailTo(GameRun g, string place)
-	{
-		player.ins.ship.Set_Place(GameRun.Place(place));
-		for (int i = 0; i < 600 && player.ins.ship.place_now == null; i++) g.Wait(0.1f);
-		Assert.Equal(place, player.ins.ship.place_now.name);
-	}
-
 	[Fact]
 	public void CastFightAndCatchPaysAndRecordsTheFish()
 	{
@@ -87,7 +80,7 @@ public class FishingTests
 		using (var g = new GameRun())
 		{
 			player.ins.character.Add_Exp(1e6f);
-			SailTo(g, "place_field_000");
+			g.SailTo("place_field_000");
 			Cast(g, 2.1f);
 			Assert.Equal(Fish("fish_boss_000"), game.ins.fish.fish);
 			Assert.Equal(data.ins.setting.Get_lvMax(0), game.ins.fish.lv);
@@ -226,7 +219,7 @@ public class FishingTests
 			player.ins.currency.trace.Add(player.ins.currency.trace.element.max);
 			g.Wait(1.1f);
 			Assert.NotNull(player.ins.place.place_legend);
-			SailTo(g, player.ins.place.place_legend.name);
+			g.SailTo(player.ins.place.place_legend.name);
 			Cast(g, 0.5f);
 			Assert.Equal(data_fish.Type.legend, game.ins.fish.fish.type);
 			Fight(g, 30);
@@ -297,7 +290,7 @@ public class FishingTests
 			var inf = (data_fish_infinite_element)Fish("fish_infinite_000");
 			player.ins.character.Add_Exp(1e6f);
 			GameRun.Ranks(2);
-			SailTo(g, "place_field_000");
+			g.SailTo("place_field_000");
 			double gem = player.ins.currency.gem.num;
 			Cast(g, 2.1f);
 			Assert.Equal(inf, game.ins.fish.fish);
@@ -328,7 +321,7 @@ public class FishingTests
 		{
 			player.ins.character.Add_Exp(1e6f);
 			GameRun.Ranks(1);
-			SailTo(g, "place_field_001");
+			g.SailTo("place_field_001");
 			Cast(g, 2.1f);
 			Assert.Equal(Fish("fish_boss_001"), game.ins.fish.fish);
 			StartFight(g);
@@ -371,7 +364,7 @@ public class FishingTests
 		{
 			player.ins.currency.trace.Add(player.ins.currency.trace.element.max);
 			g.Wait(1.1f);
-			SailTo(g, player.ins.place.place_legend.name);
+			g.SailTo(player.ins.place.place_legend.name);
 			Cast(g, 0.5f);
 			StartFight(g);
 			var essence = anim.ins.fish.prefab.GetComponent<prefab_fish_legend_essence>();
@@ -436,7 +429,7 @@ public class FishingTests
 		using (var g = new GameRun())
 		{
 			for (int r = 0; r < 2; r++) { player.ins.character.Add_Exp(1e6f); player.ins.character.Rank_Up(); }
-			SailTo(g, "place_field_002");
+			g.SailTo("place_field_002");
 			Cast(g, 2.1f);
 			Assert.Equal(Fish("fish_boss_002"), game.ins.fish.fish);
 			StartFight(g);

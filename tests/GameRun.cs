@@ -73,6 +73,17 @@ public sealed class GameRun : IDisposable
 		File.WriteAllText(Path.Combine(prefs, "ralvaren", file), json);
 	}
 
+	/// Sails the ship to the place and waits until it is there.
+	public void SailTo(string place)
+	{
+		player.ins.ship.Set_Place(Place(place));
+		for (int i = 0; i < 600 && player.ins.ship.place_now == null; i++) Wait(0.1f);
+		Assert.Equal(place, player.ins.ship.place_now.name);
+	}
+
+	/// The back key, down for one frame, then a few frames.
+	public void BackKey() { Input.keysDown.Add(KeyCode.Escape); Wait(0.1f); }
+
 	/// A handler call as a button would make it, then a few frames.
 	public void Do(Action handler, float seconds = 0.1f) { handler(); Wait(seconds); }
 

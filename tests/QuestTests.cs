@@ -11,9 +11,6 @@ public class QuestTests
 	static data_skin_element Skin(string n) { return data.ins.skin.Get_item(n); }
 	static string Lang(string code, params object[] args) { return code.get_language(args); }
 
-	/// The phone sends the game to the background (it saves), then it starts again.
-
-	static void Sail(GameRun g, string place) { g.Do(() => player.ins.ship.Set_Place(Place(place)), 12); }
 
 	/// The task done as the game counts it (a catch, an arrival, a skill), then the reward taken.
 	static void Finish(GameRun g, string quest)
@@ -40,7 +37,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			ui_popup_quest pop = GameRun.Get<ui_popup_quest>();
 			Assert.Equal(Lang("quest_main_000"), pop.text_title.text);
 			Assert.False(pop.button_reward.interactable);
@@ -77,7 +74,7 @@ public class QuestTests
 	/// The first quest, opened on arriving at the home harbor, claimed from its popup.
 	static void FirstQuestClaimed(GameRun g)
 	{
-		Sail(g, "place_harbor_000");
+		g.SailTo("place_harbor_000");
 		player.ins.quest.Add_Task("fish_nor_000", 3);
 		g.Do(() => GameRun.Get<ui_popup_quest>().Click_Reward());
 	}
@@ -100,7 +97,7 @@ public class QuestTests
 		{
 			FirstQuestClaimed(g);
 			player.ins.character.Rank_Up();
-			Sail(g, "place_field_001");
+			g.SailTo("place_field_001");
 			ui_popup_quest pop = GameRun.Get<ui_popup_quest>();
 			Assert.Equal(Lang("quest_main_001"), pop.text_title.text);
 			g.Do(() => pop.Click_Reward(), 5);
@@ -136,7 +133,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			player.ins.character.Rank_Up();
 			Finish(g, "quest_main_000");
 			Finish(g, "quest_main_001");
@@ -168,7 +165,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			player.ins.character.Rank_Up();
 			player.ins.quest.Add_Task("fish_nor_001", 5);
 			g.Do(() => player.ins.quest.Finish_Quest(Quest("quest_sub_000"), Vector3.zero));
@@ -235,7 +232,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			player.ins.character.Rank_Up();
 			Finish(g, "quest_main_000");
 			Finish(g, "quest_main_001");
@@ -243,11 +240,11 @@ public class QuestTests
 			Assert.False(player.ins.quest.Get_Can_Reward(q));
 			player.ins.quest.Add_Task("skill_fish", 1);
 			Assert.True(player.ins.quest.Get_Can_Reward(q));
-			Sail(g, "place_field_000");
+			g.SailTo("place_field_000");
 			Assert.False(player.ins.quest.Get_Can_Reward(q));
 			g.Do(() => player.ins.quest.Finish_Quest(q, Vector3.zero));
 			Assert.DoesNotContain(Skin("skin_rod_001"), player.ins.skin.list);
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			q.reward_disabled = true;
 			Assert.False(player.ins.quest.Get_Can_Reward(q));
 			q.reward_disabled = false;
@@ -260,7 +257,7 @@ public class QuestTests
 	/// The three main quests done: the main group waits for its reward.
 	static ui_win_rewards_quest_group MainGroupDone(GameRun g)
 	{
-		Sail(g, "place_harbor_000");
+		g.SailTo("place_harbor_000");
 		player.ins.character.Rank_Up();
 		foreach (string q in new[] { "quest_main_000", "quest_main_001", "quest_main_002" }) Finish(g, q);
 		return Page("win_rewards", 0).GetComponentsInChildren<ui_win_rewards_quest_group>().First(c => c.Data.name == "questgroup_main_000");
@@ -296,7 +293,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			data_quest_group_element grp = Quest("quest_main_000").parent_group;
 			Assert.Equal(data_quest_group_element.Status.Doing, grp.currentStatus);
 			ui_win_rewards_quest_group cell = Page("win_rewards", 0).GetComponentsInChildren<ui_win_rewards_quest_group>().First(c => c.Data == grp);
@@ -432,7 +429,7 @@ public class QuestTests
 	{
 		using (var g = new GameRun())
 		{
-			Sail(g, "place_harbor_000");
+			g.SailTo("place_harbor_000");
 			g.Do(() => GameRun.Get<ui_popup_quest>().Close());
 			g.Do(() => ui.ins.tab_bottom.Open_Page(0));
 			ui_bottom_sub_harbor shop = GameRun.Get<ui_bottom_sub_harbor>();
@@ -469,7 +466,7 @@ public class QuestTests
 			data_skin_element skin = Skin("skin_hat_001");
 			player.ins.skin.Add(skin);
 			player.ins.character.Rank_Up();
-			Sail(g, "place_harbor_001");
+			g.SailTo("place_harbor_001");
 			g.Do(() => GameRun.Get<ui_popup_quest>().Close()); // the quest the rank opened
 			g.Do(() => GameRun.Get<prefab_place_harbor_003>().OnClick());
 			ui_win_skin win = GameRun.Get<ui_win_skin>();

@@ -44,8 +44,7 @@ public class SaveTests
 		{
 			player.ins.currency.gold.Add(5);
 			addon.ins.sendbird.list_ban.Add(new addon_sendbird_ban("user_2", "Bob"));
-			Input.keysDown.Add(KeyCode.Escape);
-			g.Wait(0.1f);
+			g.BackKey();
 			Assert.Equal(stringFormat.get_language("warning_closeApp"), GameRun.Warning);
 			g.Do(ui.ins.warning.Agree);
 			Assert.True(Application.isQuitting);

@@ -15,7 +15,6 @@ public class ShopTests
 
 	static double Diamond { get { return player.ins.currency.diamond.num; } }
 
-	static void Key(GameRun g) { Input.keysDown.Add(KeyCode.Escape); g.Wait(0.1f); }
 
 	[Fact]
 	public void BuyBuffSpendsThePriceAndRunsTheBuffOrAlertsWhenShort()
@@ -111,7 +110,7 @@ public class ShopTests
 			g.Do(() => ui.ins.window.Open("win_shop").GetComponentInChildren<ui_win_shop_china>().open_xsolla());
 			Assert.True(addon_iap_xsolla_ralvaren.ins.showing);
 			Assert.Null(Alert);
-			Key(g);
+			g.BackKey();
 			Assert.False(addon_iap_xsolla_ralvaren.ins.showing);
 			Assert.True(ui.ins.window.isOpening);
 			Assert.Equal(0, Diamond);
@@ -409,34 +408,34 @@ public class ShopTests
 	{
 		using (var g = new GameRun())
 		{
-			Key(g);
+			g.BackKey();
 			Assert.Equal(L("warning_closeApp"), GameRun.Warning);
-			Key(g);
+			g.BackKey();
 			Assert.False(ui.ins.warning.isOpened);
 			g.Do(() => ui.ins.tab_bottom.Open_Page(0));
 			g.Do(GameRun.Get<ui_top_screensaver>().OnClick);
 			g.Do(() => ui.ins.window.Open("win_credit"));
 			g.Do(() => ui.ins.popup.Add_Lv(2));
 			g.Do(() => ui.ins.warning.Add("warning_cloud_save", "continue", "cancel", null));
-			Key(g);
+			g.BackKey();
 			Assert.False(ui.ins.warning.isOpened);
 			Assert.Single(ui.ins.popup.list);
-			Key(g);
+			g.BackKey();
 			Assert.Empty(ui.ins.popup.list);
 			Assert.True(ui.ins.window.isOpening);
-			Key(g);
+			g.BackKey();
 			Assert.False(ui.ins.window.isOpening);
 			Assert.Equal(cam.mode.screensaver_uiOnly, cam.ins.mode_now);
-			Key(g);
+			g.BackKey();
 			Assert.Equal(cam.mode.main, cam.ins.mode_now);
 			Assert.Equal(0, ui.ins.tab_bottom.page_opened);
-			Key(g);
+			g.BackKey();
 			Assert.Equal(-1, ui.ins.tab_bottom.page_opened);
 			g.Do(() => cam.ins.Set_Mod(cam.mode.cutscene));
-			Key(g);
+			g.BackKey();
 			Assert.False(ui.ins.warning.isOpened);
 			g.Do(() => cam.ins.Set_Mod(cam.mode.main));
-			Key(g);
+			g.BackKey();
 			Assert.Equal(L("warning_closeApp"), GameRun.Warning);
 			Assert.False(Application.isQuitting);
 			g.Do(ui.ins.warning.Agree);

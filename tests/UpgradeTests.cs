@@ -321,7 +321,7 @@ public class UpgradeTests
 	// The gold farm's full harvest, taken at the farm island.
 	static double Harvest(GameRun g)
 	{
-		if (!player.ins.ship.isPlace(SO<data_place_element>("place/place_farm_000"))) SailTo(g, "place_farm_000", 0);
+		if (!player.ins.ship.isPlace(Place("place_farm_000"))) SailTo(g, "place_farm_000", 0);
 		player.ins.farm.time_gold = player.ins.time.passed - player.ins.farm.reward_time_max - 1000;
 		double gold = Cur("cur_gold").num;
 		g.Do(() => GameRun.Get<prefab_place_farm_000>().Click_gold());
@@ -352,8 +352,8 @@ public class UpgradeTests
 	static void SailTo(GameRun g, string place, int rank)
 	{
 		Tab(g, 2);
-		g.Do(() => { Ranks(rank); player.ins.ship.Set_Place(SO<data_place_element>("place/" + place)); }, 60f);
-		Assert.True(player.ins.ship.isPlace(SO<data_place_element>("place/" + place)));
+		Ranks(rank);
+		g.SailTo(place);
 	}
 
 	[Fact]
@@ -468,7 +468,7 @@ public class UpgradeTests
 		{
 			var ex = GameRun.Get<ui_currency_exchange>();
 			g.Do(() => ex.Click_Button());
-			Assert.Equal(L("warning_buy_simple").Replace("{0}", ex.currency_from.toStringFormat(true)).Replace("{1}", ex.currency_target.toStringFormat(true)),
+			Assert.Equal("warning_buy_simple".get_language(ex.currency_from.toStringFormat(true), ex.currency_target.toStringFormat(true)),
 				Warning);
 			Agree(g);
 			Assert.Equal(L("alert_no_currency"), Alert);
