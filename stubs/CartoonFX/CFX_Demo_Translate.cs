@@ -1,11 +1,5 @@
-// Stand-in for Cartoon FX's CFX_Demo_Translate (third-party demo script, global namespace): moves its object along its own axis every Update.
+// Stand-in for Cartoon FX's CFX_Demo_Translate (third-party demo script, global namespace): the game only looks the
+// component up and switches it off, and no object here carries it, so only its type is needed.
 using UnityEngine;
 
-public class CFX_Demo_Translate : MonoBehaviour
-{
-    public float speed = 30f;
-    public Vector3 axis = Vector3.forward;
-
-    // Moves along its own axis, as Transform.Translate in self space.
-    void Update() => transform.position += transform.rotation * axis * (speed * Time.deltaTime);
-}
+public class CFX_Demo_Translate : MonoBehaviour { }

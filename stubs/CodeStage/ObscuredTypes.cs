@@ -12,7 +12,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator ObscuredInt(int v) => new ObscuredInt { value = v };
         public static implicit operator int(ObscuredInt o) => o.value;
         public static ObscuredInt operator ++(ObscuredInt o) => o.value + 1;
-        public static ObscuredInt operator --(ObscuredInt o) => o.value - 1;
         public override string ToString() => value.ToString();
         public string ToString(string format, IFormatProvider provider) => value.ToString(format, provider);
     }
@@ -64,8 +63,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     public struct ObscuredVector2
     {
         Vector2 value;
-        public float x { get => value.x; set => this.value.x = value; }
-        public float y { get => value.y; set => this.value.y = value; }
+        public float x => value.x;
+        public float y => value.y;
         public static implicit operator ObscuredVector2(Vector2 v) => new ObscuredVector2 { value = v };
         public static implicit operator Vector2(ObscuredVector2 o) => o.value;
         public static implicit operator Vector3(ObscuredVector2 o) => o.value;

@@ -3,7 +3,7 @@ using System;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class AdSize
     {
@@ -27,15 +27,10 @@ namespace GoogleMobileAds.Api
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public bool IsShown { get; private set; } = true;
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-        public void LoadAd(AdRequest request)
-        {
-            if (request == null) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No request" }); return; }
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-        public void Show() { IsShown = true; }
-        public void Hide() { IsShown = false; }
+        public void LoadAd(AdRequest request) { OnAdLoaded?.Invoke(this, EventArgs.Empty); }
+        public void Show() { }
+        public void Hide() { }
     }
 
     public class InterstitialAd
@@ -43,12 +38,11 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
-        bool loaded, destroyed;
+        bool loaded;
         public InterstitialAd(string adUnitId) { }
         public bool IsLoaded() => loaded;
         public void LoadAd(AdRequest request)
         {
-            if (request == null || destroyed) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = request == null ? "No request" : "Destroyed" }); return; }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -59,14 +53,10 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
-        public void Destroy() { destroyed = true; loaded = false; }
+        public void Destroy() { loaded = false; }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     // The rewarded video: one shared instance; a shown ad is watched to the end at once (rewarded, then closed) and used up.
     public class RewardBasedVideoAd
@@ -81,7 +71,6 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded() => loaded;
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (request == null) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No request" }); return; }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -89,7 +78,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

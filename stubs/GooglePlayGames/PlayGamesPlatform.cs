@@ -1,8 +1,7 @@
 // Stand-in for the Google Play Games sign-in service (GooglePlayGames plugin): no network, no account.
 // Authenticate succeeds at once as the user named by the settings SOCIAL_ID and SOCIAL_NICKNAME
-// (environment), else the machine's user name; achievement progress is kept in memory.
+// (environment), else the machine's user name. Achievement progress goes nowhere.
 using System;
-using System.Collections.Generic;
 
 namespace GooglePlayGames
 {
@@ -10,7 +9,6 @@ namespace GooglePlayGames
     {
         public string id { get; private set; } = "";
         public string userName { get; private set; } = "";
-        public bool authenticated { get; private set; }
 
         public void Authenticate(Action<bool> callback)
         {
@@ -18,7 +16,6 @@ namespace GooglePlayGames
             if (string.IsNullOrEmpty(id)) id = Environment.UserName;
             userName = Environment.GetEnvironmentVariable("SOCIAL_NICKNAME");
             if (string.IsNullOrEmpty(userName)) userName = id;
-            authenticated = true;
             callback?.Invoke(true);
         }
     }
@@ -29,13 +26,6 @@ namespace GooglePlayGames
 
         public PlayGamesLocalUser localUser { get; } = new PlayGamesLocalUser();
 
-        /// <summary>Progress (0..100) reported per achievement id; only a signed-in user may report.</summary>
-        public Dictionary<string, double> achievements { get; } = new Dictionary<string, double>();
-
-        public void ReportProgress(string achievementId, double progress, Action<bool> callback)
-        {
-            if (localUser.authenticated) achievements[achievementId] = Math.Max(progress, achievements.GetValueOrDefault(achievementId));
-            callback?.Invoke(localUser.authenticated);
-        }
+        public void ReportProgress(string achievementId, double progress, Action<bool> callback) { }
     }
 }

@@ -5,10 +5,7 @@ using System;
 
 namespace Prime31
 {
-    public class GooglePurchase
-    {
-        public string productId, orderId, developerPayload;
-    }
+    public class GooglePurchase { }
 
     public static class GoogleIABManager
     {
@@ -22,7 +19,6 @@ namespace Prime31
     public static class GoogleIAB
     {
         static bool payNext;
-        static int orders;
 
         public static void init(string publicKey) { }
 
@@ -38,7 +34,7 @@ namespace Prime31
         {
             bool paid = payNext && !string.IsNullOrEmpty(sku);
             payNext = false;
-            if (paid) GoogleIABManager.Succeeded(new GooglePurchase { productId = sku, orderId = "GPA.stand-in." + ++orders, developerPayload = developerPayload });
+            if (paid) GoogleIABManager.Succeeded(new GooglePurchase());
             else GoogleIABManager.Failed("User canceled", 1);
         }
     }

@@ -51,7 +51,7 @@ namespace Ralvaren
                     JsonArray users = used[code] as JsonArray ?? new JsonArray();
                     if (users.Any(u => (string)u == user)) return (409, "coupon used");
                     users.Add(user);
-                    used[code] = users.DeepClone();
+                    used[code] = users;
                     File.WriteAllText(Path.Combine(folder, "coupons_used.json"), used.ToJsonString());
                     return (200, reward.ToJsonString());
                 case "getXsollaPayLoad":

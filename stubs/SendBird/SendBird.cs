@@ -42,7 +42,7 @@ namespace SendBird
     public class OnErrorEventArgs : EventArgs { public Exception Exception { get; set; } }
     public class ChannelEventArgs : EventArgs { public Channel Channel { get; set; } }
     public class MessageModelEventArgs : EventArgs { public MessageModel Message { get; set; } }
-    public class MessageDeliveryEventArgs : EventArgs { public bool Sent { get; set; } }
+    public class MessageDeliveryEventArgs : EventArgs { }
     public class AllDataReceivedEventArgs : EventArgs { }
 
     public class SendBirdEventHandler
@@ -86,7 +86,8 @@ namespace SendBird
 
         internal static void Enter(string url, SendBirdEventHandler h)
         {
-            members[h] = (File_(url), Lines(File_(url)).Length);
+            string f = File_(url);
+            members[h] = (f, Lines(f).Length);
             if (!poller) poller = new UnityEngine.GameObject("SendBird").AddComponent<Poller>();
         }
         internal static void Leave(string url, SendBirdEventHandler h) { members.Remove(h); }
@@ -157,7 +158,7 @@ namespace SendBird
         {
             if (connected == null) { Error("Not connected"); return; }
             SendBirdServer.Deliver(connected.url, new Message { sender = new Sender { id = userId, name = userName }, message = message });
-            handler?.OnMessageDelivery?.Invoke(null, new MessageDeliveryEventArgs { Sent = true });
+            handler?.OnMessageDelivery?.Invoke(null, new MessageDeliveryEventArgs());
         }
 
         static void Error(string text)
