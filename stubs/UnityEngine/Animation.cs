@@ -51,32 +51,22 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parms = new Dictionary<string, object>();
-        readonly Dictionary<int, (string state, float start)> states = new Dictionary<int, (string, float)>();
         public RuntimeAnimatorController runtimeAnimatorController;
         public AnimationClip clip = new AnimationClip();
         public float speed { get; set; } = 1;
         T Get<T>(string name) => parms.TryGetValue(name, out var v) && v is T t ? t : default;
         public bool GetBool(string name) => Get<bool>(name);
-        public float GetFloat(string name) => Get<float>(name);
-        public int GetInteger(string name) => Get<int>(name);
         public void SetBool(string name, bool value) => parms[name] = value;
         public void SetFloat(string name, float value) => parms[name] = value;
         public void SetInteger(string name, int value) => parms[name] = value;
         public void SetTrigger(string name) => parms[name] = true;
         public void ResetTrigger(string name) => parms[name] = false;
-        public void Play(string stateName, int layer = 0)
-        {
-            layer = layer < 0 ? 0 : layer;
-            if (Layers() is Dictionary<int, Run> r && r.TryGetValue(layer, out var l)) Enter(l, layer, l.def.states.Find(x => x.name == stateName));
-            else states[layer] = (stateName, Time.time);
-        }
         public int GetLayerIndex(string layerName) => runtimeAnimatorController ? runtimeAnimatorController.layers.FindIndex(l => l.name == layerName) : layerName == "Base Layer" ? 0 : -1;
         public bool IsInTransition(int layerIndex) => Layers() is Dictionary<int, Run> r && r[layerIndex].next != null;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             if (Layers() is Dictionary<int, Run> r) return Info(r[layerIndex]);
-            var s = states.TryGetValue(layerIndex, out var v) ? v : (null, 0f);
-            return new AnimatorStateInfo { name = s.state, normalizedTime = (Time.time - s.start) * speed / clip.length };
+            return new AnimatorStateInfo { normalizedTime = Time.time * speed / clip.length };
         }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) =>
             Layers() is Dictionary<int, Run> r && r[layerIndex].next is RuntimeAnimatorController.State n ? new AnimatorStateInfo { name = n.name } : default;
@@ -190,7 +180,6 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
-        public Keyframe(float time, float value, float inTangent = 0, float outTangent = 0) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
     [System.Serializable]
@@ -198,7 +187,6 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
         public AnimationCurve() { keys = new Keyframe[0]; }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
         // Cubic Hermite between neighbouring keys, clamped to the end keys outside them.
         public float Evaluate(float time)
         {
@@ -220,8 +208,7 @@ namespace UnityEngine
         bool playing;
         public bool isPlaying => playing;
         public bool isStopped => !isPlaying;
-        public void Play() => Play(true);
-        public void Play(bool withChildren) { foreach (var p in Family(withChildren)) p.playing = true; }
+        public void Play() { foreach (var p in Family(true)) p.playing = true; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { foreach (var p in Family(withChildren)) p.playing = false; }
         public void Clear() { } // no particles are simulated, so none to remove

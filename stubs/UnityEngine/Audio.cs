@@ -1,10 +1,7 @@
 // Stand-in for UnityEngine audio (AudioSource, AudioClip): holders of what would play; no sound is made.
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
+    public sealed class AudioClip : Object { }
 
     public sealed class AudioSource : Behaviour
     {
@@ -12,9 +9,8 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1) { } // no sound output
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1f; } } }
+    public class AsyncOperation : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static List<string> TakeLog() { lock (log) { var l = new List<string>(log); log.Clear(); return l; } }
 
         public static void Log(object message) { Add(message?.ToString() ?? "Null"); }
-        public static void LogWarning(object message) { Add("[warning] " + message); }
         public static void LogError(object message) { Add("[error] " + message); }
         public static void LogException(Exception exception) { Add("[exception] " + exception); }
     }

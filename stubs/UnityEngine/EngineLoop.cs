@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static bool quitRequested;
-        internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
         static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
         internal static MethodInfo Method(Type t, string name, int argc)
@@ -150,7 +150,6 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += dt;
@@ -161,7 +160,7 @@ namespace UnityEngine
                 if (m.started && m.isActiveAndEnabled && !m.destroyed) Message(m, "Update");
             foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())
             {
-                if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
+                invokes.Remove(i);
                 if (!i.owner.destroyed) Message(i.owner, i.method);
             }
             StepCoroutines();

@@ -11,8 +11,7 @@ namespace UnityEngine
         internal bool activeSelf_ = true, asset;
         Transform tr;
 
-        public GameObject(string name) : this(name, false) { }
-        internal GameObject(string name, bool silent)
+        public GameObject(string name)
         {
             this.name = name;
             tr = new RectTransform { go = this };
@@ -41,8 +40,7 @@ namespace UnityEngine
         {
             if (typeof(Transform).IsAssignableFrom(type)) return tr;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             comps.Add(c);

@@ -16,7 +16,6 @@ namespace UnityEngine
         readonly int id = ++nextId;
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && !this; }
         public override int GetHashCode() { return id; }
@@ -30,9 +29,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !Dead(o); }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, Tuple.Create(position, rotation), false); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, Tuple.Create(position, rotation)); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
@@ -52,7 +51,7 @@ namespace UnityEngine
     // game's classes, all state of the engine stand-ins, references into the copied hierarchy re-pointed to the copy.
     static class Cloner
     {
-        public static Object Clone(Object original, Transform parent, Tuple<Vector3, Quaternion> pose, bool worldStays)
+        public static Object Clone(Object original, Transform parent, Tuple<Vector3, Quaternion> pose)
         {
             if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (!(original is GameObject) && !(original is Component))
@@ -70,14 +69,14 @@ namespace UnityEngine
             foreach (var kv in map.ToList())
                 if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);
             if (pose != null) { root.transform.position = pose.Item1; root.transform.rotation = pose.Item2; }
-            if (parent != null) root.transform.SetParent(parent, pose != null || worldStays);
+            if (parent != null) root.transform.SetParent(parent, false);
             EngineLoop.Refresh(root);
             return (Object)map[original];
         }
 
         static GameObject MakeGo(GameObject s, Dictionary<object, object> map)
         {
-            var g = new GameObject(s.name, true) { tag = s.tag, layer = s.layer };
+            var g = new GameObject(s.name) { tag = s.tag, layer = s.layer };
             g.activeSelf_ = s.activeSelf;
             map[s] = g; map[s.transform] = g.transform;
             g.transform.CopyLocal(s.transform);

@@ -11,20 +11,17 @@ namespace UnityEngine
         public static Camera main => all.Find(c => c != null && c.isActiveAndEnabled && c.CompareTag("MainCamera"));
         public Color backgroundColor { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public bool orthographic { get; set; } = true;
-        public float orthographicSize { get; set; } = 5;
-        public float fieldOfView { get; set; } = 60;
         float aspect => Screen.width * rect.width / (Screen.height * rect.height);
-        // Half extents of the view at distance z in front of the camera.
-        Vector2 Half(float z) { float h = orthographic ? orthographicSize : z * Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2); return new Vector2(h * aspect, h); }
+        // Half extents of the view (orthographic, size 5).
+        Vector2 Half() { const float h = 5; return new Vector2(h * aspect, h); }
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
-            Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position); Vector2 h = Half(l.z);
+            Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position); Vector2 h = Half();
             return new Vector3(l.x / h.x / 2 + 0.5f, l.y / h.y / 2 + 0.5f, l.z);
         }
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
-            Vector2 h = Half(v.z);
+            Vector2 h = Half();
             return transform.position + transform.rotation * new Vector3((v.x - 0.5f) * 2 * h.x, (v.y - 0.5f) * 2 * h.y, v.z);
         }
         public Vector3 ScreenToWorldPoint(Vector3 s) =>
@@ -52,32 +49,26 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public sealed class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
-    }
+    public sealed class SpriteRenderer : Renderer { }
     public sealed class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5;
     }
     public sealed class LineRenderer : Renderer
     {
-        Vector3[] pos = new Vector3[2];
-        public int positionCount { get => pos.Length; set => System.Array.Resize(ref pos, value); }
+        readonly Vector3[] pos = new Vector3[2];
         public void SetPosition(int index, Vector3 position) => pos[index] = position;
     }
 
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Material() { }
-        public Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); textures = new Dictionary<string, Texture>(source.textures); }
+        public Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out var c) ? c : Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
-        public Texture GetTexture(string name) => textures.TryGetValue(name, out var t) ? t : null;
-        public void SetTexture(string name, Texture value) => textures[name] = value;
+        public void SetTexture(string name, Texture value) { } // nothing reads a material's textures here
     }
 
     public class Texture : Object
@@ -89,21 +80,15 @@ namespace UnityEngine
 
     public sealed class Texture2D : Texture
     {
-        Color[] px;
         public Texture2D() : this(1, 1) { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; px = new Color[width * height]; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) px[y * width + x] = color; }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public void SetPixel(int x, int y, Color color) { } // no pixels are kept: nothing reads them
         public void Apply() { } // no GPU copy to upload to
     }
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => new Sprite();
     }
 
     public sealed class Mesh : Object { }

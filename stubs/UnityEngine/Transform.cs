@@ -30,12 +30,11 @@ namespace UnityEngine
             parent_ = p;
             p?.children.Add(this);
         }
-        internal void CopyLocal(Transform s) { lp = s.lp; lr = s.lr; ls = s.ls; if (this is RectTransform r && s is RectTransform sr) r.CopyRect(sr); }
+        internal void CopyLocal(Transform s) { lp = s.lp; lr = s.lr; ls = s.ls; }
         static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
         public Transform root { get { var t = this; while (t.parent_ != null) t = t.parent_; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public Transform Find(string n)
         {
@@ -44,19 +43,15 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string n) { return Find(n); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parent_) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null, true); }
         public int GetSiblingIndex() { return parent_ == null ? 0 : parent_.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (parent_ == null) return;
             var l = parent_.children; l.Remove(this); l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
         public Vector3 localEulerAngles { get { return Q.ToEuler(lr); } set { lr = Q.Euler(value); } }
         public Vector3 position
@@ -71,9 +66,6 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return Q.ToEuler(rotation); } set { rotation = Q.Euler(value); } }
         public Vector3 lossyScale { get { var p = parent_ == null ? new Vector3(1, 1, 1) : parent_.lossyScale; return new Vector3(p.x * ls.x, p.y * ls.y, p.z * ls.z); } }
-        public Vector3 forward { get { return Q.Rot(rotation, new Vector3(0, 0, 1)); } }
-        public Vector3 right { get { return Q.Rot(rotation, new Vector3(1, 0, 0)); } }
-        public Vector3 up { get { return Q.Rot(rotation, new Vector3(0, 1, 0)); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -88,10 +80,8 @@ namespace UnityEngine
             return new Vector3(Div(r.x, ls.x), Div(r.y, ls.y), Div(r.z, ls.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return Q.Rot(rotation, d); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Q.Rot(Quaternion.Inverse(rotation), d); }
 
         public void Translate(Vector3 t) { var d = TransformDirection(t); var p = position; position = new Vector3(p.x + d.x, p.y + d.y, p.z + d.z); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers) { lr = Q.Mul(lr, Q.Euler(eulers)); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -114,18 +104,13 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        Vector2 size = new Vector2(100, 100), pivot_ = new Vector2(0.5f, 0.5f), amin = new Vector2(0.5f, 0.5f), amax = new Vector2(0.5f, 0.5f);
-        internal void CopyRect(RectTransform s) { size = s.size; pivot_ = s.pivot_; amin = s.amin; amax = s.amax; }
         public Vector2 anchoredPosition
         {
             get { var p = localPosition; return new Vector2(p.x, p.y); }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
-        public Vector2 sizeDelta { get { return size; } set { size = value; } }
-        public Vector2 pivot { get { return pivot_; } set { pivot_ = value; } }
-        public Vector2 anchorMin { get { return amin; } set { amin = value; } }
-        public Vector2 anchorMax { get { return amax; } set { amax = value; } }
-        public Rect rect { get { return new Rect(-pivot_.x * size.x, -pivot_.y * size.y, size.x, size.y); } }
+        // Every rect is 100 x 100 around a centred pivot (nothing sets a size, pivot or anchors).
+        public Rect rect { get { return new Rect(-50, -50, 100, 100); } }
     }
 
     // Quaternion/Euler math on the plain fields (Unity's ZXY Euler order), kept here so the Transform does not depend
@@ -138,11 +123,7 @@ namespace UnityEngine
             return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
                 a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
-        public static Vector3 Rot(Quaternion q, Vector3 v)
-        {
-            float tx = 2 * (q.y * v.z - q.z * v.y), ty = 2 * (q.z * v.x - q.x * v.z), tz = 2 * (q.x * v.y - q.y * v.x);
-            return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
-        }
+        public static Vector3 Rot(Quaternion q, Vector3 v) => q * v;
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             var len = (float)Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
@@ -164,14 +145,13 @@ namespace UnityEngine
         static float N(double r) { var d = (float)(r / D) % 360f; if (d < 0) d += 360f; return Math.Abs(d - 360f) < 1e-4f ? 0 : d; }
         public static Quaternion LookRotation(Vector3 f, Vector3 up)
         {
-            Vector3 F = Norm(f), R = Norm(Cross(up, F)), U = Cross(F, R);
+            Vector3 F = Norm(f), R = Norm(Vector3.Cross(up, F)), U = Vector3.Cross(F, R);
             float m00 = R.x, m01 = U.x, m02 = F.x, m10 = R.y, m11 = U.y, m12 = F.y, m20 = R.z, m21 = U.z, m22 = F.z, tr = m00 + m11 + m22;
             if (tr > 0) { var s = (float)Math.Sqrt(tr + 1) * 2; return new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, s / 4); }
             if (m00 > m11 && m00 > m22) { var s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2; return new Quaternion(s / 4, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
             if (m11 > m22) { var s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2; return new Quaternion((m01 + m10) / s, s / 4, (m12 + m21) / s, (m02 - m20) / s); }
             var t = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2; return new Quaternion((m02 + m20) / t, (m12 + m21) / t, t / 4, (m10 - m01) / t);
         }
-        static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
         static Vector3 Norm(Vector3 v) { var l = (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z); return l == 0 ? new Vector3(0, 0, 1) : new Vector3(v.x / l, v.y / l, v.z / l); }
     }
 }

@@ -7,12 +7,12 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInOutQuad, easeOutExpo }
+    public enum EaseType { easeInOutQuad, easeOutExpo }
     enum Kind { Move, Rotate, Shake, Punch }
 
     Kind kind;
     Hashtable args;
-    float time = 1, delay, elapsed;
+    float time = 1, elapsed;
     EaseType ease = EaseType.easeOutExpo;
     Vector3 from, to;
     bool started;
@@ -36,15 +36,13 @@ public class iTween : MonoBehaviour
         foreach (var old in target.GetComponents<iTween>()) if (old.kind == kind) Destroy(old);
         var t = target.AddComponent<iTween>();
         t.kind = kind; t.args = args; t.time = time;
-        if (args.ContainsKey("delay")) t.delay = Convert.ToSingle(args["delay"]);
-        object e = args["easetype"];
-        if (e is EaseType et) t.ease = et; else if (e is string es) Enum.TryParse(es, out t.ease);
+        if (args["easetype"] is EaseType et) t.ease = et;
     }
 
-    Vector3 Axes(Vector3 v, bool keep)
+    // A punch's amount: the x/y/z values given, missing axes zero.
+    Vector3 Axes()
     {
-        // Explicit x/y/z values override the base vector; with keep=false missing axes are zero (punch/shake amounts).
-        if (!keep) v = Vector3.zero;
+        Vector3 v = Vector3.zero;
         if (args.ContainsKey("x")) v.x = Convert.ToSingle(args["x"]);
         if (args.ContainsKey("y")) v.y = Convert.ToSingle(args["y"]);
         if (args.ContainsKey("z")) v.z = Convert.ToSingle(args["z"]);
@@ -57,20 +55,19 @@ public class iTween : MonoBehaviour
         {
             case Kind.Move:
                 from = transform.position;
-                to = args["position"] is Transform tp ? tp.position : args["position"] is Vector3 vp ? vp : Axes(from, true);
+                to = (Vector3)args["position"];
                 break;
             case Kind.Rotate:
                 from = transform.eulerAngles;
-                to = args["rotation"] is Transform tr ? tr.eulerAngles : args["rotation"] is Vector3 vr ? vr : Axes(from, true);
+                to = (Vector3)args["rotation"];
                 break;
             case Kind.Shake: from = transform.position; to = (Vector3)args["amount"]; break;
-            case Kind.Punch: from = transform.localEulerAngles; to = args["amount"] is Vector3 a ? a : Axes(Vector3.zero, false); break;
+            case Kind.Punch: from = transform.localEulerAngles; to = Axes(); break;
         }
     }
 
     float Ease(float p) => p >= 1 ? 1 : ease switch
     {
-        EaseType.linear => p,
         EaseType.easeInOutQuad => p < 0.5f ? 2 * p * p : 1 - (2 - 2 * p) * (2 - 2 * p) / 2,
         _ => 1 - Mathf.Pow(2, -10 * p),
     };
@@ -98,9 +95,8 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += Time.deltaTime;
-        if (elapsed < delay) return;
         if (!started) { Begin(); started = true; }
-        float p = time > 0 ? Mathf.Clamp01((elapsed - delay) / time) : 1;
+        float p = time > 0 ? Mathf.Clamp01(elapsed / time) : 1;
         Apply(p);
         if (p < 1) return;
         Destroy(this);

@@ -9,9 +9,6 @@ namespace UnityEngine.EventSystems
         // The enabled EventSystem is the current one, as in Unity.
         public static EventSystem current { get; set; }
         public int pixelDragThreshold { get; set; } = 10;
-        public GameObject currentSelectedGameObject { get; set; }
-        void OnEnable() { if (current == null) current = this; }
-        void OnDisable() { if (current == this) current = null; }
     }
 
     public class BaseEventData
@@ -23,7 +20,6 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public int pointerId { get; set; }
-        public Vector2 position { get; set; }
         public bool dragging { get; set; }
     }
 

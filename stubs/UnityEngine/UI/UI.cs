@@ -16,7 +16,6 @@ namespace UnityEngine.UI
     {
         public virtual string text { get; set; } = "";
         public int fontSize { get; set; } = 14;
-        public Font font { get; set; }
     }
 
     public class Image : MaskableGraphic
@@ -26,15 +25,12 @@ namespace UnityEngine.UI
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
-    }
+    public class RawImage : MaskableGraphic { }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.currentSelectedGameObject = gameObject; }
+        public virtual void Select() { }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -53,13 +49,12 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float min, max = 1, val;
-        public bool wholeNumbers { get; set; }
         public float minValue { get => min; set { min = value; this.value = val; } }
         public float maxValue { get => max; set { max = value; this.value = val; } }
         public virtual float value
         {
             get => val;
-            set { float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, min, max); val = v; }
+            set { float v = Mathf.Clamp(value, min, max); val = v; }
         }
     }
 
@@ -85,7 +80,6 @@ namespace UnityEngine.UI
         public bool isFocused { get; private set; }
         public string text { get => txt; set => txt = value ?? ""; }
         public void ActivateInputField() { Select(); isFocused = true; }
-        public void DeactivateInputField() { isFocused = false; }
     }
 
     public class Shadow : UIBehaviour { }
