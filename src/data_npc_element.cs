@@ -72,8 +72,10 @@ public class data_npc_element : ScriptableObject
             string info = key.Replace(data_npc_elem_name + "_", string.Empty);
 
             string[] info_arr = info.Split('_');
-            // At least a rank part and an index part are required after the NPC name.
-            if (info_arr == null || info_arr.Length < 2)
+            // At least a rank part, which must be a number, and an index part are required after
+            // the NPC name.
+            int rank;
+            if (info_arr == null || info_arr.Length < 2 || !int.TryParse(info_arr[0], out rank))
             {
                 return null;
             }
@@ -92,8 +94,6 @@ public class data_npc_element : ScriptableObject
             return -1;
         }
 
-        // Throws if the rank part is not an integer. Keys that pass validity_check can still have
-        // a non-numeric first part.
         return int.Parse(info_arr[0]);
     }
 }

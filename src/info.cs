@@ -109,8 +109,8 @@ public class player_skill : MonoBehaviour
                 ele.time_now -= Time.deltaTime * (ele.boost_enabled ? 2 : 1);
                 if(ele.time_now <= 0)
                 {
-                    // Clamped to zero so the overshoot does not go negative; zeroing
-                    // time_max_charged too makes rate divide 0 by 0 (NaN) until the next charge.
+                    // Clamped to zero so the overshoot does not go negative; with time_max_charged
+                    // zeroed too, rate reads 0 until the next charge.
                     ele.time_now = 0f;
                     ele.time_max_charged = 0f;
                     isInvoke = true;
@@ -124,12 +124,12 @@ public class player_skill : MonoBehaviour
     void Update_Mana()
     {
         // Regen accumulates fractional units; at a regen of 0.5 one mana is added about every 2 s.
-        // The remainder over 1 is dropped, not carried.
+        // The remainder over 1 is carried to the next unit.
         time_mana += Time.deltaTime * player.ins.status.mana_regen;
         if (time_mana > 1f)
         {
             player.ins.currency.mana.Add();
-            time_mana = 0f;
+            time_mana -= 1f;
             Refresher.UI.Invoke();
         }
     }
@@ -260,7 +260,7 @@ public class player_skill_element
 
     public float rate
     {
-        get => (float)(time_now / time_max_charged);
+        get => time_max_charged > 0 ? (float)(time_now / time_max_charged) : 0f;
     }
 
     public bool isOn

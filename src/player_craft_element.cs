@@ -119,6 +119,7 @@ public class player_craft_element {
 
 	public void Godmod_Full() {
 		if (!godmod.ins.isGodmod) return;
-		items = element.needs[lv];
+		items = new ItemNumPair_List();
+		foreach(var need in element.needs[lv].lists) items.Add(need);
 	}
 }

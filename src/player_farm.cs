@@ -80,11 +80,15 @@ public class player_farm : MonoBehaviour
         player.ins.json["farm"]["time_gold"].AsDouble = time_gold;
         player.ins.json["farm"]["time_portal"].AsDouble = time_portal;
 
-        // When craft is null, the "craft" node is not cleared, so any name saved earlier stays in
-        // the json.
+        // When craft is null, the "craft" node is removed, so a name saved earlier is not loaded
+        // again.
         if (craft != null)
         {
             player.ins.json["farm"]["craft"] = craft.name_withoutPrefix;
+        }
+        else
+        {
+            player.ins.json["farm"].Remove("craft");
         }
 
         // The "selected" node is rebuilt on every save, so a type whose choice went back to null

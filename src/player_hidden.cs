@@ -57,16 +57,13 @@ public class player_hidden : MonoBehaviour
 
     private void Save()
     {
-        // When the list is empty the "elements" node is not rewritten, so a stale saved array can
-        // come back on the next load.
-        if (elements.Count > 0)
-        {
-            player.ins.json["hidden"]["elements"] = new SimpleJSON_Ex.JSONArray();
+        // The "elements" node is rewritten even when the list is empty, so no stale array comes
+        // back on the next load.
+        player.ins.json["hidden"]["elements"] = new SimpleJSON_Ex.JSONArray();
 
-            foreach (var item in elements)
-            {
-                player.ins.json["hidden"]["elements"].Add(item.name_withoutPrefix);
-            }
+        foreach (var item in elements)
+        {
+            player.ins.json["hidden"]["elements"].Add(item.name_withoutPrefix);
         }
 
         player.ins.json["hidden"]["rand"].AsFloat = rand;
@@ -142,9 +139,8 @@ public class player_hidden : MonoBehaviour
                 for (int i = 0; i < num; i++)
                 {
                     // The current rand picks the item and is then replaced for the next pick.
-                    // Scaling by Count - 1 means the last candidate is picked only when rand is 1,
-                    // and a list of one item always gives index 0.
-                    data_hidden_element randomElement = list_canUse[Mathf.FloorToInt(rand * (list_canUse.Count - 1))];
+                    // Each candidate takes an equal share of rand; a rand of 1 picks the last.
+                    data_hidden_element randomElement = list_canUse[Mathf.Min(Mathf.FloorToInt(rand * list_canUse.Count), list_canUse.Count - 1)];
                     rand = UnityEngine.Random.value;
                     elements.Add(randomElement);
                     list_canUse.Remove(randomElement);

@@ -299,5 +299,6 @@ public class player_quest : MonoBehaviour
 
         // Marks every quest done and drops all progress; doing is left empty.
         done = new List<data_quest_element>(data.ins.quest.quest_list);
+        Set_Doing_Place();
     }
 }

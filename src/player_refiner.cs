@@ -19,7 +19,7 @@ public class player_refiner {
 			node["character"]["rank"].AsInt = 0;
 			node["ship"]["position"]["x"].AsFloat = data.ins.setting.default_position.x;
 			node["ship"]["position"]["y"].AsFloat = data.ins.setting.default_position.y;
-			player.ins.json["ship"]["place"].Value = string.Empty;
+			node["ship"]["place"].Value = string.Empty;
 			node.Remove("record");
 
 			Debug.Log("v1");

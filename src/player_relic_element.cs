@@ -59,6 +59,9 @@ public class player_relic_element
 
     public void Add_withItem(Vector3 effect_pos, bool isWorldPos)
     {
+        // A maxed relic takes no item, since Add would ignore it.
+        if (isLvMax) return;
+
         if (!player.ins.inven.Can_Consume(element.needItem))
         {
             ui.ins.alert.alert("alert_no_currency", true);

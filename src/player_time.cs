@@ -18,6 +18,10 @@ public class player_time : MonoBehaviour {
         /// </summary>
         private float sec = 0;
         /// <summary>
+        /// 마지막으로 저장한 때의 실행 시간(초 단위)
+        /// </summary>
+        private float realtime_saved = 0;
+        /// <summary>
         /// 실제로 경과하는 시간(초 단위)
         /// </summary>
         public ObscuredDouble passed { get; protected set; }
@@ -65,7 +69,8 @@ public class player_time : MonoBehaviour {
                 // 시스템에서 저장된 시간이 실제 플레이 타임보다 적으면 실제 시간으로 저장함
                 if(dateTime_now > saved) saved = dateTime_now;
                 // 시스템에서 저장된 시간이 실제 플레이 시간보다 높으면 그 시간을 바탕으로 플레이 시간만큼 저장함
-                else saved += Time.realtimeSinceStartup; // 바탕 시간을 적용시킨 시간으루 저장
+                else saved += Time.realtimeSinceStartup - realtime_saved; // 바탕 시간을 적용시킨 시간으루 저장
+                realtime_saved = Time.realtimeSinceStartup;
                 //
                 player.ins.json["time"]["passed"].AsDouble = passed;
                 // Play time and the last saved time are written together, so a later Load restores

@@ -154,9 +154,8 @@ public class player_skin : MonoBehaviour
     public void Set_Skin(data_skin_element element)
     {
         if (!dic[element.type].Contains(element)) return;
-        // Writes through the getter; with a preview active the write lands in a temporary copy and
-        // is lost.
-        selected[element.type] = element;
+        // Writes the real selection, not the getter's copy made while a preview is active.
+        _selected[element.type] = element;
 
         player.ins.quest.Add_Task(element.name, 1);
 

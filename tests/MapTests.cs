@@ -70,6 +70,23 @@ public class MapTests
 	}
 
 	[Fact]
+	public void HarborVillagerSaysALineOfTheRanksReached()
+	{
+		using (var g = new GameRun())
+		{
+			stringFormat.lang_json["npc_000_note_000"] = "not a line of a rank"; // a key of the NPC's with no rank
+			try
+			{
+				Sail(g, "place_harbor_000");
+				g.Wait(4f);
+				Assert.Contains(GameRun.Get<prefab_place_npc>().text_dialogue.text, new[] { "npc_000_0_000".get_language(), "npc_000_0_001".get_language() });
+				Assert.Empty(g.Errors);
+			}
+			finally { stringFormat.lang_json.Remove("npc_000_note_000"); }
+		}
+	}
+
+	[Fact]
 	public void ASecondTapOnTheTargetWhileSailingStopsTheShip()
 	{
 		using (var g = new GameRun())
@@ -242,6 +259,10 @@ public class MapTests
 			player.ins.Save();
 			g.Start();
 			Assert.Equal(spot.name, player.ins.hidden.elements.Single().name);
+			// A used spot makes way for another of its group: each of the two comes up.
+			var seen = new HashSet<string>();
+			for (int i = 0; i < 8; i++) { seen.Add(player.ins.hidden.elements.Single().name); player.ins.hidden.Use_element(player.ins.hidden.elements.Single()); }
+			Assert.Equal(2, seen.Count);
 		}
 	}
 
@@ -532,6 +553,7 @@ public class MapTests
 			Assert.Equal(gold, player.ins.farm.selected[data_farm.Type.gold]);
 			Assert.Null(player.ins.farm.craft);
 			g.Do(() => GameRun.Get<ui_bottom_sub_craft_farm_element>("farm_gold_000").Click());
+			player.ins.Save();
 			g.Do(() => panel.Click_Farm_Close());
 			Assert.Null(player.ins.farm.craft);
 			g.Do(() => list.Click_Type((int)data_farm.Type.sub));
@@ -539,6 +561,7 @@ public class MapTests
 			player.ins.Save();
 			g.Start();
 			Assert.Equal("farm_gold_000", player.ins.farm.selected[data_farm.Type.gold].name);
+			Assert.Null(player.ins.farm.craft); // closed before the save
 		}
 	}
 

@@ -219,8 +219,13 @@ public class QuestTests
 			Assert.Single(player.ins.quest.doing.Keys, k => k.info_type == data_quest.Type.encount);
 			player.ins.quest.Add_Task("fish_nor_000", 5);
 			Assert.Equal(q.task.num, player.ins.quest.Get_task_num(q)); // progress stops at the need
+			player.ins.Save();
 			g.Do(() => player.ins.quest.Finish_Quest(q, Vector3.zero));
 			Assert.Equal(50, (double)player.ins.currency.gold.num);
+			player.ins.Save();
+			g.Start();
+			q = Quest("quest_encount_000");
+			Assert.False(player.ins.quest.doing.ContainsKey(q));
 			Assert.DoesNotContain(q, player.ins.quest.done);
 			player.ins.quest.Add_Encount_Quest();
 			Assert.True(player.ins.quest.doing.ContainsKey(q));

@@ -34,10 +34,30 @@ public class StartTests
 	}
 
 	[Fact]
+	public void ASavedTimeAheadOfTheClockGrowsByThePlayTimeOnly()
+	{
+		using (var g = new GameRun())
+		{
+			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":1.301,\"time\":{\"saved\":1e12},\"quest\":{\"doing\":{},\"done\":[]}}");
+			g.Start();
+			player.ins.Save();
+			double first = player.ins.time.saved;
+			g.Wait(2f);
+			player.ins.Save();
+			Assert.Equal(first + 2, (double)player.ins.time.saved, 1);
+		}
+	}
+
+	[Fact]
 	public void AnOlderSaveIsMigratedByTheRefinerOnLoad()
 	{
 		using (var g = new GameRun())
 		{
+			// Before 1: the ship is back at its start, at no place.
+			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":0.9,\"ship\":{\"place\":\"place_harbor_000\"},\"quest\":{\"doing\":{},\"done\":[]}}");
+			g.Start();
+			Assert.True(player.isLoaded);
+			Assert.Null(player.ins.ship.place_now);
 			// 1.15: a rewarded starter becomes a bought starter pack, compensated by a gem and a diamond mail.
 			PlayerPrefs.SetString(player.SAVE_KEY, "{\"version\":1.15,\"setting\":{\"starter_rewarded\":true},\"quest\":{\"doing\":{},\"done\":[]}}");
 			g.Start();
