@@ -77,9 +77,10 @@ public class ui_fish_default : MonoBehaviour
             bar_tps.fillAmount = Mathf.Lerp(bar_tps.fillAmount, game.ins.tps_rate, Time.deltaTime * 10f);
             text_tps.text = string.Format("{0} / s", game.ins.tps);
 
-            // Average DPS is damage dealt over elapsed time; at the very start the divisor is
-            // zero.
-            text_dps.text = stringFormat.bigNum_toString((game.ins.fish.life - game.ins.life_left) / ((float)game.ins.fish.time - game.ins.time_left));
+            // Average DPS is damage dealt over elapsed time; at the very start, before any time
+            // has passed, it shows 0.
+            float time_spent = (float)game.ins.fish.time - game.ins.time_left;
+            text_dps.text = stringFormat.bigNum_toString(time_spent > 0 ? (game.ins.fish.life - game.ins.life_left) / time_spent : 0);
         }
     }
 }
