@@ -62,6 +62,7 @@ public class ui_fishDmg : MonoBehaviour
     {
         if (cell_pool.Count >= max) //차면 무시
         {
+            cell_using.Remove(cell);
             Destroy(cell.gameObject);
             return;
         }
