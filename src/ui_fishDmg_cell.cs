@@ -44,7 +44,6 @@ public class ui_fishDmg_cell : MonoBehaviour
     
     private IEnumerator IE_Play()
     {
-        // The move is per frame, not per second: speed varies with frame rate.
         float power_ver = myParent.power_ver + Random.Range(myParent.power_ver_min, myParent.power_ver_max);
         float power_hor = Random.Range(-myParent.power_hor, myParent.power_hor);
         float time = myParent.time;
@@ -59,7 +58,7 @@ public class ui_fishDmg_cell : MonoBehaviour
 
         while (time > 0)
         {
-            transform.position += new Vector3(power_hor, power_ver);
+            transform.position += new Vector3(power_hor, power_ver) * Time.deltaTime;
             yield return null;
             time -= Time.deltaTime;
         }
