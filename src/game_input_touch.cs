@@ -27,7 +27,7 @@ public class game_input_touch : MonoBehaviour, IEventSystemHandler, IPointerDown
 	}
 	public void OnPointerUp(PointerEventData eventData) {
 		if (!player.isLoaded) return;
-		if (eventData.pointerId >= 3) return;
+		if (eventData.pointerId >= 2) return;
 		if (isTouching)
 		{
 			isTouching = false;
