@@ -69,6 +69,8 @@ public class ui_popup_journal : MonoBehaviour
         paged_content_strings = combined.Split(new string[] { "{np}" }, System.StringSplitOptions.None);
 
         total_page = paged_content_strings.Length;
+        // A new language may have fewer pages than the one shown.
+        current_page = current_page >= total_page ? total_page - 1 : current_page;
     }
 
     private void refresh_page()
