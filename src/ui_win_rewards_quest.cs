@@ -192,6 +192,14 @@ public class ui_win_rewards_quest : MonoBehaviour
                 non_empty_res.Add(title_group_list);
         }
 
+        // A group unlocked since the last refresh belongs in its type's place, so the cells and
+        // lines are laid out again from the top.
+        if (pool_group.element_using_count != total_quest_groups.Count)
+        {
+            pool_group.Destroy_All();
+            pool_group_lines.Destroy_All();
+        }
+
         // Types with no unlocked group are skipped, so no line is drawn for them.
         Add_Elements(non_empty_res);
     }
@@ -203,8 +211,8 @@ public class ui_win_rewards_quest : MonoBehaviour
 
             for (int quest_index = 0; quest_index < quest_group_list.Count; quest_index++)
             {
-                // Group cells are keyed by their data, so repeated refreshes add only groups that
-                // newly unlocked.
+                // Group cells are keyed by their data, so a refresh with no newly unlocked group
+                // adds none.
                 if (pool_group.Get_Element(quest_group_list[quest_index]) == null)
                 {
                     pool_group.Add_Use(quest_group_list[quest_index]);
