@@ -118,7 +118,8 @@ public class GarlicCutsceneAudioPlayer : MonoBehaviour {
     }
 
     public void initAudioNames(string path) {
-        audioClips = Resources.LoadAll<AudioClip>(audioSourcePath);
+        audioClips = Resources.LoadAll<AudioClip>(path);
+        setupAudioDict();
     }
 
     public void fadeOutAll () {
