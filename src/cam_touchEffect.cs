@@ -27,13 +27,13 @@ public class cam_touchEffect : MonoBehaviour
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                Play(myCam.ScreenToWorldPoint(Input.GetTouch(0).position));
+                Play(myCam.ScreenToWorldPoint(Input.GetTouch(0).position) + Vector3.forward);
             }
         }
         if (Input.GetMouseButtonDown(0))
         {
-            // Vector3.forward pushes the effect one unit in front of the camera plane. The touch
-            // branch has no such offset.
+            // Vector3.forward pushes the effect one unit in front of the camera plane, as for a
+            // touch.
             Play(myCam.ScreenToWorldPoint(Input.mousePosition) + Vector3.forward);
         }
     }
