@@ -29,7 +29,7 @@ public class prefab_place_npc : MonoBehaviour {
 
 	IEnumerator cor;
 
-	void Awake(){
+	void OnEnable(){
 		cor = IE_dialogue ();
 		StartCoroutine (cor);
 	}
