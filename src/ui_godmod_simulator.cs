@@ -50,8 +50,10 @@ public class ui_godmod_simulator : MonoBehaviour
 
     public void Click_Submit()
     {
-        // int.Parse throws on empty or non-numeric text, which stops the rest of the submit
-        // partway through.
+        // A field left empty or holding no number leaves every level as it was.
+        int lv;
+        if (inputDic.Values.Any(input => !int.TryParse(input.text, out lv)))
+            return;
         player.ins.character.lv = int.Parse(inputDic["input_lv"].text);
         player.ins.character.rod_lv = int.Parse(inputDic["input_rod"].text);
         player.ins.pet.lv = int.Parse(inputDic["input_pet"].text);
