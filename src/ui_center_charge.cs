@@ -38,6 +38,7 @@ public class ui_center_charge : MonoBehaviour
     private float mid_max_rate;
 
     private Texture2D texture;
+    private Sprite sprite;
     public int texture_resolution;
 
     public RectTransform trans_base;
@@ -72,7 +73,7 @@ public class ui_center_charge : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds the gradient sprite each UI refresh, because the level range and the band around
+    /// Redraws the gradient sprite each UI refresh, because the level range and the band around
     /// the player's level change with rank, level and damage.
     /// </summary>
     public void Refresh_UI()
@@ -93,12 +94,14 @@ public class ui_center_charge : MonoBehaviour
         mid_rate = (float)(mid - min) / (float)all;
         mid_max_rate = (float)(mid_max - min) / (float)all;
 
-        // Creates a new sprite on every call rather than reusing the previous one.
+        // The sprite is made once; later calls redraw its texture in place.
         for (int i = 0; i < texture_resolution; i++)
             texture.SetPixel(0, i, Get_Color((float)i / (float)texture_resolution));
         texture.Apply();
         Rect rect = new Rect(0.0f, 0.0f, texture.width, texture.height);
-        img_charge.sprite = Sprite.Create(texture, rect, new Vector2(0.5f, 0.5f), 100f);
+        if (sprite == null)
+            sprite = Sprite.Create(texture, rect, new Vector2(0.5f, 0.5f), 100f);
+        img_charge.sprite = sprite;
 
         text_lvMax.text = max.ToString();
         text_lvMin.text = min.ToString();
