@@ -11,10 +11,10 @@ public class place_045_state_fight : StateMachineBehaviour {
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
         shot_term_count += Time.deltaTime;
-        // The counter is never reset here, so the trigger is set every frame until the state is
-        // left.
+        // The counter restarts with the trigger, so one shot is asked for per term.
         if (shot_term_count > shot_term) {
             animator.SetTrigger("fight_to_shot");
+            shot_term_count = 0;
         }
     }
 
