@@ -32,9 +32,8 @@ public class cam_game : MonoBehaviour
             // A factor of deltaTime × 1 is framerate-based easing, so the cameras approach the
             // target but never exactly arrive.
             cam.transform.position = Vector3.Lerp(cam.transform.position, pos_target.position, Time.deltaTime * move_speed);
-            // Lerping euler angles goes through raw component values, so it can turn the long way
-            // across 0/360.
-            cam.transform.eulerAngles = Vector3.Lerp(cam.transform.eulerAngles, pos_target.eulerAngles, Time.deltaTime * move_speed);
+            // Rotations ease along the shorter turn, also across 0/360.
+            cam.transform.rotation = Quaternion.Lerp(cam.transform.rotation, pos_target.rotation, Time.deltaTime * move_speed);
         }
     }
     void Set_Pos(Transform pos_target)
