@@ -199,7 +199,7 @@ public class cutscene_skin : MonoBehaviour {
         }
 
         pos_character.position = ship_info.pos_character.transform.position + offset_character;
-        pos_pet.position = pos_character.position + offset_pet;
+        pos_pet.position = ship_info.pos_character.transform.position + offset_pet;
 
 
         int len = pos_turrets.Length;
