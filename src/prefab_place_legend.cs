@@ -23,6 +23,11 @@ public class prefab_place_legend : MonoBehaviour {
 	void OnEnable(){
 		Refresher.UI.AddListener (Refresh_UI);
 		Refresh_UI ();
+		// An upgrade cut off by a disable (its coroutine stops) plays again from its start.
+		if (cor != null) {
+			cor = IE_Upgrade ();
+			StartCoroutine (cor);
+		}
 	}
 
 	void OnDisable(){

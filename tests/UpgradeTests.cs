@@ -413,7 +413,8 @@ public class UpgradeTests
 			g.Do(() => { Cur("cur_essence").Add(10); place.OnClick(); });
 			Agree(g);
 			Assert.Equal(0, (int)player.ins.place.Get_dic(legend).lv); // the animation runs first
-			g.Wait(4f);
+			g.Do(() => cam.ins.Set_Mod(), 1f); // the map's view halts it; back from the map it plays again
+			g.Do(() => cam.ins.Set_Mod(), 4.1f);
 			Assert.Equal(1, (int)player.ins.place.Get_dic(legend).lv);
 			Assert.Equal(0, (double)Cur("cur_essence").num);
 			// at the cap (level 8 or more) the one-off upgrade costs 250 essence
