@@ -35,12 +35,14 @@ public class ui_popup_tutorial : MonoBehaviour
             return;
         }
 
-        // Each Open replaces the last prefab, so only the final tutorial in the list is left
-        // showing.
+        // Each tutorial takes its own place in the popup queue right behind this one, in list
+        // order; moving on opens the first.
+        int at = 1;
         foreach(data_tutorial_element tutorial in tutorials)
         {
-            Open(tutorial.name);
+            ui.ins.popup.list.Insert(at++, () => Open(tutorial.name));
         }
+        ui.ins.popup.Next();
     }
 
     public void Open(string code)

@@ -91,6 +91,13 @@ public class FishingTests
 			for (int i = 0; i < 5 && !pr.gameObject.activeSelf; i++) g.Do(() => ui.ins.popup.Next());
 			Assert.True(pr.gameObject.activeSelf);
 			Assert.Equal("1", pr.text_rank.text);
+			// Then each tutorial the rank unlocks, one after the other.
+			var tu = GameRun.Get<ui_popup_tutorial>();
+			foreach (var t in new[] { "tutorial_mastery", "tutorial_special_000" })
+			{
+				g.Do(() => ui.ins.popup.Next());
+				Assert.Equal(t.get_language(), tu.text_title.text);
+			}
 			// The boss of a passed rank no longer bites: the field's ready charge brings its rare fish.
 			WaitFor(g, game.state.found);
 			Assert.Equal(Fish("fish_rare_000"), game.ins.fish.fish);
