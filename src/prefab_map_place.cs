@@ -36,6 +36,7 @@ public class prefab_map_place : SimplePool_element<data_place_element> {
 
         button.interactable = Data.isInteractable;
         if (button.interactable) {
+            panel_diabled.SetActive(false);
             player_place_element p_place = player.ins.place.Get_dic(Data);
             // The level shows in brackets only above zero, e.g. "Name (3)".
             if (p_place.lv_now > 0)

@@ -55,6 +55,21 @@ public class MapTests
 	}
 
 	[Fact]
+	public void ALockedLegendPlaceShowsGreyedOnTheMapUntilAFullTraceOpensIt()
+	{
+		using (var g = new GameRun())
+		{
+			Rank(g, 3);
+			g.Do(() => cam.ins.Set_Mod());
+			foreach (var n in new[] { "place_legend_000", "place_legend_001" }) Assert.True(GameRun.Get<prefab_map_place>(n).panel_diabled.activeSelf);
+			g.Do(() => player.ins.currency.trace.Add(10), 2f);
+			var legend = GameRun.Get<prefab_map_place>(player.ins.place.place_legend.name);
+			Assert.True(legend.button.interactable);
+			Assert.False(legend.panel_diabled.activeSelf);
+		}
+	}
+
+	[Fact]
 	public void SailingToAPlaceArrivesStartsItsQuestAndIsSaved()
 	{
 		using (var g = new GameRun())
