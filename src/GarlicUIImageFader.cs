@@ -63,19 +63,21 @@ public class GarlicUIImageFader : MonoBehaviour {
                 // of 0 or 1.
                 alphaValue = fadeMode == FadeMode.FadeOut ? 0 : 1;
                 uiImage.color = new Color(baseColor.r, baseColor.g, baseColor.b, alphaValue);
-                fadeFinished();
                 startFade = false;
+                fadeFinished();
             }
         }
 	}
 
     void fadeFinished()
     {
-        // The callback is cleared after one call, so each fade fires it at most once.
+        // The callback is cleared before its call, so each fade fires it at most once and a fade
+        // it starts keeps its own.
         if (onFadeFinished != null)
         {
-            onFadeFinished();
+            System.Action finished = onFadeFinished;
             onFadeFinished = null;
+            finished();
         }
     }
 }
