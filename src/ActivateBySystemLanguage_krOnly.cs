@@ -15,6 +15,12 @@ public class ActivateBySystemLanguage_krOnly : MonoBehaviour {
         }
     }
 
+    // The listener is added in Awake, so it works while hidden, and goes with the object.
+    void OnDestroy()
+    {
+        Refresher.UI.RemoveListener(Refresh_UI);
+    }
+
     void Refresh_UI()
     {
         if(addon_setting.language == stringFormat.lang_type.kr)
