@@ -21,7 +21,8 @@ public class ui_win_shop_special_skin : MonoBehaviour
         button.interactable = !player.ins.skin.list.Contains(element);
         int rank = player.ins.skin.Get_Rank(element);
         for (int i = list_img_ranks.Count, j = 0; j < i; j++) {
-            list_img_ranks[j].gameObject.SetActive(j <= element.rank_max && j <= element.rank_min);
+            // The player's rank once owned; a skin not owned yet shows the rank it comes with.
+            list_img_ranks[j].gameObject.SetActive(j <= element.rank_max && j <= Mathf.Max(rank, element.rank_min));
         }
     }
     /// <summary>
