@@ -54,7 +54,7 @@ namespace UnityEngine.UI
         public virtual float value
         {
             get => val;
-            set { float v = Mathf.Clamp(value, min, max); val = v; }
+            set { val = Mathf.Clamp(value, min, max); }
         }
     }
 
