@@ -252,24 +252,24 @@ public class anim_character : MonoBehaviour
 
         // The material arrays are copied, edited and assigned back as a whole; slot 1 holds hair
         // and slot 2 holds the outfit, and the back body uses material_sub.
-        Material[] hair_mats = body_front.materials;
-        Material[] hair_mats_sub = body_back.materials;
+        Material[] materials_front = body_front.materials;
+        Material[] materials_back = body_back.materials;
         if (skin_hair != player.ins.skin.selected[data_skin.Type.hair])
         {
             skin_hair = player.ins.skin.selected[data_skin.Type.hair];
-            hair_mats[1] = skin_hair.material;
-            hair_mats_sub[1] = skin_hair.material;
+            materials_front[1] = skin_hair.material;
+            materials_back[1] = skin_hair.material;
         }
 
         if (skin_body != player.ins.skin.selected[data_skin.Type.body])
         {
             skin_body = player.ins.skin.selected[data_skin.Type.body];
-            hair_mats[2] = skin_body.material;
-            hair_mats_sub[2] = skin_body.material_sub;
+            materials_front[2] = skin_body.material;
+            materials_back[2] = skin_body.material_sub;
         }
 
-        body_front.materials = hair_mats;
-        body_back.materials = hair_mats_sub;
+        body_front.materials = materials_front;
+        body_back.materials = materials_back;
     }
 
     /// <summary>
