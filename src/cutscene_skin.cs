@@ -52,7 +52,7 @@ public class cutscene_skin : MonoBehaviour {
 
     void Set_Ship () {
         data_skin_element ship = player.ins.skin.selected[data_skin.Type.ship];
-        GameObject ship_obj = Instantiate(ship.prefab) as GameObject;
+        GameObject ship_obj = Instantiate(ship.prefab);
         Transform[] all = ship_obj.GetComponentsInChildren<Transform>(true);
 
         // Everything spawned goes to layer 11, children included, so the cutscene camera set-up
@@ -68,7 +68,7 @@ public class cutscene_skin : MonoBehaviour {
 
     void Set_inven () {
         data_skin_element inven = player.ins.skin.selected[data_skin.Type.inven];
-        GameObject inven_obj = Instantiate(inven.prefab) as GameObject;
+        GameObject inven_obj = Instantiate(inven.prefab);
         Transform[] all = inven_obj.GetComponentsInChildren<Transform>(true);
 
         inven_obj.layer = 11;
@@ -81,7 +81,7 @@ public class cutscene_skin : MonoBehaviour {
 
     void Set_skill () {
         data_skin_element skill = player.ins.skin.selected[data_skin.Type.skill];
-        GameObject skill_obj = Instantiate(skill.prefab) as GameObject;
+        GameObject skill_obj = Instantiate(skill.prefab);
         Transform[] all = skill_obj.GetComponentsInChildren<Transform>(true);
 
         skill_obj.layer = 11;
@@ -116,7 +116,7 @@ public class cutscene_skin : MonoBehaviour {
                     break;
             }
             data_skin_element turret = player.ins.skin.selected[type];
-            GameObject turret_obj = Instantiate(turret.prefab) as GameObject;
+            GameObject turret_obj = Instantiate(turret.prefab);
             Transform[] all = turret_obj.GetComponentsInChildren<Transform>(true);
 
             turret_obj.layer = 11;
@@ -155,7 +155,7 @@ public class cutscene_skin : MonoBehaviour {
         // A hat skin with no prefab means no hat, so nothing is spawned.
         if(hat.prefab != null)
         {
-            GameObject hat_obj = Instantiate(hat.prefab) as GameObject;
+            GameObject hat_obj = Instantiate(hat.prefab);
             hat_obj.layer = 11;
 
             hat_obj.transform.SetParent(hat_parent);
