@@ -18,11 +18,11 @@ public class data_npc_element : ScriptableObject
         get { return string.Format("{0}{1}", "Icon/npc/big/", name); }
     }
 
-    public List<string> get_dialogues_by_rank(int minRank)
+    public List<string> get_dialogues_by_rank(int maxRank)
     {
         // Dialogue keys have the form "<npc name>_<rank>_<index>...". Keys whose rank is above
-        // minRank are dropped, and the rest are sorted as strings, so "10" comes before "9".
-        return dialogue_id_list.Where(dialog => parse_rank(dialog, name) <= minRank)
+        // maxRank are dropped, and the rest are sorted as strings, so "10" comes before "9".
+        return dialogue_id_list.Where(dialog => parse_rank(dialog, name) <= maxRank)
             .OrderBy(dialog => dialog)
             .ToList();
     }
