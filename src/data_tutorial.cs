@@ -13,10 +13,10 @@ public class data_tutorial
     {
         var all_asset = Resources.LoadAll("SO/tutorial", typeof(data_tutorial_element)).ToList();
         dic = new Dictionary<string, data_tutorial_element>();
-        foreach (data_tutorial_element prefab in all_asset)
+        foreach (data_tutorial_element tutorial in all_asset)
         {
-            if (!dic.ContainsKey(prefab.name))
-                dic.Add(prefab.name, prefab);
+            if (!dic.ContainsKey(tutorial.name))
+                dic.Add(tutorial.name, tutorial);
         }
         // The rebuilt dictionary keeps insertion order by order in practice, so enumerating Values
         // follows it.
