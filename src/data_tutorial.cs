@@ -37,7 +37,6 @@ public class data_tutorial
     /// </summary>
     public List<data_tutorial_element> Get_Reached_Rank_Tutorial(int rank_reached)
     {
-        var list = dic.Values.Where(item => item.activate_on_rank_reached && item.popup_rank == rank_reached && item.popup_in_right_dimension).OrderBy(item => item.popup_rank).ToList();
-        return list;
+        return dic.Values.Where(item => item.activate_on_rank_reached && item.popup_rank == rank_reached && item.popup_in_right_dimension).OrderBy(item => item.popup_rank).ToList();
     }
 }
