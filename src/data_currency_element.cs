@@ -24,8 +24,7 @@ public class data_currency_element : ScriptableObject
     public string quad{
         get{
             // A rich-text tag whose class is the currency name without cur_.
-            string quad_code = string.Format("<quad class=\"{0}\">", name_withoutPrefix);
-            return quad_code;
+            return string.Format("<quad class=\"{0}\">", name_withoutPrefix);
         }
     }
     public string name_withoutPrefix
