@@ -33,16 +33,16 @@ public class UpgradeCostFormular : GarlicFormularInterface<double> {
 
     public CurNumPair getRefundCost(int level) {
 
-        double upgradeCost = 0;
+        double refundCost = 0;
         // only if the level >= 1
         if (level >= 1) {
             // Refunds the upgrade that reached this level, priced at level - 1; the int cast drops
             // the fraction, e.g. 225 * 0.5 = 112.5 gives 112.
-            upgradeCost = (int)( Calculate(level - 1) * refund_rate);
+            refundCost = (int)( Calculate(level - 1) * refund_rate);
         }
 
 
-        return new CurNumPair(currency_type, upgradeCost);
+        return new CurNumPair(currency_type, refundCost);
     }
 
 } //class
