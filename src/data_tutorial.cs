@@ -13,10 +13,10 @@ public class data_tutorial
     {
         var all_asset = Resources.LoadAll("SO/tutorial", typeof(data_tutorial_element)).ToList();
         dic = new Dictionary<string, data_tutorial_element>();
-        foreach (data_tutorial_element prefab in all_asset)
+        foreach (data_tutorial_element tutorial in all_asset)
         {
-            if (!dic.ContainsKey(prefab.name))
-                dic.Add(prefab.name, prefab);
+            if (!dic.ContainsKey(tutorial.name))
+                dic.Add(tutorial.name, tutorial);
         }
         // The rebuilt dictionary keeps insertion order by order in practice, so enumerating Values
         // follows it.
@@ -37,7 +37,6 @@ public class data_tutorial
     /// </summary>
     public List<data_tutorial_element> Get_Reached_Rank_Tutorial(int rank_reached)
     {
-        var list = dic.Values.Where(item => item.activate_on_rank_reached && item.popup_rank == rank_reached && item.popup_in_right_dimension).OrderBy(item => item.popup_rank).ToList();
-        return list;
+        return dic.Values.Where(item => item.activate_on_rank_reached && item.popup_rank == rank_reached && item.popup_in_right_dimension).OrderBy(item => item.popup_rank).ToList();
     }
 }
