@@ -28,7 +28,7 @@ public class ui_popup_legend : MonoBehaviour
     {
         // Update runs while the popup is active and moves the queue on once the bonus timer runs
         // out.
-        if((float)game.ins.fish.time_legend_bonus > 0.0f)
+        if(game.ins.fish.time_legend_bonus > 0.0f)
         {
             text_popup_legend_time.text = stringFormat.get_language("popup_legend_time", game.ins.fish.time_legend_bonus.ToString("f0"));
         }
@@ -44,7 +44,7 @@ public class ui_popup_legend : MonoBehaviour
         // plays.
         addon.ins.ads.Show(() =>
         {
-            if((float)game.ins.fish.time_legend_bonus > 0.0f)
+            if(game.ins.fish.time_legend_bonus > 0.0f)
             {
                 player.ins.currency.amber.Add(num_amber, effect_pos);
                 // Zeroing the timer makes the reward claimable once and ends this popup on the
