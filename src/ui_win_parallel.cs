@@ -30,8 +30,7 @@ public class ui_win_parallel : ui_win_base {
     {
         // The amber bonus is 100 percent per cleared dimension, so 3 cleared shows 300.
         float incr = player.ins.dimension.highest_cleared_dimension * 100;
-        int difi = player.ins.dimension.highest_cleared_dimension;
-        text_difficulty_record.text = "win_parallel_difficulty_record".get_language(difi);
+        text_difficulty_record.text = "win_parallel_difficulty_record".get_language(player.ins.dimension.highest_cleared_dimension);
 
         text_amberMult.text = "win_parallel_amberMult".get_language(incr);
 
