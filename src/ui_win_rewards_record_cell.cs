@@ -31,8 +31,7 @@ public class ui_win_rewards_record_cell : MonoBehaviour
                 stringFormat.bigNum_toString(record.num),
                 stringFormat.bigNum_toString(next_goal));
 
-            CurNumPair temp = record.element.reward_now((int)record.rank);
-            text_reward.text = temp.toStringFormat(true);
+            text_reward.text = record.element.reward_now((int)record.rank).toStringFormat(true);
         }
         else
         {
