@@ -88,8 +88,7 @@ public class ui_popup_journal : MonoBehaviour
 
     private void setup_current_page()
     {
-        string pagedText = paged_content_strings[current_page];
-        text_contents.text = pagedText;
+        text_contents.text = paged_content_strings[current_page];
     }
 
     private void setup_arrow_button_state()
