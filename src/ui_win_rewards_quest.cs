@@ -274,8 +274,6 @@ public class ui_win_rewards_quest : MonoBehaviour
     {
         // Assumes a cell exists for elem; Get_Element returning null would throw here before the
         // null check in refresh_selected_group.
-        ui_win_rewards_quest_group res = pool_group.Get_Element(elem).gameObject.GetComponent<ui_win_rewards_quest_group>();
-        
-        return res;
+        return pool_group.Get_Element(elem).gameObject.GetComponent<ui_win_rewards_quest_group>();
     }
 }
