@@ -77,14 +77,14 @@ public class player_character : MonoBehaviour
     public ObscuredInt lv { get { return now.lv; } set { now.lv = value; } }
     public ObscuredInt rod_lv { get { return now.rod_lv; } set { now.rod_lv = value; } }
     public ObscuredFloat exp { get { return now.exp; } }
-    public float exp_need { get { return (float)data.ins.setting.Get_exp(lv, lv) * EXP_NEED_CATCH; } }
+    public float exp_need { get { return data.ins.setting.Get_exp(lv, lv) * EXP_NEED_CATCH; } }
 
     /// <summary>
     /// Damage per second from the level's base damage, the rod and the rod skins.
     /// </summary>
     public double dps_character
     {
-        get { return (double)data.ins.setting.Get_dps_base(lv) * (1 + ROD_DPS * rod_lv) * (1 + player.ins.skin.Get_Stat(data_skin.Type.rod).multSum); }
+        get { return data.ins.setting.Get_dps_base(lv) * (1 + ROD_DPS * rod_lv) * (1 + player.ins.skin.Get_Stat(data_skin.Type.rod).multSum); }
     }
 
     // The pet multiplies the character's own damage.

@@ -53,7 +53,7 @@ public class player_pet : UnityEngine.MonoBehaviour
     public bool isActivated { get { return player.ins.skin.Get_Stat(data_skin.Type.pet).canUse(); } }
     public ObscuredInt lv { get { return lvs[now]; } set { lvs[now] = value; } }
     public ObscuredFloat exp { get { return exps[now]; } }
-    public float exp_need { get { return (float)data.ins.setting.Get_exp(lv, lv) * player_character.EXP_NEED_CATCH; } }
+    public float exp_need { get { return data.ins.setting.Get_exp(lv, lv) * player_character.EXP_NEED_CATCH; } }
     public float dps_mult { get { return isActivated ? 1f + DPS_PER_LV * lv : 1f; } }
 
     public void Add_Exp(float num)
