@@ -135,7 +135,7 @@ public class player_enhance_element {
 	}
 
 	public float Get_stat_now() {
-		return (float) element.upgrade_manager.buff_stat_formular.Calculate(lv);
+		return element.upgrade_manager.buff_stat_formular.Calculate(lv);
 	}
 
 	public string Get_Stat_Info() {
