@@ -65,7 +65,7 @@ public class player_record : MonoBehaviour
 
         // The count never exceeds the largest reward requirement, so extra progress past that is
         // lost.
-        dic[code].num = (int)Mathf.Clamp(dic[code].num + num, 0, dic[code].element.reward_need_max);
+        dic[code].num = Mathf.Clamp(dic[code].num + num, 0, dic[code].element.reward_need_max);
     }
 
     public player_record_element Get_Dic(string code)
