@@ -85,6 +85,6 @@ public class player_relic_element
 
     public void godmod_reset_level()
     {
-        lv = (int)0;
+        lv = 0;
     }
 }
