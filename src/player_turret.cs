@@ -137,8 +137,8 @@ public class player_turret : MonoBehaviour {
                 lv_base = lv_parallel = 1;
                 // Both dimension tables are always read, whatever the current dimension, so each
                 // level survives a dimension switch.
-                if(player.ins.json["turret"][no.ToString()]["lv"] != null) lv_base = (int)player.ins.json["turret"][no.ToString()]["lv"].AsInt;
-                if(player.ins.json["turret_parallel"][no.ToString()]["lv"] != null) lv_parallel = (int)player.ins.json["turret_parallel"][no.ToString()]["lv"].AsInt;
+                if(player.ins.json["turret"][no.ToString()]["lv"] != null) lv_base = player.ins.json["turret"][no.ToString()]["lv"].AsInt;
+                if(player.ins.json["turret_parallel"][no.ToString()]["lv"] != null) lv_parallel = player.ins.json["turret_parallel"][no.ToString()]["lv"].AsInt;
         }
 
         /// <summary>
