@@ -142,7 +142,7 @@ public class player_enhance_element {
 		float stat = 0;
 		// op_type 0 treats the stat as an additive fraction, e.g. 0.15 shows as 15. Any other type
 		// treats it as a multiplier, e.g. 1.15 shows as 15.
-		if((int) element.upgrade_manager.buff_stat_formular.op_type == 0) {
+		if(element.upgrade_manager.buff_stat_formular.op_type == BuffStatFormular.OperationType.sum) {
 			stat = Get_stat_now() * 100;
 		} else {
 			stat = (Get_stat_now() - 1) * 100; 
