@@ -138,12 +138,12 @@ public class player_currency : MonoBehaviour {
 	}
 
 	private void add_parallel_currency_to_dic(string key) {
-		string prefix = key + "_parallel";
-		if(player.ins.json["currency"][prefix] != null) {
-			dic.Add(prefix, new player_currency_element(key, player.ins.json["currency"][prefix].AsDouble, 
-								player.ins.json["currency_used"][prefix].AsDouble ));
+		string parallel_key = key + "_parallel";
+		if(player.ins.json["currency"][parallel_key] != null) {
+			dic.Add(parallel_key, new player_currency_element(key, player.ins.json["currency"][parallel_key].AsDouble, 
+								player.ins.json["currency_used"][parallel_key].AsDouble ));
 		} else {
-			dic.Add(prefix, new player_currency_element(key, data.ins.currecny.dic[key].init, 0));
+			dic.Add(parallel_key, new player_currency_element(key, data.ins.currecny.dic[key].init, 0));
 		}
 	}
 
