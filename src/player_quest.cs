@@ -228,8 +228,7 @@ public class player_quest : MonoBehaviour
     {
         var keys = doing.Keys;
         var select = keys.Where((key) => {
-                        bool player_in_target_dimension = true;
-            return key.task.so != null && key.task.so.name == code && key.task.player_in_target_dimension == player_in_target_dimension;
+            return key.task.so != null && key.task.so.name == code && key.task.player_in_target_dimension;
         }).ToList();
         var select_count = select.Count;
         for (int i = 0; i < select_count; i++)
@@ -246,8 +245,7 @@ public class player_quest : MonoBehaviour
         var keys = doing.Keys;
 
         var select = keys.Where((key) => {
-                        bool player_in_target_dimension = true;
-            return key.task.so != null && key.task.so.name == code && key.task.player_in_target_dimension == player_in_target_dimension;
+            return key.task.so != null && key.task.so.name == code && key.task.player_in_target_dimension;
         }).ToList();
         allDone = true;
         foreach (var e in select)
@@ -265,8 +263,7 @@ public class player_quest : MonoBehaviour
     public bool Has_Tasks(List<string> codes, out bool allDone)
     {
         var select = doing.Keys.Where((key) => {
-                        bool player_in_target_dimension = true;
-            return key.task.so != null && codes.Contains(key.task.so.name) && key.task.player_in_target_dimension == player_in_target_dimension;
+            return key.task.so != null && codes.Contains(key.task.so.name) && key.task.player_in_target_dimension;
         }).ToList();
 
         allDone = true;
