@@ -119,9 +119,7 @@ public class player_farm : MonoBehaviour
             })
             .ToList();
 
-        int result = player.ins.craft.Get_level_sum(craft_elements);
-
-        return result;
+        return player.ins.craft.Get_level_sum(craft_elements);
     }
 
     /// <summary>
@@ -146,8 +144,7 @@ public class player_farm : MonoBehaviour
     /// </summary>
     public int Get_level(data_farm_element element)
     {
-        int level = (int)player.ins.craft.Get_element(element.craft).lv;
-        return level;
+        return (int)player.ins.craft.Get_element(element.craft).lv;
     }
 
     /// <summary>
