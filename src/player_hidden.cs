@@ -182,9 +182,7 @@ public class player_hidden : MonoBehaviour
     /// </summary>
     public float Get_Distance(data_hidden_element element)
     {
-        float distance = Vector2.Distance(element.position, player.ins.ship.position);
-
-        return distance;
+        return Vector2.Distance(element.position, player.ins.ship.position);
     }
 
     /// <summary>
@@ -192,7 +190,6 @@ public class player_hidden : MonoBehaviour
     /// </summary>
     public bool Get_isInSight(data_hidden_element element)
     {
-        bool result = Get_Distance(element) <= player.ins.status.sonar_distance;
-        return result;
+        return Get_Distance(element) <= player.ins.status.sonar_distance;
     }
 }
