@@ -222,7 +222,7 @@ public class player_skill : MonoBehaviour
         }
         dic[skill].boost_enabled = !dic[skill].boost_enabled;
         // The 30 s cooldown applies to toggling off as well as on.
-        dic[skill].boost_cooltime = 30f;
+        dic[skill].boost_cooltime = BOOST_COOLTIME;
     }
 
     public bool canAuto
