@@ -33,9 +33,9 @@ public class addon_igaworks : MonoBehaviour
 
     public void LiveOpsPopupGetPopupsResponded()
     {
-        if ((object)Worker is addon_igaworks_ios)
+        if (Worker is addon_igaworks_ios)
         {
-            ((object)Worker as addon_igaworks_ios).LiveOpsPopupGetPopupsResponded();
+            (Worker as addon_igaworks_ios).LiveOpsPopupGetPopupsResponded();
         }
     }
 
