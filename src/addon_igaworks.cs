@@ -57,9 +57,7 @@ public class addon_igaworks : MonoBehaviour
 
             // Stored 0 means enabled and 1 means disabled. A missing key is first written as 0, so
             // push defaults to on.
-            bool Value = PlayerPrefs.GetInt(PUSH_ENABLED_PRF) == 0 ? true : false;
-
-            return Value;
+            return PlayerPrefs.GetInt(PUSH_ENABLED_PRF) == 0 ? true : false;
         }
 
         set
