@@ -40,9 +40,7 @@ public class addon_ralvaren_notice {
 				string notice1 = gift[giftId_str]["info"][addon_setting.lang_type_string];
 
 				foreach (string itemPair in gift[giftId_str]["reward"].Keys) {
-					var v = gift[giftId_str]["reward"][itemPair].AsInt;
-
-					player.ins.mail.Add(new CurNumPair(data.ins.currecny.Get_Dic(itemPair), v), notice1);
+					player.ins.mail.Add(new CurNumPair(data.ins.currecny.Get_Dic(itemPair), gift[giftId_str]["reward"][itemPair].AsInt), notice1);
 				}
 				player.ins.www.last_gift_received = giftId_int;
 				Refresher.UI.Invoke();
