@@ -37,10 +37,10 @@ public class addon_ralvaren_notice {
 			// Gift keys must be integer strings; int.Parse throws otherwise.
 			var giftId_int = int.Parse(giftId_str);
 			if (giftId_int > last_gift_id) {
-				string notice1 = gift[giftId_str]["info"][addon_setting.lang_type_string];
+				string gift_info = gift[giftId_str]["info"][addon_setting.lang_type_string];
 
 				foreach (string itemPair in gift[giftId_str]["reward"].Keys) {
-					player.ins.mail.Add(new CurNumPair(data.ins.currecny.Get_Dic(itemPair), gift[giftId_str]["reward"][itemPair].AsInt), notice1);
+					player.ins.mail.Add(new CurNumPair(data.ins.currecny.Get_Dic(itemPair), gift[giftId_str]["reward"][itemPair].AsInt), gift_info);
 				}
 				player.ins.www.last_gift_received = giftId_int;
 				Refresher.UI.Invoke();
