@@ -226,9 +226,9 @@ public class addon_sendbird : MonoBehaviour {
 		ui.ins.alert.alert( "alert_addon_sendbird_ban", true );
 	}
 	public void Remove_Ban( string id ){
-		foreach( var addon_sendbird_ban in this.list_ban ){
-			if( addon_sendbird_ban.id == id ){
-				this.list_ban.Remove (addon_sendbird_ban);
+		foreach( var ban in this.list_ban ){
+			if( ban.id == id ){
+				this.list_ban.Remove (ban);
 				ui.ins.alert.alert( "alert_addon_sendbird_ban_cancel", true );
 				Refresher.UI.Invoke();
 				break;
@@ -237,8 +237,8 @@ public class addon_sendbird : MonoBehaviour {
 	}
 	public bool Has_Ban( string id ){
 		if( id == string.Empty ){ return false; }
-		foreach( var addon_sendbird_ban_ in this.list_ban ){
-			if( addon_sendbird_ban_.id == id ){
+		foreach( var ban in this.list_ban ){
+			if( ban.id == id ){
 				return true;
 			}
 		}
