@@ -23,8 +23,6 @@ public class boss_039_state_prepareattack : StateMachineBehaviour {
                  // assumes the values are 0..n-1 in order.
                  int randomIdx = Random.Range(0, System.Enum.GetValues(typeof(Boss_039_Attack_Type)).Length);
 
-                Boss_039_Attack_Type ret = (Boss_039_Attack_Type)randomIdx;
-
-                return ret;
+                return (Boss_039_Attack_Type)randomIdx;
         }
 }
