@@ -52,7 +52,7 @@ public class prefab_place_farm_000 : MonoBehaviour {
 				if (farm_prefab [i] != null)
 					Destroy (farm_prefab [i]);
 				
-				farm_prefab [i] = Instantiate (player.ins.farm.Get_selected_prefab (i))as GameObject;
+				farm_prefab [i] = Instantiate (player.ins.farm.Get_selected_prefab (i));
 				farm_prefab [i].name = _name;
 				farm_prefab [i].transform.SetParent (farm_parent[i]);
 				farm_prefab [i].transform.localPosition = Vector3.zero;
