@@ -54,7 +54,7 @@ public class prefab_place_special_portal : MonoBehaviour
     {
         text_difficulty.gameObject.SetActive(true); 
         // Difficulty 8 also shows the max label.
-        if (player.ins.dimension.current_dimension_difficulty == 8)
+        if (player.ins.dimension.current_dimension_difficulty == player_dimension.DIFFICULTY_MAX)
         {
             text_max.gameObject.SetActive(true);
         }
