@@ -70,9 +70,9 @@ public class place_field_045_anim_manager : MonoBehaviour {
         // 1 to 3 toys; toy_attatch_points needs at least 3 entries.
         int total_spawn_count = UnityEngine.Random.Range(1, 4);
         for (int i = 0; i < total_spawn_count; i++) {
-            int celebs_count = UnityEngine.Random.Range(0, 3);
-            fish_spawner.get_toy_object(celebs_count, toy_attatch_points[i].gameObject);
-            toy_spawned_list.Add(celebs_count);
+            int toy_type = UnityEngine.Random.Range(0, 3);
+            fish_spawner.get_toy_object(toy_type, toy_attatch_points[i].gameObject);
+            toy_spawned_list.Add(toy_type);
         }
     }
 
