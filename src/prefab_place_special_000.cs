@@ -85,10 +85,10 @@ public class prefab_place_special_000 : MonoBehaviour
 
         // Angle to slice index, e.g. 8 scores give 45-degree slices, so 100 degrees lands on index
         // 2.
-        int		score = (int)(Mathf.Abs(target) % 360f / (360 / scores.Length));
+        int		slice = (int)(Mathf.Abs(target) % 360f / (360 / scores.Length));
 		// Payout grows linearly with craft level, e.g. score 50, level 2, mult 0.5 pays 50 * 2 =
 		// 100.
-		double	num = scores[score] * (1 + ((float)myPlace.craft_lv * ((float)((data_craft_element_special)myPlace.craft).mult)));
+		double	num = scores[slice] * (1 + ((float)myPlace.craft_lv * ((float)((data_craft_element_special)myPlace.craft).mult)));
 
 		ui.ins.alert.alert( "alert_currency_get", false ,data.ins.currecny.mastery.toStringFormat(num, true));
 		player.ins.currency.mastery.Add( num , circle.position);
