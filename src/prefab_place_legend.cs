@@ -139,11 +139,11 @@ public class prefab_place_legend : MonoBehaviour {
 	/// The level is only raised after the 4 second animation; the button stays locked meanwhile.
 	/// </summary>
 	System.Collections.IEnumerator IE_Upgrade(){
-		player_place_element place_tmp = player.ins.place.dic [place.name];
+		player_place_element playerElement = player.ins.place.dic [place.name];
 		button_upgrade.interactable = false;
 		myAnim.SetTrigger ("upgrade");
 		yield return new WaitForSeconds (4.0f);
-		place_tmp.Upgrade ();
+		playerElement.Upgrade ();
 		button_upgrade.interactable = true;
 		Refresher.UI.Invoke ();
 		cor = null;
