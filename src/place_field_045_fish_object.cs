@@ -218,11 +218,10 @@ public class place_field_045_fish_object : MonoBehaviour {
 	}
 
 	Vector3 get_next_target_pos(){
-		Vector3 targetPos = new Vector3 (Random.Range(fish_float_box.bounds.min.x, fish_float_box.bounds.max.x), 
+		return new Vector3 (Random.Range(fish_float_box.bounds.min.x, fish_float_box.bounds.max.x), 
 			Random.Range(fish_float_box.bounds.min.y, fish_float_box.bounds.max.y),
 			Random.Range(fish_float_box.bounds.min.z, fish_float_box.bounds.max.z))
 		;
-		return targetPos;
 	}
 
 	/// <summary>
