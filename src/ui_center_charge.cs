@@ -124,7 +124,7 @@ public class ui_center_charge : MonoBehaviour
                 trans_fishLv.gameObject.SetActive(true);
                 // The marker never goes above the current charge and stays between 3% and 97% of
                 // the bar height so it remains visible.
-                fishLv_target = trans_base.rect.height * Mathf.Clamp(Mathf.Clamp(Get_Rate((int)game.ins.fish.lv), 0, game.ins.charge_now), 0.03f, 0.97f);
+                fishLv_target = trans_base.rect.height * Mathf.Clamp(Mathf.Clamp(Get_Rate(game.ins.fish.lv), 0, game.ins.charge_now), 0.03f, 0.97f);
                 icon_isNew.SetActive(!game.ins.fish.canAuto && player.ins.mastery.dic["mastery_auto"] >= 2);
             }
             else

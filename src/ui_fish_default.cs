@@ -68,18 +68,18 @@ public class ui_fish_default : MonoBehaviour
             // Life ratio is computed in double and then eased toward at a rate of 20 per second.
             bar_fish_life.fillAmount = Mathf.Lerp(bar_fish_life.fillAmount, (float)(game.ins.life_left / game.ins.fish.life), Time.deltaTime * 20f);
             // The bar uses the colour of the fish's level on the charge bar.
-            bar_fish_life.color = ui.ins.center.charge.Get_Color(ui.ins.center.charge.Get_Rate((int)game.ins.fish.lv));
+            bar_fish_life.color = ui.ins.center.charge.Get_Color(ui.ins.center.charge.Get_Rate(game.ins.fish.lv));
 
-            text_time.text = Mathf.FloorToInt((float)game.ins.time_left).ToString();
+            text_time.text = Mathf.FloorToInt(game.ins.time_left).ToString();
             // The time icon slides from the bar's right edge toward 0 as time runs out.
-            icon_time.anchoredPosition = new Vector2((float)game.ins.time_left / (float)game.ins.fish.time * life_width, 0);
+            icon_time.anchoredPosition = new Vector2(game.ins.time_left / game.ins.fish.time * life_width, 0);
 
             bar_tps.fillAmount = Mathf.Lerp(bar_tps.fillAmount, game.ins.tps_rate, Time.deltaTime * 10f);
             text_tps.text = string.Format("{0} / s", game.ins.tps);
 
             // Average DPS is damage dealt over elapsed time; at the very start, before any time
             // has passed, it shows 0.
-            float time_spent = (float)game.ins.fish.time - game.ins.time_left;
+            float time_spent = game.ins.fish.time - game.ins.time_left;
             text_dps.text = stringFormat.bigNum_toString(time_spent > 0 ? (game.ins.fish.life - game.ins.life_left) / time_spent : 0);
         }
     }

@@ -47,13 +47,13 @@ public class ui_fish_infinite : MonoBehaviour
             // Colour follows the displayed fill, not the exact ratio.
             bar_fish_life.color = Color.Lerp(color_min, color_max, bar_fish_life.fillAmount);
 
-            text_time.text = Mathf.FloorToInt((float)game.ins.time_left).ToString();
-            icon_time.anchoredPosition = new Vector2((float)game.ins.time_left / (float)game.ins.fish.time * life_width, 0);
+            text_time.text = Mathf.FloorToInt(game.ins.time_left).ToString();
+            icon_time.anchoredPosition = new Vector2(game.ins.time_left / game.ins.fish.time * life_width, 0);
 
             bar_tps.fillAmount = Mathf.Lerp(bar_tps.fillAmount, game.ins.tps_rate, Time.deltaTime * 10f);
             text_tps.text = string.Format("{0} / s", game.ins.tps);
             // Shows life_left divided by elapsed time.
-            text_dps.text = stringFormat.bigNum_toString(game.ins.life_left / ((float)game.ins.fish.time - game.ins.time_left));
+            text_dps.text = stringFormat.bigNum_toString(game.ins.life_left / (game.ins.fish.time - game.ins.time_left));
         }
     }
 }

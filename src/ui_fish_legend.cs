@@ -46,12 +46,12 @@ public class ui_fish_legend : MonoBehaviour
             bar_fish_life.fillAmount = Mathf.Lerp(bar_fish_life.fillAmount, (float)((game.ins.life_left - game.ins.fish_legend.life_target_rate_before) / (game.ins.fish_legend.life_target_rate - game.ins.fish_legend.life_target_rate_before)), Time.deltaTime * 15f);
             bar_fish_life.color = Color.Lerp(color_min, color_max, bar_fish_life.fillAmount);
 
-            text_time.text = Mathf.FloorToInt((float)game.ins.time_left).ToString();
-            icon_time.anchoredPosition = new Vector2((float)game.ins.time_left / (float)game.ins.fish.time * life_width, 0);
+            text_time.text = Mathf.FloorToInt(game.ins.time_left).ToString();
+            icon_time.anchoredPosition = new Vector2(game.ins.time_left / game.ins.fish.time * life_width, 0);
 
             bar_tps.fillAmount = Mathf.Lerp(bar_tps.fillAmount, game.ins.tps_rate, Time.deltaTime * 10f);
             text_tps.text = string.Format("{0} / s", game.ins.tps);
-            text_dps.text = stringFormat.bigNum_toString(game.ins.life_left / ((float)game.ins.fish.time - game.ins.time_left));
+            text_dps.text = stringFormat.bigNum_toString(game.ins.life_left / (game.ins.fish.time - game.ins.time_left));
 
             // Amber is formatted with the same number style as life and damage.
             text_amber.text = stringFormat.bigNum_toString(game.ins.fish_legend.amber_num);
