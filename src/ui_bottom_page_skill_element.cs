@@ -83,7 +83,7 @@ public class ui_bottom_page_skill_element : MonoBehaviour
         // As in OnEnable, the player's skills exist only once the save has loaded.
         if (!player.isLoaded) return;
         //boost_cooltime
-        img_boost_cooltime.fillAmount = Mathf.Clamp01 ((float)player.ins.skill.dic[mySkill].boost_cooltime / 30);
+        img_boost_cooltime.fillAmount = Mathf.Clamp01 ((float)player.ins.skill.dic[mySkill].boost_cooltime / player_skill.BOOST_COOLTIME);
 
         //time_left
         if (player.ins.skill.dic[mySkill].isOn) {
