@@ -20,7 +20,7 @@ public class ui_center_rampage : MonoBehaviour
 
         if (game.ins.character.rampage_lv > 0)
         {
-            img_rampage.fillAmount = (float)game.ins.character.rampage_time / 180f;
+            img_rampage.fillAmount = (float)game.ins.character.rampage_time / game_character.RAMPAGE_TIME;
             text_rampage.text = game.ins.character.rampage_lv.ToString();
         }
     }
