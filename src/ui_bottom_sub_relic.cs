@@ -32,11 +32,11 @@ public class ui_bottom_sub_relic : MonoBehaviour
         panel.SetActive (player.ins.ship.isPlace (place_special_003));
 
         // The shown price must match the 300 charged in OnClick_random_withWarn.
-        text_price.text = data.ins.currecny.gem.toStringFormat(300, true);
+        text_price.text = data.ins.currecny.gem.toStringFormat(player_relic.RANDOM_PRICE, true);
     }
 
     public void OnClick_random_withWarn () {
-        int price = 300;
+        int price = player_relic.RANDOM_PRICE;
         // Gems are checked before the warning, so a player who cannot pay gets an alert instead of
         // a prompt.
         if (!player.ins.currency.gem.Can_Use (price)) {
@@ -47,7 +47,7 @@ public class ui_bottom_sub_relic : MonoBehaviour
 
         ui.ins.warning.Add ("warning_relic_random", "continue", "cancel", ()=>{
             OnClick_random ();
-        }, data.ins.currecny.gem.toStringFormat(price, true), 10);
+        }, data.ins.currecny.gem.toStringFormat(price, true), player_relic.RANDOM_NUM);
     }
 
     public void OnClick_random () {
