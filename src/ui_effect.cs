@@ -67,7 +67,7 @@ public class ui_effect : UnityEngine.MonoBehaviour {
         if (currency == player.ins.currency.gold.element) {
             // Gold is scaled by the level's gold value: an amount equal to 5 units of that value
             // gives 50 icons, rounded up.
-            num = System.Math.Ceiling(num / (double)data.ins.setting.Get_gold((int)player.ins.character.lv) * 10.0);
+            num = System.Math.Ceiling(num / data.ins.setting.Get_gold((int)player.ins.character.lv) * 10.0);
         }
         // Capped so a large reward doesn't start hundreds of coroutines.
         if (num > (double)this.play_max) {
