@@ -66,7 +66,7 @@ public class ui_bottom_sub_harbor : MonoBehaviour
                 int cell_need = skin_max - cell_max;
                 if (cell_need > 0) {
                     for (int i = 0; i < cell_need; i++) {
-                        var obj = Instantiate (cell_prefab) as GameObject;
+                        var obj = Instantiate (cell_prefab);
                         obj.transform.SetParent (cell_parent, false);
                         cells.Add (obj.GetComponent<ui_bottom_sub_harbor_cell> ());
                     }
