@@ -60,23 +60,23 @@ public class ui_button : UnityEngine.MonoBehaviour, UnityEngine.EventSystems.IEv
         // per frame.
         base.transform.localScale = UnityEngine.Vector3.Lerp(base.transform.localScale, UnityEngine.Vector3.one * size_target, ui_button.SIZE_SPEED * UnityEngine.Time.deltaTime);
     }
-    protected virtual void A_OnPointerDown() {
+    protected virtual void Pointer_Down() {
         if (!this.interactable) {
             return;
         }
         this.isPressing = true;
     }
-    protected virtual void A_OnPointerUp() {
+    protected virtual void Pointer_Up() {
         if (!this.interactable) {
             return;
         }
         this.OnClick.Invoke();
     }
-    protected virtual void A_OnPointerExit() {
+    protected virtual void Pointer_Exit() {
         this.isPressing = false;
     }
     public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData) {
-        this.A_OnPointerDown();
+        this.Pointer_Down();
     }
     public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData) {
         // A release counts only after a press here; exit clears isPressing, so sliding off cancels
@@ -89,9 +89,9 @@ public class ui_button : UnityEngine.MonoBehaviour, UnityEngine.EventSystems.IEv
         if (eventData.dragging) {
             return;
         }
-        this.A_OnPointerUp();
+        this.Pointer_Up();
     }
     public void OnPointerExit(UnityEngine.EventSystems.PointerEventData eventData) {
-        this.A_OnPointerExit();
+        this.Pointer_Exit();
     }
 }

@@ -42,16 +42,16 @@ public class ui_button_pressing : ui_button {
             }
         }
     }
-    protected override void A_OnPointerDown() {
-        base.A_OnPointerDown();
+    protected override void Pointer_Down() {
+        base.Pointer_Down();
         this.invoke_count = 0;
         this.tick_time_count = 0f;
     }
-    protected override void A_OnPointerUp() {
+    protected override void Pointer_Up() {
         // A hold that already repeated must not also fire OnClick on release.
         if (this.invoke_count > 0) {
             return;
         }
-        base.A_OnPointerUp();
+        base.Pointer_Up();
     }
 }
