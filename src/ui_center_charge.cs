@@ -142,12 +142,12 @@ public class ui_center_charge : MonoBehaviour
     /// </summary>
     IEnumerator IE_fishLv_PingPong()
     {
-        float tmp = 0;
+        float rate = 0;
         trans_fishLv.anchoredPosition = new Vector3(0, 0);
         while (game.ins.state_now == game.state.wait)
         {
-            tmp += Time.deltaTime / 3f;
-            fishLv_target = trans_base.rect.height * Mathf.Clamp(Mathf.PingPong(tmp, game.ins.charge_now), 0.03f, 0.97f);
+            rate += Time.deltaTime / 3f;
+            fishLv_target = trans_base.rect.height * Mathf.Clamp(Mathf.PingPong(rate, game.ins.charge_now), 0.03f, 0.97f);
             yield return null;
         }
     }
