@@ -42,9 +42,9 @@ public class ui_fishDmg : MonoBehaviour
 
         if (cell_pool.Count == 0)
         {
-            GameObject tmp = Instantiate(prefab);
-            tmp.transform.SetParent(transform, false);
-            cell_pool.Add(tmp.GetComponent<ui_fishDmg_cell>());
+            GameObject obj = Instantiate(prefab);
+            obj.transform.SetParent(transform, false);
+            cell_pool.Add(obj.GetComponent<ui_fishDmg_cell>());
         }
 
         cell_pool[0].gameObject.SetActive(true);
