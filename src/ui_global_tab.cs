@@ -60,15 +60,15 @@ public class ui_global_tab : UnityEngine.MonoBehaviour {
         for (int i = 0; i < lenth; i++) {
             if (this.allowSwitchOff) {
                 // In switch-off mode, opening the page already shown closes it.
-                bool flag = i == no && !this.tab_pages[i].activeSelf;
-                this.tab_pages[i].SetActive(flag);
-                this.tab_buttons[i].selected = flag;
+                bool isOpen = i == no && !this.tab_pages[i].activeSelf;
+                this.tab_pages[i].SetActive(isOpen);
+                this.tab_buttons[i].selected = isOpen;
             } else {
-                bool flag = i == no;
-                this.tab_pages[i].SetActive(flag);
+                bool isOpen = i == no;
+                this.tab_pages[i].SetActive(isOpen);
                 // In the other mode the open page's button is disabled, which needs a Button on
                 // the same object.
-                this.tab_buttons[i].GetComponent<UnityEngine.UI.Button>().interactable = !flag;
+                this.tab_buttons[i].GetComponent<UnityEngine.UI.Button>().interactable = !isOpen;
             }
         }
     }
