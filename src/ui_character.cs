@@ -34,9 +34,8 @@ public class ui_character : MonoBehaviour
             exp_target = 1;
             text_exp.text = "Max";
         } else {
-            double v = (float)(player.ins.character.exp) / player.ins.character.exp_need;
             // Clamped because exp can go past exp_need; e.g. 450 of 300 shows 100.0 %.
-            exp_target = Mathf.Clamp01 ((float)v);
+            exp_target = Mathf.Clamp01 ((float)(player.ins.character.exp) / player.ins.character.exp_need);
             text_exp.text = string.Format ("{0:f1} %", exp_target * 100);
         }
 
